@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace Tile
+{
+    /// <summary>
+    /// Spawns the tile registered as "TileOne_X2".
+    /// </summary>
+    public class TileOne_X2 : TileInterface
+    {
+        public override GameObject InitPrefab(Material _material = null)
+        {
+            return base.InitPrefab(_material);
+        }
+    }
+}
