@@ -481,7 +481,7 @@ public class Dialog : MonoBehaviour
 
                 break;
             case TypeDialog.LikeFB:
-                HudController.Instance.LoadOpenReward(HudController.TypeOpenChest._Character_LikeFB, delay: 0);
+                HudController.Instance.LoadOpenReward(HudController.TypeOpenChest._Character_LikeFB, waite: 0);
                 break;
             case TypeDialog.Ratting:
                 if (!HudManager._this.hadCheckCompleteQuest)

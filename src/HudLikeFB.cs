@@ -84,7 +84,7 @@ public class HudLikeFB : MonoBehaviour
             if (SaveGame._this.dataSaveDetail._stateTopboxAds == 0)
             {
                 SaveGame._this.dataSaveDetail._stateTopboxAds = 1;
-                HudController.Instance.StartCoroutine(HudController.Instance.WaiteTopeboxAdsComptete());
+                HudController.Instance.StartCoroutine(HudController.Instance.WaiteWeldenexAdsComptete());
             }
         }
     }

@@ -167,7 +167,7 @@ public class HudWeeklyEven : MonoBehaviour
         }
         if (playEvent)
         {
-            HudController.Instance.LoadHudEventPlaying();
+            HudController.Instance.LoadHudEventPlaying(0);
             _isPlayEffect = true;
             transform.GetComponent<CanvasGroup>().DOFade(0, 0.75f).SetEase(Ease.OutQuart);
             transform.DOScale(new Vector3(5, 5, 5), 0.75f).SetEase(Ease.OutQuart).OnComplete(() =>

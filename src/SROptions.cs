@@ -167,7 +167,7 @@ public class SROptions {
                 // The design sheet is read at the same index, so both lists must be in the same
                 // order.
                 var _pro = GameDesign.Instance._FileSkyDance_Character._SheetCharacter_shard._propertyDetail[index];
-                characters[index].state = SaveGame.CharacterShop.enumCharacterShopState.bough;
+                characters[index].state = SaveGame.CharacterState.bough;
                 characters[index].currentShard = _pro.shard;
             }
         }

@@ -272,7 +272,7 @@ public class TrophyManager : MonoBehaviour
         int percentHitStar = 0;
         if (currIndexPet != -1)
         {
-            if (SaveGame._this.dataSaveDetail._listPet[currIndexPet]._state == SaveGame.Pets.enumPetState.chossing)
+            if (SaveGame._this.dataSaveDetail._listPet[currIndexPet]._state == SaveGame.PetState.chossing)
             {
                 GameDesign.FileSkyDance_Pets.SheetPets.PropertyDetail currPetDes = GameDesign.Instance._FileSkyDance_Pets._SheetPets._propertyDetail[currIndexPet];
 

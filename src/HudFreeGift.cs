@@ -1,0 +1,61 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Side-panel button of the free gift (watch an ad): "FREE" when ready, else the time left. The
+/// countdown runs on HudController, as the other side-panel slides do.
+/// </summary>
+public class HudFreeGift : MonoBehaviour
+{
+    public Text _strTime;
+    Coroutine _countDown;
+
+    public void Init(bool loadAsync)
+    {
+        ConfigValue();
+    }
+
+    public void ConfigValue()
+    {
+        if (_countDown != null)
+        {
+            HudController.Instance.StopCoroutine(_countDown);
+            _countDown = null;
+        }
+
+        if (SaveGame._this.dataSaveDetail._freeGift._state == SaveGame.FreeGift.Status.COOL_DOWN)
+        {
+            _countDown = HudController.Instance.StartCoroutine(CountDown());
+        }
+        else
+        {
+            _strTime.text = "FREE";
+        }
+    }
+
+    IEnumerator CountDown()
+    {
+        while (this != null)
+        {
+            TimeSpan time = SaveGame._this.dataSaveDetail._freeGift._timeNext - DateTime.Now;
+            if (time.TotalSeconds <= 0)
+            {
+                _strTime.text = "FREE";
+                _countDown = null;
+                yield break;
+            }
+            _strTime.text = string.Format("{0:D2}:{1:D2}:{2:D2}", (int)time.TotalHours, time.Minutes, time.Seconds);
+            yield return new WaitForSeconds(1f);
+        }
+    }
+
+    public void CompleteViewAds()
+    {
+    }
+
+    public void CancelViewAds()
+    {
+    }
+}

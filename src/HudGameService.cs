@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Game service screen (leaderboards and achievements).
+/// </summary>
+public class HudGameService : BaseHUDScreen
+{
+    public override void InitIn()
+    {
+    }
+
+    public void OnButtonTapOut()
+    {
+    }
+}

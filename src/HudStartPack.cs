@@ -1,0 +1,41 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Side-panel button of a timed starter offer; one prefab type serves the daily flow (isDaily true)
+/// and the retention flow (false).
+/// </summary>
+public class HudStartPack : MonoBehaviour
+{
+    public PromotionConfig.Promotion _typePromo;
+    public Text _strTime;
+
+    public void Init(bool loadAsync, bool isDaily)
+    {
+        ConfigValue(isDaily);
+    }
+
+    public void ConfigValue(bool isDaily)
+    {
+        if (isDaily)
+        {
+            _typePromo = SaveGame._this.dataSaveDetail._dailyFlow._typePromo;
+            UpdateTimeCoolDown(SaveGame._this.dataSaveDetail._dailyFlow._timeEnd - DateTime.Now);
+        }
+        else
+        {
+            _typePromo = SaveGame._this.dataSaveDetail._retentionFlow._typePromo;
+            UpdateTimeCoolDown(SaveGame._this.dataSaveDetail._retentionFlow._timeEnd - DateTime.Now);
+        }
+    }
+
+    public void UpdateTimeCoolDown(TimeSpan time)
+    {
+        if (time.TotalSeconds < 0)
+        {
+            time = TimeSpan.Zero;
+        }
+        _strTime.text = string.Format("{0:D2}:{1:D2}:{2:D2}", (int)time.TotalHours, time.Minutes, time.Seconds);
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Side-panel button of the weekly sale with the time left. Its countdown runs on HudController,
+/// which stops it before destroying this panel.
+/// </summary>
+public class HudWeeklySaveOff : MonoBehaviour
+{
+    public Text _strTime;
+    public Coroutine _coroutine;
+
+    public void Init(bool loadAsync)
+    {
+        ConfigValue();
+    }
+
+    public void ConfigValue()
+    {
+        if (_coroutine != null)
+        {
+            HudController.Instance.StopCoroutine(_coroutine);
+        }
+        _coroutine = HudController.Instance.StartCoroutine(CountDown());
+    }
+
+    IEnumerator CountDown()
+    {
+        while (this != null)
+        {
+            TimeSpan time = SaveGame._this.dataSaveDetail._weeklyEvent._timeEnd - DateTime.Now;
+            if (time.TotalSeconds < 0)
+            {
+                time = TimeSpan.Zero;
+            }
+            _strTime.text = string.Format("{0:D2}:{1:D2}:{2:D2}", (int)time.TotalHours, time.Minutes, time.Seconds);
+            yield return new WaitForSeconds(1f);
+        }
+    }
+}

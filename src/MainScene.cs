@@ -1,0 +1,133 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The main scene, built in code as Unity would load it: one object per scene-level component under
+/// one inactive root, the main camera, the prefab references and the children the scripts index,
+/// then the root is activated so every Awake, Start and Update runs as in the game.
+/// </summary>
+public static class MainScene
+{
+    public static GameObject Load()
+    {
+        GameObject root = new GameObject("MainScene");
+        root.SetActive(false);
+        Transform managers = Child(root.transform, "Managers").transform;
+        // Design data first: other components read it from their own Awake.
+        Add<GameDesign>(managers);
+        Add<GameDesignParam>(managers);
+        Add<PromotionConfig>(managers);
+        Add<SaveGame>(managers);
+        Add<QualityManager>(managers);
+        Add<Pine.Unity.IAPPurchasing>(managers);
+        Add<AdsManagerController>(managers);
+        Add<GoogleService>(managers);
+        Add<FBController>(managers);
+        Add<SocialController>(managers);
+        Add<LocalFriendList>(managers);
+        Add<Firebase_Auth>(managers);
+        Add<Firebase_Data>(managers);
+        Add<Firebase_Storage>(managers);
+        Add<RattingAnalytics>(managers);
+        Add<SoundBackGroundManager>(managers);
+        Add<CharacterSoundPlay>(managers);
+        Add<SRDebugger.SRDebuggerInit>(managers);
+
+        Transform world = Child(root.transform, "World").transform;
+        GameObject camera = Child(world, "Main Camera");
+        camera.AddComponent<Camera>();
+        camera.AddComponent<CameraControl>();
+        Add<TextureManager>(world);
+        Add<RoadPoolManager>(world);
+        Add<SegmentManager>(world);
+        Add<HighJumpHintPool>(world);
+        Add<CloudConfig>(world);
+        Add<SunFollow>(world);
+        Add<MainCharacter>(world);
+        Add<TutorialControl>(world);
+        Add<TouchControl>(world);
+        Add<CoinPool>(world);
+        Add<CoinHitCharacter>(world);
+        TrophyManager trophies = Add<TrophyManager>(world);
+        trophies._starItem = Resources.Load<Trophy>("Items/Star");
+        trophies._coinMagnetItem = Resources.Load<Trophy>("Items/CoinMagnet");
+        trophies._chestItem = Resources.Load<Trophy>("Items/Chest");
+        trophies._shardItem = Resources.Load<Trophy>("Items/Shard");
+        // Each particle pool's first child is slot 0 and the model of the other slots.
+        ParticalCloudSmokeManager clouds = Add<ParticalCloudSmokeManager>(world);
+        clouds._model = Add<ParticalCloudSmoke>(clouds.transform);
+        ParticalFootManager feet = Add<ParticalFootManager>(world);
+        feet._model = Add<ParticalFoot>(feet.transform);
+        ParticalFollowChar14 follow = Add<ParticalFollowChar14>(world);
+        follow._model = Add<ParticalFollow>(follow.transform);
+        Add<HudCharacter3dModel>(world);
+        Add<EffectTeleport>(world);
+        Add<RelicHudObject>(world);
+
+        Transform canvas = Child(root.transform, "Canvas").transform;
+        Add<LoadingControl>(canvas).gameObject.AddComponent<CanvasGroup>();
+        Add<LoadingMini>(canvas).gameObject.AddComponent<CanvasGroup>();
+        GameObject hud = Child(canvas, "HudController");
+        hud.AddComponent<CanvasScaler>();
+        HudController controller = hud.AddComponent<HudController>();
+        controller._logoSky = Child(hud.transform, "_logoSky").AddComponent<RectTransform>();
+        controller._logoSky.gameObject.AddComponent<Image>();
+        // The panels and buttons that slide and fade carry a CanvasGroup.
+        controller._bottomHud = Panel(hud.transform, "_bottomHud");
+        controller._midHud = Panel(hud.transform, "_midHud");
+        controller._mainLeftHud = Panel(hud.transform, "_mainLeftHud");
+        controller._mainRightHud = Panel(hud.transform, "_mainRightHud");
+        controller._rectTopLeft = Panel(hud.transform, "_rectTopLeft");
+        controller._rectTopRight = Panel(hud.transform, "_rectTopRight");
+        controller._rectTopCenter = Panel(hud.transform, "_rectTopCenter");
+        controller._btTimeShift = Panel(hud.transform, "_btTimeShift").gameObject.AddComponent<Button>();
+        controller._btActiveCoin = Panel(hud.transform, "_btActiveCoin").gameObject.AddComponent<Button>();
+        controller.ReadyEffectText = Panel(hud.transform, "ReadyEffectText").gameObject.AddComponent<Text>();
+        controller.prefabDialog = Resources.Load<Dialog>("Hud/Dialog");
+        controller.prefabHUDCharacterShop = Resources.Load<HudCharacterShop>("Hud/CharacterShop");
+        controller.prefabHUDUpgrade = Resources.Load<HudUpgrade>("Hud/Upgrade");
+        controller.prefabHUDShop = Resources.Load<HudShopNew>("Hud/Shop");
+        controller.prefabHUDDailyInfo = Resources.Load<DailyRewardView>("Hud/DailyInfo");
+        controller.prefabHUDChallenge = Resources.Load<HudChallenges>("Hud/Challenge");
+        controller.prefabHUDGameService = Resources.Load<HudGameService>("Hud/GameService");
+        controller.prefabHUDWeeklyEvent = Resources.Load<HudWeeklyEven>("Hud/WeeklyEvent");
+        controller.prefabHUDDailyRewardCollect = Resources.Load<HudDailyRewardCollect>("Hud/DailyRewardCollect");
+        controller.prefabHUDWeeklySaveOff = Resources.Load<HudWeeklySaveOff>("Hud/WeeklySaveOff");
+        controller.prefabHUDSetting = Resources.Load<HudSettingNew>("Hud/Setting");
+        controller.prefabHUDOpenReward = Resources.Load<HudOpenReward>("Hud/OpenReward");
+        Add<HudManager>(canvas);
+        Add<HudMainMenu>(canvas);
+        Add<MainTopHud>(canvas);
+        Add<HudQuestInGame>(canvas);
+        Add<EffectInstantGame>(canvas);
+        Add<CrossPromotionPopup>(canvas);
+        Add<HudPromos>(canvas);
+        Add<HudStore>(canvas);
+        Add<HudRelicUnlockProcess>(canvas);
+
+        // Last, as the scene's own script order has it: the game controller starts loading once
+        // everything above has woken.
+        Add<GameManagerConrol>(managers)._debugLog = true;
+        root.SetActive(true);
+        return root;
+    }
+
+    static GameObject Child(Transform parent, string name)
+    {
+        GameObject child = new GameObject(name);
+        child.transform.SetParent(parent, false);
+        return child;
+    }
+
+    static RectTransform Panel(Transform parent, string name)
+    {
+        GameObject panel = Child(parent, name);
+        panel.AddComponent<CanvasGroup>();
+        return panel.AddComponent<RectTransform>();
+    }
+
+    static T Add<T>(Transform parent) where T : Component
+    {
+        return Child(parent, typeof(T).Name).AddComponent<T>();
+    }
+}

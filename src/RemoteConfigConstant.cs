@@ -1,0 +1,10 @@
+/// <summary>
+/// Remote config key names read through RemoteSettings.
+/// </summary>
+public static class RemoteConfigConstant
+{
+    public const string enable_auto_login = "enable_auto_login";
+    public const string MAX_ADS_IN_DAY = "MAX_ADS_IN_DAY";
+    public const string COUNT_PLAY_SHOW_PROMO_1 = "COUNT_PLAY_SHOW_PROMO_1";
+    public const string COUNT_PLAY_SHOW_PROMO_2 = "COUNT_PLAY_SHOW_PROMO_2";
+}

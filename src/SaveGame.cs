@@ -1,0 +1,484 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+
+/// <summary>
+/// The player's save: one DataSaveDetail kept as JSON in the persistent data path.
+/// </summary>
+public class SaveGame : MonoBehaviour
+{
+    public static SaveGame _this;
+    public const string FILE_NAME = "savegame.json";
+
+    public DataSaveDetail dataSaveDetail = new DataSaveDetail();
+
+    bool _loaded;
+    static readonly JsonSerializerSettings _jsonSettings = new JsonSerializerSettings
+    {
+        ObjectCreationHandling = ObjectCreationHandling.Replace,
+        Converters = { new StringEnumConverter() }
+    };
+
+    void Awake()
+    {
+        _this = this;
+    }
+
+    void OnApplicationPause(bool pause)
+    {
+        if (pause)
+        {
+            DataSave();
+        }
+    }
+
+    void OnApplicationQuit()
+    {
+        DataSave();
+    }
+
+    public static string GetPath()
+    {
+        return Path.Combine(Application.persistentDataPath, FILE_NAME);
+    }
+
+    public void DataLoad()
+    {
+        dataSaveDetail = null;
+        string path = GetPath();
+        if (File.Exists(path))
+        {
+            try
+            {
+                dataSaveDetail = JsonConvert.DeserializeObject<DataSaveDetail>(File.ReadAllText(path), _jsonSettings);
+            }
+            catch (JsonException e)
+            {
+                Debug.LogWarning("SaveGame: unreadable save, a new one is made. " + e.Message);
+            }
+        }
+        if (dataSaveDetail == null)
+        {
+            dataSaveDetail = new DataSaveDetail();
+        }
+        dataSaveDetail.Fill();
+        _loaded = true;
+        DataSave();
+    }
+
+    /// <summary>Writes the save; does nothing before DataLoad, so an early quit cannot overwrite it.</summary>
+    public void DataSave()
+    {
+        if (!_loaded)
+        {
+            return;
+        }
+        Directory.CreateDirectory(Application.persistentDataPath);
+        File.WriteAllText(GetPath(), JsonConvert.SerializeObject(dataSaveDetail, Formatting.Indented, _jsonSettings));
+    }
+
+    #region World
+    public TextureManager.WorldMap GetWorldPlay(int index)
+    {
+        return (TextureManager.WorldMap)index;
+    }
+
+    public TextureManager.WorldMap GetCurrentWorldPlay()
+    {
+        return GetWorldPlay(dataSaveDetail._currentWorld);
+    }
+    #endregion
+
+    #region Character and pet
+    public void SetUnlockCharacter(int index, int skin, bool save)
+    {
+        CharacterShop character = dataSaveDetail.listCharacterShop[index];
+        character._listSkin[skin] = true;
+        if (character.state == CharacterState.LOCATED)
+        {
+            character.state = CharacterState.bough;
+        }
+        if (save)
+        {
+            DataSave();
+        }
+    }
+
+    public void SetCharacterChoosing(int index, int skin)
+    {
+        foreach (CharacterShop character in dataSaveDetail.listCharacterShop)
+        {
+            if (character.state == CharacterState.chossing)
+            {
+                character.state = CharacterState.bough;
+            }
+        }
+        dataSaveDetail.listCharacterShop[index].state = CharacterState.chossing;
+        dataSaveDetail.listCharacterShop[index]._skinChoosing = skin;
+    }
+
+    public void SetPetChoosing(int indexPet)
+    {
+        foreach (Pets pet in dataSaveDetail._listPet)
+        {
+            if (pet._state == PetState.chossing)
+            {
+                pet._state = PetState.bough;
+            }
+        }
+        dataSaveDetail._listPet[indexPet]._state = PetState.chossing;
+    }
+
+    /// <summary>-1 when no pet is chosen.</summary>
+    public int GetIndexPetChoosing()
+    {
+        return dataSaveDetail._listPet.FindIndex(pet => pet._state == PetState.chossing);
+    }
+
+    public int GetCoinConvertTroply()
+    {
+        return 0;
+    }
+    #endregion
+
+    #region Quest and multi score
+    public bool CompleteGroupQuest()
+    {
+        return false;
+    }
+
+    public void ComplateAllQuest()
+    {
+    }
+
+    public void ConfigCurrentMultiScore()
+    {
+    }
+
+    public int GetNextMultiScore()
+    {
+        return 0;
+    }
+    #endregion
+
+    #region Enums
+    public enum StateTutorial { StartTutorial, Complete }
+    public enum SynResult { NotSupport, ServerIsNew }
+    public enum CharacterState { LOCATED, bough, chossing }
+    public enum PetState { LOCKED, bough, chossing }
+    #endregion
+
+    #region Data
+    [Serializable]
+    public class DataSaveDetail
+    {
+        public const int CHARACTER_COUNT = 38, PET_COUNT = 10, WORLD_COUNT = 2, RELIC_COUNT = 6;
+
+        public int currentCoin, _star;
+        public StateTutorial StateTutorial;
+        public int ActionPlay, _countPlay, countPlayGame, _countRun, currentQuestGroup;
+        public int _numTimeShift, _numActiveCoin, _numDoubleScore, _numHeadStart;
+        public int _autoHeadStart, _autoDoubleScore;
+        public bool isDoubleCoin, _isCollector, _isDoubleStar, isPremium, isPayingUser;
+        public bool isMusicOn = true, isSoundOn = true, _isShadow = true;
+        public int currentQualitySetting = 2;
+        public bool enabledNotify, isShowAskNotify, _notifyPromo, _notifyDancer;
+        public bool _showBeginning = true, _isNewUnlockMode, passHintJump;
+        public bool _isLoginFB, _signInGoogle;
+        public string _Auth_ID = "", _FB_ID = "";
+        public int RatingState, _stateConvertTrophy, _dataCloudStatus, _stateLikeFB, _stateTopboxAds;
+        public bool isNewUserApr2017 = true, _beginShowAds;
+        public float _timeShowAds;
+        public int _numAdsShowInDay, _chestCollectInDay, _numRunCollectChest;
+        public bool spawnedFistChestInDay;
+        public int currentRoadChestCollected, maxRoadChestPerDay = -1;
+        public int _currentWorld;
+
+        public SpecialEvent _specialEvent = new SpecialEvent();
+        public SpecialEventRemoteConfig _specialEventRemoteConfig;
+        public RetensionFlow _retentionFlow = new RetensionFlow();
+        public DailyFlow _dailyFlow = new DailyFlow();
+        public StarRule _starRule = new StarRule();
+        public WeeklyEvent _weeklyEvent = new WeeklyEvent();
+        public DailyReward _dailyReward = new DailyReward();
+        public FreeGift _freeGift = new FreeGift();
+        public DailyBonus dailyBonus = new DailyBonus();
+        public DailyQuest dailyQuest = new DailyQuest();
+        public DayLogin _dayLogin = new DayLogin();
+
+        public List<CharacterShop> listCharacterShop;
+        public List<Pets> _listPet;
+        public List<PowerUp> _listPowerUp;
+        public List<World> _listWorld;
+        public List<Relic> _listRelic;
+        public List<int> _listShardSpawn = new List<int>();
+
+        /// <summary>A new player: character 0 (skin 0) owned and chosen, world 0 open.</summary>
+        public DataSaveDetail()
+        {
+            Fill();
+            listCharacterShop[0].state = CharacterState.chossing;
+            listCharacterShop[0]._listSkin[0] = true;
+            _listWorld[0]._unlock = true;
+        }
+
+        /// <summary>Pads every list to the length the game indexes.</summary>
+        public void Fill()
+        {
+            listCharacterShop = SaveGame.Fill(listCharacterShop, CHARACTER_COUNT);
+            _listPet = SaveGame.Fill(_listPet, PET_COUNT);
+            _listPowerUp = SaveGame.Fill(_listPowerUp, 4);
+            _listWorld = SaveGame.Fill(_listWorld, WORLD_COUNT);
+            _listRelic = SaveGame.Fill(_listRelic, RELIC_COUNT);
+            if (_listShardSpawn == null)
+            {
+                _listShardSpawn = new List<int>();
+            }
+            foreach (CharacterShop character in listCharacterShop)
+            {
+                character._listSkin = SaveGame.Fill(character._listSkin, CharacterShop.SKIN_COUNT);
+            }
+            foreach (Pets pet in _listPet)
+            {
+                pet._slot = SaveGame.Fill(pet._slot, Pets.SLOT_COUNT);
+            }
+        }
+    }
+
+    static List<T> Fill<T>(List<T> list, int count) where T : new()
+    {
+        if (list == null)
+        {
+            list = new List<T>();
+        }
+        while (list.Count < count)
+        {
+            list.Add(new T());
+        }
+        return list;
+    }
+
+    [Serializable]
+    public class CharacterShop
+    {
+        public const int SKIN_COUNT = 4;
+        public CharacterState state;
+        public int currentShard;
+        public List<bool> _listSkin;
+        public int _skinChoosing;
+    }
+
+    [Serializable]
+    public class Pets
+    {
+        public const int SLOT_COUNT = 3;
+        public PetState _state;
+        public List<bool> _slot;
+    }
+
+    [Serializable]
+    public class PowerUp
+    {
+        public enum enumPowerUp { Coin_Magnet, Star_Magnet, Timeshift, Head_Start }
+        public int _level;
+    }
+
+    [Serializable]
+    public class World
+    {
+        public bool _unlock;
+    }
+
+    [Serializable]
+    public class Relic
+    {
+        public enum StateRelic { Relic_Lock, Relic_Active, Relic_Complete }
+        public StateRelic _state;
+    }
+
+    /// <summary>Counts the days the game was opened, once per calendar day; a new day clears the per-day counters.</summary>
+    [Serializable]
+    public class DayLogin
+    {
+        public DateTime _lastDay;
+        public int _numDay;
+
+        public void SetDayLogin()
+        {
+            if (_lastDay.Date == DateTime.Now.Date)
+            {
+                return;
+            }
+            _lastDay = DateTime.Now.Date;
+            _numDay++;
+            DataSaveDetail d = SaveGame._this.dataSaveDetail;
+            d._numAdsShowInDay = 0;
+            d._chestCollectInDay = 0;
+            d.currentRoadChestCollected = 0;
+            d.spawnedFistChestInDay = false;
+        }
+    }
+
+    [Serializable]
+    public class SpecialEvent
+    {
+        public enum Status { WAIT, canPlay, START, ACTIVE, FREEE, CLOSE }
+        public Status _state, _stateFree;
+        public int _numPlay, _week;
+        public DateTime _timeEnd, _timeResetDay;
+        public bool _eventFromRemote;
+
+        public bool IsEnable()
+        {
+            return _state != Status.WAIT && _state != Status.canPlay;
+        }
+
+        public bool IsInRemoteSpecialEvent()
+        {
+            return _eventFromRemote && SaveGame._this.dataSaveDetail._specialEventRemoteConfig != null;
+        }
+
+        public bool CheckFreeOnSunday()
+        {
+            return false;
+        }
+
+        public void SetPlayFree()
+        {
+            _stateFree = Status.FREEE;
+            _numPlay = 0;
+        }
+
+        public void SetNextPlayFree()
+        {
+            _stateFree = Status.CLOSE;
+            _timeResetDay = DateTime.Today.AddDays(1);
+        }
+    }
+
+    [Serializable]
+    public class SpecialEventRemoteConfig
+    {
+        public string _eventName = "";
+        public int _charId = -1, _petId = -1;
+    }
+
+    [Serializable]
+    public class RetensionFlow
+    {
+        public enum Status { CLOSE, ACTIVE, BOUGHT }
+        public Status _state;
+        public PromotionConfig.Promotion _typePromo = PromotionConfig.Promotion.None;
+        public DateTime _timeEnd;
+
+        public bool IsEnable()
+        {
+            return _state == Status.ACTIVE && DateTime.Now < _timeEnd;
+        }
+
+        public void Close()
+        {
+            _state = Status.CLOSE;
+        }
+
+        public void SetRetensionFlow()
+        {
+        }
+    }
+
+    [Serializable]
+    public class DailyFlow
+    {
+        public PromotionConfig.Promotion _typePromo = PromotionConfig.Promotion.None;
+        public DateTime _timeEnd;
+
+        public bool IsEnable()
+        {
+            return _typePromo != PromotionConfig.Promotion.None && DateTime.Now < _timeEnd;
+        }
+
+        public void Close()
+        {
+            _typePromo = PromotionConfig.Promotion.None;
+        }
+
+        public void SetDailyFlow()
+        {
+        }
+    }
+
+    [Serializable]
+    public class StarRule
+    {
+        public enum State { NONE, COOL_DOWN }
+        public State _state;
+        public bool _active = true;
+        public DateTime _timeNext;
+
+        public void Reset()
+        {
+            _state = State.NONE;
+            _active = true;
+        }
+
+        public void SetTime()
+        {
+        }
+    }
+
+    [Serializable]
+    public class WeeklyEvent
+    {
+        public DateTime _timeEnd;
+        public bool _bough;
+
+        public bool IsEnable()
+        {
+            return !_bough && DateTime.Now < _timeEnd;
+        }
+    }
+
+    [Serializable]
+    public class DailyReward
+    {
+        public enum State { _LOCK, _ACTIVE, _COUNT_DOWN }
+        public State _state, _stateVip14;
+        public DateTime _nextTime, _nextTimeVip;
+
+        public bool IsEnable()
+        {
+            return _state != State._LOCK;
+        }
+
+        public bool IsEnableVip()
+        {
+            return _stateVip14 != State._LOCK;
+        }
+    }
+
+    [Serializable]
+    public class FreeGift
+    {
+        public enum Status { NONE, ACTIVE, COOL_DOWN }
+        public Status _state;
+        public DateTime _timeNext;
+
+        public bool IsEnable()
+        {
+            return _state != Status.NONE;
+        }
+    }
+
+    [Serializable]
+    public class DailyBonus
+    {
+        public enum enumStateBonus { Bonus_None, Bonus_Lock }
+        public enumStateBonus stateBonus;
+        public DateTime _timeNextBonus;
+        public int dayBonus;
+    }
+    #endregion
+}

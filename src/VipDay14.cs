@@ -1,0 +1,42 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Widget of the day-14 VIP reward: "CLAIM" when ready, else the time left.
+/// </summary>
+public class VipDay14 : MonoBehaviour
+{
+    public Text _strTime;
+
+    public void SetActive(bool active)
+    {
+        gameObject.SetActive(active);
+        if (active)
+        {
+            Config();
+        }
+    }
+
+    public void Config()
+    {
+        if (SaveGame._this.dataSaveDetail._dailyReward._stateVip14 == SaveGame.DailyReward.State._ACTIVE)
+        {
+            _strTime.text = "CLAIM";
+        }
+        else
+        {
+            UpdateTime(SaveGame._this.dataSaveDetail._dailyReward._nextTimeVip - DateTime.Now);
+        }
+    }
+
+    public void UpdateTime(TimeSpan time)
+    {
+        if (time.TotalSeconds <= 0)
+        {
+            _strTime.text = "CLAIM";
+            return;
+        }
+        _strTime.text = string.Format("{0:D2}:{1:D2}:{2:D2}", (int)time.TotalHours, time.Minutes, time.Seconds);
+    }
+}

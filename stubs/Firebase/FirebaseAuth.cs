@@ -1,0 +1,51 @@
+// Stand-in for Firebase.Auth (FirebaseAuth, FirebaseUser): sign-in with a provider token gives a user id derived from the token.
+using System;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace Firebase.Auth
+{
+    public class FirebaseAuth
+    {
+        private static FirebaseAuth _defaultInstance;
+
+        public static FirebaseAuth DefaultInstance
+        {
+            get
+            {
+                if (_defaultInstance == null)
+                {
+                    _defaultInstance = new FirebaseAuth();
+                }
+                return _defaultInstance;
+            }
+        }
+
+        public FirebaseUser CurrentUser { get; private set; }
+
+        public void SignInWithCredential(string providerToken, Action<FirebaseUser> done)
+        {
+            FirebaseUser user = null;
+            if (!string.IsNullOrEmpty(providerToken))
+            {
+                byte[] hash = SHA256.HashData(Encoding.UTF8.GetBytes(providerToken));
+                user = new FirebaseUser(Convert.ToHexString(hash).Substring(0, 28).ToLowerInvariant());
+                CurrentUser = user;
+            }
+            if (done != null)
+            {
+                done(user);
+            }
+        }
+    }
+
+    public class FirebaseUser
+    {
+        public string UserId { get; private set; }
+
+        internal FirebaseUser(string userId)
+        {
+            UserId = userId;
+        }
+    }
+}

@@ -1,0 +1,33 @@
+// Stand-in for Simple Android Notifications' NotificationManager (device notifications recorded in a list, nothing shown).
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Assets.SimpleAndroidNotifications
+{
+    public static class NotificationManager
+    {
+        public static readonly List<ScheduledNotification> Scheduled = new List<ScheduledNotification>();
+        private static int _lastId;
+
+        public static int SendWithAppIcon(TimeSpan delay, string title, string message, Color smallIconColor)
+        {
+            _lastId++;
+            Scheduled.Add(new ScheduledNotification { id = _lastId, title = title, message = message, delay = delay });
+            return _lastId;
+        }
+
+        public static void CancelAll()
+        {
+            Scheduled.Clear();
+        }
+    }
+
+    public class ScheduledNotification
+    {
+        public int id;
+        public string title;
+        public string message;
+        public TimeSpan delay;
+    }
+}

@@ -1,0 +1,25 @@
+// Stand-in for Unity's UnityEngine.MonoBehaviour (engine runtime replacement, not the real engine).
+using System.Collections;
+
+namespace UnityEngine
+{
+    /// A script: gets the lifecycle messages, runs coroutines and Invoke.
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool _registered, _awake, _onEnabled, _started;
+
+        public Coroutine StartCoroutine(IEnumerator routine) { return Coroutine.Start(this, routine); }
+
+        public void StopCoroutine(Coroutine routine) { Coroutine.Stop(routine); }
+
+        public void StopCoroutine(IEnumerator routine) { Coroutine.Stop(this, routine); }
+
+        public void StopAllCoroutines() { Coroutine.StopAll(this); }
+
+        public void Invoke(string methodName, float time) { Runtime.AddInvoke(this, methodName, time); }
+
+        public void CancelInvoke() { Runtime.CancelInvoke(this, null); }
+
+        public bool IsInvoking(string methodName) { return Runtime.IsInvoking(this, methodName); }
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for Unity's UnityEngine.Texture2D (engine runtime replacement, not the real engine): size only, no pixels.
+namespace UnityEngine
+{
+    public class Texture2D : Texture
+    {
+        public Texture2D()
+        {
+        }
+
+        public Texture2D(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+        }
+    }
+}
