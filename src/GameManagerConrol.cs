@@ -792,6 +792,11 @@ public class GameManagerConrol : MonoBehaviour
                 UpdateTimeDailyReward(_deltaTime);
                 UpdateTimeVip14(_deltaTime);
                 HudController.Instance.UpdateAppear ();
+                if (_mustSaveDataGame)
+                {
+                    _mustSaveDataGame = false;
+                    SaveGame._this.DataSave();
+                }
             }
             else
             {

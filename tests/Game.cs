@@ -1,0 +1,33 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts the game as the host does: a fresh engine, the main scene, frames until loading is done.</summary>
+static class Game
+{
+    /// <summary>Loads the main scene with its save in <paramref name="dataPath"/> (a new folder when null).</summary>
+    public static void Load(string dataPath = null, Action<SaveGame.DataSaveDetail> editSave = null)
+    {
+        Player.Reset();
+        if (dataPath != null)
+            Player.PersistentDataPath = dataPath;
+        if (editSave != null)
+        {
+            SaveGame.DataSaveDetail save = new SaveGame.DataSaveDetail();
+            editSave(save);
+            File.WriteAllText(Path.Combine(Player.PersistentDataPath, "savegame.json"), Newtonsoft.Json.JsonConvert.SerializeObject(save));
+        }
+        MainScene.Load();
+        // The first frame's Start clears the flag left by an earlier game.
+        int frames = 0;
+        do
+            Player.Frame();
+        while (!GameManagerConrol.LoadComplete && ++frames < 600);
+        Assert.True(GameManagerConrol.LoadComplete);
+    }
+
+    public static string SavePath => Path.Combine(Player.PersistentDataPath, "savegame.json");
+}
