@@ -126,6 +126,7 @@ public static class HostProgram
         if (value is string s) return s;
         if (value is UnityEngine.Object o) return o.name;
         if (value is IEnumerable e) return "[" + string.Join(", ", e.Cast<object>().Select(Format)) + "]";
+        if (value.GetType().IsClass) return Newtonsoft.Json.JsonConvert.SerializeObject(value);
         return value.ToString();
     }
 }
