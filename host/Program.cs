@@ -19,6 +19,7 @@ public static class HostProgram
                 case "--data": Player.PersistentDataPath = args[++i]; break;
                 case "--online": Player.InternetReachable = true; break;
                 case "--account": Facebook.Unity.FB.AccountFile = args[++i]; break;
+                case "--ads": AdsManagerController.VideoReady = AdsManagerController.PopupReady = true; break;
                 default: script = args[i]; break;
             }
         }

@@ -1,8 +1,9 @@
 using System;
+using Pine.Unity;
 using UnityEngine.UI;
 
 /// <summary>
-/// Dialog panel showing a timed promotion offer and its countdown.
+/// Dialog panel showing a timed promotion offer: its rewards, its price and its countdown.
 /// </summary>
 public class DialogOffer : DialogInterface
 {
@@ -13,7 +14,24 @@ public class DialogOffer : DialogInterface
     public void Init(PromotionConfig.Promotion type)
     {
         _typePromo = type;
-        _indexBonus = 0;
+        _indexBonus = 1;
+        string desc = GetNamePromotion(type);
+        RewardDesign.PromoReward reward = RewardDesign.GetPromoReward(type);
+        if (reward != null)
+        {
+            desc = "";
+            foreach (RewardDesign.Reward item in reward._main)
+            {
+                desc += "+" + item._value.ToString("n0") + " " + item._type + "\n";
+            }
+        }
+        var product = IAPPurchasing._this.GetProductMetaData(PromotionConfig.Instance._promotionDetail[(int)type]._storeID);
+        if (product != null)
+        {
+            desc += " " + IAPPurchasing._this.GetLocalizedPriceString(product);
+        }
+        _strDesc.text = desc;
+        UpdateTimeCoolDown(GameManagerConrol.Instance.GetTimeSpan(type));
     }
 
     public string GetNamePromotion(PromotionConfig.Promotion type)

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Panel listing the running promotion offers with their countdowns.
+/// Panel listing the running promotion offers (retention and daily flow) with their countdowns.
 /// </summary>
 public class HudPromos : MonoBehaviour
 {
@@ -35,5 +35,26 @@ public class HudPromos : MonoBehaviour
 
     public void Init()
     {
+        for (int i = 0; i < _listPromo.Count; i++)
+        {
+            Destroy(_listPromo[i]._strTime.gameObject);
+        }
+        _listPromo.Clear();
+        AddPromo(SaveGame._this.dataSaveDetail._retentionFlow.IsEnable(), SaveGame._this.dataSaveDetail._retentionFlow._typePromo);
+        AddPromo(SaveGame._this.dataSaveDetail._dailyFlow.IsEnable(), SaveGame._this.dataSaveDetail._dailyFlow._typePromo);
+    }
+
+    void AddPromo(bool enable, PromotionConfig.Promotion type)
+    {
+        if (!enable)
+        {
+            return;
+        }
+        Promo promo = new Promo();
+        promo._typePromo = type;
+        promo._strTime = new GameObject(type.ToString(), typeof(Text)).GetComponent<Text>();
+        promo._strTime.transform.SetParent(transform, false);
+        promo.UpdateTimeCoolDown(GameManagerConrol.Instance.GetTimeSpan(type));
+        _listPromo.Add(promo);
     }
 }

@@ -384,8 +384,15 @@ public class SaveGame : MonoBehaviour
             _state = Status.CLOSE;
         }
 
+        /// <summary>Offers, for two days, the first of the collector pack and remove-ads not yet owned, else the best seller.</summary>
         public void SetRetensionFlow()
         {
+            DataSaveDetail d = SaveGame._this.dataSaveDetail;
+            _typePromo = !d._isCollector ? PromotionConfig.Promotion.Collector_Pack
+                : !d.isPremium ? PromotionConfig.Promotion.Remove_Ads : PromotionConfig.Promotion.Best_Seller;
+            _state = Status.ACTIVE;
+            _timeEnd = DateTime.Now.AddHours(48);
+            GameManagerConrol.Instance.AddTimePromo(_typePromo, _timeEnd);
         }
     }
 
@@ -405,8 +412,23 @@ public class SaveGame : MonoBehaviour
             _typePromo = PromotionConfig.Promotion.None;
         }
 
+        /// <summary>Offers for one day the pack of the day among the packs not yet owned.</summary>
         public void SetDailyFlow()
         {
+            DataSaveDetail d = SaveGame._this.dataSaveDetail;
+            List<PromotionConfig.Promotion> packs = new List<PromotionConfig.Promotion>
+                { PromotionConfig.Promotion.Best_Seller, PromotionConfig.Promotion.Head_Start, PromotionConfig.Promotion.Score_Doubler };
+            if (!d.isDoubleCoin && !d._isCollector)
+            {
+                packs.Add(PromotionConfig.Promotion.Coin_Tripler);
+            }
+            if (!d._isDoubleStar && !d._isCollector)
+            {
+                packs.Add(PromotionConfig.Promotion.Star_Doubler);
+            }
+            _typePromo = packs[DateTime.Now.DayOfYear % packs.Count];
+            _timeEnd = DateTime.Now.AddHours(24);
+            GameManagerConrol.Instance.AddTimePromo(_typePromo, _timeEnd);
         }
     }
 
