@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -7,16 +8,30 @@ public class EffectTeleport : MonoBehaviour
 {
     public static EffectTeleport _this;
 
+    public GameObject _effect;
+    public float _timeEffect = 1.5f;
+
     private bool _isEffectDoing;
 
     private void Awake()
     {
         _this = this;
         _isEffectDoing = false;
+        _effect.SetActive(false);
     }
 
     public void StartEffect(int charIndex)
     {
+        _isEffectDoing = true;
+        StartCoroutine(PlayEffect());
+    }
+
+    IEnumerator PlayEffect()
+    {
+        _effect.SetActive(true);
+        yield return new WaitForSeconds(_timeEffect);
+        _effect.SetActive(false);
+        _isEffectDoing = false;
     }
 
     public bool IsEffectDoing()

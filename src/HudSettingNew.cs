@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Settings screen with its top-run page. Back from TopRun leads to Setting, back from Setting closes.
+/// Settings screen with its top-run page: the music, sound, shadow and notification switches,
+/// kept in the save. Back from TopRun leads to Setting, back from Setting closes.
 /// </summary>
 public class HudSettingNew : BaseHUDScreen
 {
@@ -12,15 +13,77 @@ public class HudSettingNew : BaseHUDScreen
         NONE,
     }
 
+    public GameObject[] _listPage;
+    public GameObject _onMusic;
+    public GameObject _onSound;
+    public GameObject _onShadow;
+    public GameObject _onNotify;
+
     private Tag _tag = Tag.Setting;
     private Tag _prevTag = Tag.NONE;
 
     public override void InitIn()
     {
+        LoadSwitch();
     }
 
     public override void InitOut()
     {
+    }
+
+    void LoadSwitch()
+    {
+        SaveGame.DataSaveDetail data = SaveGame._this.dataSaveDetail;
+        _onMusic.SetActive(data.isMusicOn);
+        _onSound.SetActive(data.isSoundOn);
+        _onShadow.SetActive(data._isShadow);
+        _onNotify.SetActive(data.enabledNotify);
+    }
+
+    public void OnButtonMusic()
+    {
+        SaveGame.DataSaveDetail data = SaveGame._this.dataSaveDetail;
+        data.isMusicOn = !data.isMusicOn;
+        SoundBackGroundManager._this.SetMusicStatus(data.isMusicOn);
+        CharacterSoundPlay._this.PlaySoundButton();
+        LoadSwitch();
+    }
+
+    public void OnButtonSound()
+    {
+        SaveGame.DataSaveDetail data = SaveGame._this.dataSaveDetail;
+        data.isSoundOn = !data.isSoundOn;
+        CharacterSoundPlay._this.SetSoundStatus(data.isSoundOn);
+        CharacterSoundPlay._this.PlaySoundButton();
+        LoadSwitch();
+    }
+
+    public void OnButtonShadow()
+    {
+        SaveGame.DataSaveDetail data = SaveGame._this.dataSaveDetail;
+        data._isShadow = !data._isShadow;
+        MainCharacter._this.UpdateShadow(data._isShadow);
+        CharacterSoundPlay._this.PlaySoundButton();
+        LoadSwitch();
+    }
+
+    public void OnButtonNotify()
+    {
+        SaveGame.DataSaveDetail data = SaveGame._this.dataSaveDetail;
+        data.enabledNotify = !data.enabledNotify;
+        HudController.Instance._pushLocalNotification.isCanPush = data.enabledNotify;
+        if (!data.enabledNotify)
+        {
+            HudController.Instance._pushLocalNotification.ClearAllScheduleLocalNotification();
+        }
+        CharacterSoundPlay._this.PlaySoundButton();
+        LoadSwitch();
+    }
+
+    public void OnButtonTopRun()
+    {
+        CharacterSoundPlay._this.PlaySoundButton();
+        SwitchTag(Tag.TopRun, true);
     }
 
     public void InitShop(Tag tag)
@@ -42,5 +105,13 @@ public class HudSettingNew : BaseHUDScreen
     {
         _tag = tag;
         _prevTag = (tag == Tag.Setting) ? Tag.NONE : Tag.Setting;
+        for (int i = 0; i < _listPage.Length; i++)
+        {
+            _listPage[i].SetActive(i == (int)tag);
+        }
+        if (tag == Tag.TopRun)
+        {
+            HudTopRun.Instance.InitIn();
+        }
     }
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Shop screen, with the promotion badge.
+/// Shop screen: the store of coin and star packs, and the promotions page with its badge.
 /// </summary>
 public class HudShopNew : BaseHUDScreen
 {
@@ -9,10 +9,13 @@ public class HudShopNew : BaseHUDScreen
 
     public enum Tag
     {
+        Store,
+        Promos,
         NONE,
     }
 
     public GameObject _notify;
+    public GameObject[] _listPage;
 
     private Tag _prevTag = Tag.NONE;
 
@@ -29,10 +32,25 @@ public class HudShopNew : BaseHUDScreen
     public override void InitIn()
     {
         _notify.SetActive(SaveGame._this.dataSaveDetail._notifyPromo);
+        SwitchTag(Tag.Store, false);
     }
 
     public override void InitOut()
     {
+    }
+
+    public void OnButtonStore()
+    {
+        CharacterSoundPlay._this.PlaySoundButton();
+        SwitchTag(Tag.Store, true);
+    }
+
+    /// <summary>Seeing the promotions clears their badge here and on the main menu.</summary>
+    public void OnButtonPromos()
+    {
+        CharacterSoundPlay._this.PlaySoundButton();
+        SaveGame._this.dataSaveDetail._notifyPromo = false;
+        SwitchTag(Tag.Promos, true);
     }
 
     public Tag GetPreviousTag()
@@ -40,7 +58,21 @@ public class HudShopNew : BaseHUDScreen
         return _prevTag;
     }
 
+    /// <summary>Back from the promotions leads to the store; back from the store closes the shop.</summary>
     public void SwitchTag(Tag tag, bool playEffect)
     {
+        _prevTag = tag == Tag.Store ? Tag.NONE : Tag.Store;
+        for (int i = 0; i < _listPage.Length; i++)
+        {
+            _listPage[i].SetActive(i == (int)tag);
+        }
+        if (tag == Tag.Store)
+        {
+            HudStore.Instance.LoadInfoStore();
+        }
+        else
+        {
+            HudPromos.Instance.Init();
+        }
     }
 }

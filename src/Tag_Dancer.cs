@@ -7,5 +7,6 @@ public class Tag_Dancer : MonoBehaviour
 {
     public void Load()
     {
+        HudDancer.Instance.InitIn();
     }
 }

@@ -7,5 +7,6 @@ public class Tag_Felix : MonoBehaviour
 {
     public void Load()
     {
+        HudPetShop.Instance.InitIn();
     }
 }
