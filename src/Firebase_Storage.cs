@@ -1,7 +1,12 @@
+using System.IO;
+using System.Text;
+using Firebase.Storage;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 /// <summary>
-/// The game's Firebase storage access: the cloud copy of the save game.
+/// The game's Firebase storage access: the cloud copy of the save game (saves/&lt;user id&gt;.json).
+/// The copy with more actions (ActionPlay counts every start of a run and every purchase) is the newer.
 /// </summary>
 public class Firebase_Storage : MonoBehaviour
 {
@@ -12,6 +17,8 @@ public class Firebase_Storage : MonoBehaviour
     [HideInInspector]
     public bool _syncComplete;
 
+    StorageReference _reference;
+
     void Awake()
     {
         Instance = this;
@@ -21,10 +28,26 @@ public class Firebase_Storage : MonoBehaviour
 
     public void CreateReference()
     {
+        _reference = FirebaseStorage.DefaultInstance.GetReference("saves").Child(Firebase_Auth.Instance._userId + ".json");
     }
 
+    /// <summary>A newer cloud copy replaces the local save (ServerIsNew); else the local save is uploaded.</summary>
     public void SyncDataSave()
     {
         _syncComplete = false;
+        SaveGame._this.DataSave();
+        byte[] cloud = _reference.GetBytes();
+        if (cloud != null && ((int?)JObject.Parse(Encoding.UTF8.GetString(cloud))["ActionPlay"] ?? 0) > SaveGame._this.dataSaveDetail.ActionPlay)
+        {
+            File.WriteAllBytes(SaveGame.GetPath(), cloud);
+            SaveGame._this.DataLoad();
+            resultSyn = SaveGame.SynResult.ServerIsNew;
+        }
+        else
+        {
+            _reference.PutBytes(File.ReadAllBytes(SaveGame.GetPath()));
+            resultSyn = SaveGame.SynResult.ClientIsNew;
+        }
+        _syncComplete = true;
     }
 }

@@ -73,8 +73,10 @@ public class HudManager : MonoBehaviour
     {
     }
 
+    /// <summary>Redraws the HUD from the save the cloud sync has just loaded.</summary>
     public void ReloadFormIClound()
     {
+        MainTopHud.Instance.SynNewValue();
     }
 
     public void OpenDarkScreen()

@@ -33,4 +33,21 @@ public class LocalFriendList : MonoBehaviour
         }
         Debug.Log("LocalFriendList loaded " + _listFriend.Count + " friends");
     }
+
+    /// <summary>Adds the friend, or refreshes the one with the same Facebook id, and saves the list.</summary>
+    public void AddFriend(UserInfo info)
+    {
+        UserInfo known = _listFriend.Find(f => f._FB_ID == info._FB_ID);
+        if (known == null)
+        {
+            _listFriend.Add(info);
+        }
+        else
+        {
+            known._Name = info._Name;
+            known._AvatarURL = info._AvatarURL;
+        }
+        Directory.CreateDirectory(Application.persistentDataPath);
+        File.WriteAllText(Path.Combine(Application.persistentDataPath, FILE_NAME), JsonConvert.SerializeObject(_listFriend));
+    }
 }

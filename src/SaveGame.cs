@@ -166,7 +166,7 @@ public class SaveGame : MonoBehaviour
 
     #region Enums
     public enum StateTutorial { StartTutorial, Complete }
-    public enum SynResult { NotSupport, ServerIsNew }
+    public enum SynResult { NotSupport, ServerIsNew, ClientIsNew }
     public enum CharacterState { LOCATED, bough, chossing }
     public enum PetState { LOCKED, bough, chossing }
     #endregion

@@ -50,12 +50,47 @@ public class SocialController : MonoBehaviour
         FBController.Instance.Initialize();
     }
 
+    /// <summary>Signs in to Firebase with the Facebook login; Firebase_Auth._stateLogin tells the result.</summary>
     public void LoginFriebase()
     {
+        SaveGame._this.dataSaveDetail._FB_ID = _myInfo._FB_ID;
+        Firebase_Auth.Instance.Login(FBController.Instance.GetAccessToken());
     }
 
+    /// <summary>
+    /// The Login_FB dialog's login: Facebook, then as loading does Firebase, the player's record,
+    /// the friends and the cloud save. stateLogin ends 2 when logged in, else 0.
+    /// </summary>
     public IEnumerator ProcessLoginFBInGame()
     {
-        yield break;
+        LoadingMini.Instance.SetInLoading();
+        LoginFacebook();
+        StarCheckTimeOut(10f);
+        yield return new WaitUntil(() => IsAnswered(FBController.Instance._stateLogin) || CheckTimeOut());
+        if (FBController.Instance._stateLogin == StateLogin.COMPLETE)
+        {
+            SaveGame._this.dataSaveDetail._isLoginFB = true;
+            LoginFriebase();
+            yield return new WaitUntil(() => IsAnswered(Firebase_Auth.Instance._stateLogin) || CheckTimeOut());
+            if (Firebase_Auth.Instance._stateLogin == StateLogin.COMPLETE)
+            {
+                Firebase_Data.Instance.CheckCreateUser(_myInfo);
+                Firebase_Data.Instance.GetFriend();
+                Firebase_Storage.Instance.CreateReference();
+                Firebase_Storage.Instance.SyncDataSave();
+                if (Firebase_Storage.Instance.resultSyn == SaveGame.SynResult.ServerIsNew)
+                {
+                    HudManager._this.ReloadFormIClound();
+                }
+            }
+            SaveGame._this.DataSave();
+        }
+        stateLogin = SaveGame._this.dataSaveDetail._isLoginFB ? 2 : 0;
+        LoadingMini.Instance.SetOutLoading();
+    }
+
+    static bool IsAnswered(StateLogin state)
+    {
+        return state == StateLogin.COMPLETE || state == StateLogin.CANCEL || state == StateLogin.ERROR;
     }
 }

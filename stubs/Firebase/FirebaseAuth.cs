@@ -1,4 +1,4 @@
-// Stand-in for Firebase.Auth (FirebaseAuth, FirebaseUser): sign-in with a provider token gives a user id derived from the token.
+// Stand-in for Firebase.Auth (FirebaseAuth, FirebaseUser): sign-in with a provider token gives a user id derived from the token, answered later while online.
 using System;
 using System.Security.Cryptography;
 using System.Text;
@@ -25,17 +25,20 @@ namespace Firebase.Auth
 
         public void SignInWithCredential(string providerToken, Action<FirebaseUser> done)
         {
-            FirebaseUser user = null;
-            if (!string.IsNullOrEmpty(providerToken))
+            FirebaseGameObject.Later(() =>
             {
-                byte[] hash = SHA256.HashData(Encoding.UTF8.GetBytes(providerToken));
-                user = new FirebaseUser(Convert.ToHexString(hash).Substring(0, 28).ToLowerInvariant());
-                CurrentUser = user;
-            }
-            if (done != null)
-            {
-                done(user);
-            }
+                FirebaseUser user = null;
+                if (!string.IsNullOrEmpty(providerToken))
+                {
+                    byte[] hash = SHA256.HashData(Encoding.UTF8.GetBytes(providerToken));
+                    user = new FirebaseUser(Convert.ToHexString(hash).Substring(0, 28).ToLowerInvariant());
+                    CurrentUser = user;
+                }
+                if (done != null)
+                {
+                    done(user);
+                }
+            });
         }
     }
 

@@ -1,0 +1,153 @@
+using System;
+using System.IO;
+using System.Linq;
+using Facebook.Unity;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+public class SocialTests
+{
+    /// <summary>Starts the game online in <paramref name="data"/>; a new save there says the player logged in to Facebook before.</summary>
+    static void Begin(string data, string account, bool loggedInBefore = true)
+    {
+        Player.Reset();
+        Player.PersistentDataPath = data;
+        Player.InternetReachable = true;
+        FB.AccountFile = account;
+        if (!File.Exists(Game.SavePath))
+            File.WriteAllText(Game.SavePath, new JObject { ["_isLoginFB"] = loggedInBefore }.ToString());
+        MainScene.Load();
+    }
+
+    static void Finish()
+    {
+        int frames = 0;
+        do
+            Player.Frame();
+        while (!GameManagerConrol.LoadComplete && ++frames < 1200);
+        Assert.True(GameManagerConrol.LoadComplete);
+    }
+
+    static string Account(string id, string name, params string[] friends)
+    {
+        JObject account = new JObject { ["id"] = id, ["name"] = name, ["picture"] = "p" + id };
+        account["friends"] = new JArray(friends.Select(f => new JObject { ["id"] = f, ["name"] = "N" + f, ["picture"] = "p" + f }));
+        string file = Path.Combine(Player.PersistentDataPath, "account-" + id + ".json");
+        File.WriteAllText(file, account.ToString());
+        return file;
+    }
+
+    static string Server(string path)
+    {
+        return Path.Combine(Player.PersistentDataPath, "firebase", path);
+    }
+
+    static string NewFolder()
+    {
+        string data = Path.Combine(Path.GetTempPath(), "social-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(data);
+        return data;
+    }
+
+    [Fact]
+    public void OnlineStartLogsInAndKeepsTheRecordAndTheSaveOnTheServer()
+    {
+        string data = NewFolder();
+        Player.PersistentDataPath = data;
+        Begin(data, Account("1001", "Ada"));
+        Finish();
+
+        Assert.Equal(SocialController.StateLogin.COMPLETE, FBController.Instance._stateLogin);
+        string user = Firebase_Auth.Instance._userId;
+        Assert.Equal(user, SaveGame._this.dataSaveDetail._Auth_ID);
+        Assert.Equal("Ada", (string)JObject.Parse(File.ReadAllText(Server("db/users/" + user + ".json")))["_Name"]);
+        Assert.True((bool)JObject.Parse(File.ReadAllText(Server("storage/saves/" + user + ".json")))["_isLoginFB"]);
+    }
+
+    [Fact]
+    public void TheLoginDialogLogsInDuringTheGame()
+    {
+        string data = NewFolder();
+        Player.PersistentDataPath = data;
+        Begin(data, Account("1001", "Ada"), false);
+        Finish();
+        Assert.Equal(SocialController.StateLogin.NONE, FBController.Instance._stateLogin);
+
+        SocialController.Instance.StartCoroutine(SocialController.Instance.ProcessLoginFBInGame());
+        Player.Run(1);
+
+        Assert.Equal(2, SocialController.Instance.stateLogin);
+        Assert.True((bool)JObject.Parse(File.ReadAllText(Game.SavePath))["_isLoginFB"]);
+        Assert.True(File.Exists(Server("db/users/" + Firebase_Auth.Instance._userId + ".json")));
+    }
+
+    [Fact]
+    public void ACancelledLoginAndAFirebaseTimeOutBothGoOnToTheEnd()
+    {
+        Begin(NewFolder(), null);
+        Finish();
+        Assert.Equal(SocialController.StateLogin.CANCEL, FBController.Instance._stateLogin);
+        Assert.Equal(SocialController.StateLogin.NONE, Firebase_Auth.Instance._stateLogin);
+
+        string data = NewFolder();
+        Player.PersistentDataPath = data;
+        Begin(data, Account("1001", "Ada"));
+        while (FBController.Instance._stateLogin != SocialController.StateLogin.COMPLETE)
+            Player.Frame();
+        Player.InternetReachable = false;
+        float cut = Time.realtimeSinceStartup;
+        Finish();
+
+        Assert.True(Time.realtimeSinceStartup - cut >= 10f);
+        Assert.Equal(SocialController.StateLogin.LOGIN, Firebase_Auth.Instance._stateLogin);
+        Assert.False(Directory.Exists(Server("db")));
+        Assert.Contains("Firebase_TimeOut", File.ReadAllText(Server("analytics.log")));
+    }
+
+    [Fact]
+    public void ANewerCloudSaveWinsAndTheHudReloads()
+    {
+        string data = NewFolder();
+        Player.PersistentDataPath = data;
+        string account = Account("1001", "Ada");
+        Begin(data, account);
+        Finish();
+        string cloudFile = Server("storage/saves/" + Firebase_Auth.Instance._userId + ".json");
+        JObject cloud = JObject.Parse(File.ReadAllText(cloudFile));
+        cloud["ActionPlay"] = 5;
+        cloud["currentCoin"] = 777;
+        File.WriteAllText(cloudFile, cloud.ToString());
+
+        Begin(data, account);
+        Finish();
+
+        Assert.Equal(777, SaveGame._this.dataSaveDetail.currentCoin);
+        Assert.Equal("777", MainTopHud.Instance._strCoin.text);
+        Assert.Equal(777, (int)JObject.Parse(File.ReadAllText(Game.SavePath))["currentCoin"]);
+        Assert.Equal(SaveGame.SynResult.NotSupport, Firebase_Storage.Instance.resultSyn);
+    }
+
+    [Fact]
+    public void FriendsWithARecordAreMergedWithoutDuplicates()
+    {
+        string data = NewFolder();
+        Player.PersistentDataPath = data;
+        string ada = Account("1001", "Ada", "1002", "1003", "1004");
+        foreach (string friend in new[] { Account("1002", "N1002"), Account("1003", "N1003") })
+        {
+            Begin(data, friend);
+            Finish();
+        }
+        File.WriteAllText(Path.Combine(data, LocalFriendList.FILE_NAME), "[{\"_Name\":\"Old\",\"_FB_ID\":\"1002\"}]");
+
+        for (int start = 0; start < 2; start++)
+        {
+            Begin(data, ada);
+            Finish();
+            Player.Frame(5);
+            Assert.Equal(new[] { "1002:N1002", "1003:N1003" }, LocalFriendList.Instance._listFriend.Select(f => f._FB_ID + ":" + f._Name));
+            Assert.Equal(2, JArray.Parse(File.ReadAllText(Path.Combine(data, LocalFriendList.FILE_NAME))).Count);
+        }
+    }
+}
