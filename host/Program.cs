@@ -100,6 +100,9 @@ public static class HostProgram
 
     static object Convert(string text, Type type)
     {
+        if (text == "null" && !type.IsValueType) return null;
+        if (type == typeof(object))
+            return int.TryParse(text, out int number) ? number : (object)UnityEngine.Object.FindObjectOfType(FindType(text));
         if (type.IsEnum) return Enum.Parse(type, text, true);
         return System.Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
     }

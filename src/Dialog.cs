@@ -651,7 +651,15 @@ public class Dialog : MonoBehaviour
                 BuyCharacter();
                 break;
             case TypeDialog.Buy_Pet:
-                UnlockPet();
+                // For a pet already owned, the dialog buys the skill slot chosen in the pet shop.
+                if (SaveGame._this.dataSaveDetail._listPet[HudPetShop.Instance.GetIndexPetByShop(HudPetShop.Instance._currentIndex)]._state == SaveGame.PetState.LOCKED)
+                {
+                    UnlockPet();
+                }
+                else
+                {
+                    UnlockPetSkill();
+                }
                 break;
             case TypeDialog.Comfirm:
                 break;

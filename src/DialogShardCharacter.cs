@@ -29,8 +29,10 @@ public class DialogShardCharacter : DialogInterface
         UpdateProcess(indexChar);
     }
 
+    /// <summary>Shows the shards owned of the target; the number to buy never passes what is left.</summary>
     public void UpdateProcess(int indexChar)
     {
+        _numShard = Mathf.Clamp(_numShard, 1, Mathf.Max(1, GetShardLeft()));
         _strProcess.text = SaveGame._this.dataSaveDetail.listCharacterShop[indexChar].currentShard + "/"
             + GameDesign.Instance._FileSkyDance_Character._SheetCharacter_shard._propertyDetail[indexChar].shard;
         _strNumShard.text = _numShard.ToString();
@@ -52,6 +54,28 @@ public class DialogShardCharacter : DialogInterface
     {
         _numShard = Mathf.Max(1, _numShard - 1);
         _strNumShard.text = _numShard.ToString();
+    }
+
+    /// <summary>
+    /// Buy button (0 = coins, 1 = stars): buys the chosen number of shards, or asks for more coins or stars when
+    /// they fall short.
+    /// </summary>
+    public void OnButtonBuy(int typePurchase)
+    {
+        var shardData = GameDesign.Instance._FileSkyDance_Character._SheetCharacter_shard._propertyDetail[_indexChar];
+        var d = SaveGame._this.dataSaveDetail;
+        if (typePurchase == (int)TypePurchase.Coin && d.currentCoin < shardData.coin_per_shard * _numShard)
+        {
+            HudController.Instance.PopupDialogCoin(shardData.coin_per_shard * _numShard);
+        }
+        else if (typePurchase == (int)TypePurchase.Star && d._star < shardData.star_per_shard * _numShard)
+        {
+            HudController.Instance.PopupDialogStar(shardData.star_per_shard * _numShard);
+        }
+        else
+        {
+            Dialog.Instance.BuyShardCharacter(_numShard, (TypePurchase)typePurchase);
+        }
     }
 
     void Update()

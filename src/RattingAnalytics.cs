@@ -1,7 +1,9 @@
+using Firebase.Database;
+using Newtonsoft.Json;
 using UnityEngine;
 
 /// <summary>
-/// Sends the player's rating and review.
+/// Sends the player's rating and review to the database, one entry per player under "ratting".
 /// </summary>
 public class RattingAnalytics : MonoBehaviour
 {
@@ -15,5 +17,7 @@ public class RattingAnalytics : MonoBehaviour
     public void SendRattingAnalytics(string authId, string fbId, string stars, string review)
     {
         Debug.Log("Ratting: " + authId + " " + fbId + " " + stars + " " + review);
+        string json = JsonConvert.SerializeObject(new { auth_id = authId, fb_id = fbId, star = stars, review = review });
+        FirebaseDatabase.DefaultInstance.GetReference("ratting").Child(string.IsNullOrEmpty(authId) ? "guest" : authId).SetRawJsonValue(json);
     }
 }

@@ -16,6 +16,7 @@ public class SaveGame : MonoBehaviour
     public DataSaveDetail dataSaveDetail = new DataSaveDetail();
 
     bool _loaded;
+    int _savedAction;
     static readonly JsonSerializerSettings _jsonSettings = new JsonSerializerSettings
     {
         ObjectCreationHandling = ObjectCreationHandling.Replace,
@@ -25,6 +26,16 @@ public class SaveGame : MonoBehaviour
     void Awake()
     {
         _this = this;
+    }
+
+    /// <summary>Every purchase or unlock counts an action (ActionPlay); the save is written after each one.</summary>
+    void LateUpdate()
+    {
+        if (_loaded && dataSaveDetail.ActionPlay != _savedAction)
+        {
+            _savedAction = dataSaveDetail.ActionPlay;
+            DataSave();
+        }
     }
 
     void OnApplicationPause(bool pause)
@@ -138,9 +149,10 @@ public class SaveGame : MonoBehaviour
         return dataSaveDetail._listPet.FindIndex(pet => pet._state == PetState.chossing);
     }
 
+    /// <summary>Coins given for the trophies a save from before coins existed still holds.</summary>
     public int GetCoinConvertTroply()
     {
-        return 0;
+        return dataSaveDetail._numTrophy * 10;
     }
     #endregion
 
@@ -189,6 +201,7 @@ public class SaveGame : MonoBehaviour
         public bool _showBeginning = true, _isNewUnlockMode, passHintJump;
         public bool _isLoginFB, _signInGoogle;
         public string _Auth_ID = "", _FB_ID = "";
+        public int _numTrophy;
         public int RatingState, _stateConvertTrophy, _dataCloudStatus, _stateLikeFB, _stateTopboxAds;
         public bool isNewUserApr2017 = true, _beginShowAds;
         public float _timeShowAds;

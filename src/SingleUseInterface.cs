@@ -17,6 +17,11 @@ public class SingleUseInterface : MonoBehaviour
     public TypeSingleUse _type;
     public Text _strNumber;
 
+    void Start()
+    {
+        LoadInfo();
+    }
+
     public void LoadInfo()
     {
         var d = SaveGame._this.dataSaveDetail;

@@ -8,6 +8,11 @@ public class UpgradeInterface : MonoBehaviour
     public SaveGame.PowerUp.enumPowerUp _type;
     public int _lvlUpgrade;
 
+    void Start()
+    {
+        LoadPower();
+    }
+
     public void LoadPower()
     {
         _lvlUpgrade = SaveGame._this.dataSaveDetail._listPowerUp[(int)_type]._level + 1;

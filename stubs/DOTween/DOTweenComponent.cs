@@ -8,6 +8,7 @@ namespace DG.Tweening.Core
     {
         private static DOTweenComponent _instance;
         private readonly List<Tween> _tweens = new List<Tween>();
+        private bool _timeScaleIndependent;
 
         internal static void Add(Tween tween)
         {
@@ -16,7 +17,10 @@ namespace DG.Tweening.Core
                 GameObject go = new GameObject("[DOTween]");
                 _instance = go.AddComponent<DOTweenComponent>();
                 DontDestroyOnLoad(go);
+                DOTweenSettings settings = Resources.Load<DOTweenSettings>("DOTweenSettings");
+                _instance._timeScaleIndependent = settings != null && settings.defaultTimeScaleIndependent;
             }
+            tween._isIndependentUpdate = _instance._timeScaleIndependent;
             _instance._tweens.Add(tween);
         }
 
