@@ -3,7 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Side-panel button of the daily reward: "COLLECT" when ready, else the time left.
+/// Side-panel button of the daily reward: "COLLECT" when ready, else the time left. It opens the
+/// daily reward view.
 /// </summary>
 public class HudDailyRewardCollect : MonoBehaviour
 {
@@ -12,6 +13,10 @@ public class HudDailyRewardCollect : MonoBehaviour
     public void Init(bool effectMove)
     {
         ConfigValue();
+        if (HudController.Instance._currentTypeAppear == HudController.TypeAppear.Daily_Reaward)
+        {
+            HudController.Instance.SetDoneAppear();
+        }
     }
 
     public void ConfigValue()
@@ -34,5 +39,13 @@ public class HudDailyRewardCollect : MonoBehaviour
             return;
         }
         _strTime.text = string.Format("{0:D2}:{1:D2}:{2:D2}", (int)time.TotalHours, time.Minutes, time.Seconds);
+    }
+
+    public void OnButtonClick()
+    {
+        if (HudController.Instance.CheckDoneEffecctMainMenu(true))
+        {
+            HudController.Instance.LoadDailyInfo(0);
+        }
     }
 }

@@ -15,6 +15,10 @@ public class HudWeeklySaveOff : MonoBehaviour
     public void Init(bool loadAsync)
     {
         ConfigValue();
+        if (HudController.Instance._currentTypeAppear == HudController.TypeAppear.Save_Off)
+        {
+            HudController.Instance.SetDoneAppear();
+        }
     }
 
     public void ConfigValue()

@@ -15,7 +15,7 @@ public class PushLocalNotification
         {
             return;
         }
-        NotificationManager.SendWithAppIcon(delay, "Sky Dancer", message, Color.white);
+        NotificationManager.SendWithAppIcon(delay, "Reminder", message, Color.white);
     }
 
     public void ClearAllScheduleLocalNotification()

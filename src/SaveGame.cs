@@ -322,18 +322,50 @@ public class SaveGame : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The weekly treasure hunt. It opens after PLAY_TO_UNLOCK plays, runs from Tuesday to the end of
+    /// Sunday (_timeEnd) and is closed on Monday (_timeEnd is then the reopening). The first play is
+    /// free, then one free play every FREE_HOURS (_timeResetDay); on Sunday every play is free.
+    /// </summary>
     [Serializable]
     public class SpecialEvent
     {
+        public const int PLAY_TO_UNLOCK = 10, FREE_HOURS = 4;
         public enum Status { WAIT, canPlay, START, ACTIVE, FREEE, CLOSE }
         public Status _state, _stateFree;
         public int _numPlay, _week;
         public DateTime _timeEnd, _timeResetDay;
         public bool _eventFromRemote;
 
+        /// <summary>Brings the event up to date with the clock; true once it is unlocked.</summary>
         public bool IsEnable()
         {
-            return _state != Status.WAIT && _state != Status.canPlay;
+            if (_state == Status.WAIT && SaveGame._this.dataSaveDetail._countPlay >= PLAY_TO_UNLOCK)
+            {
+                _state = Status.canPlay;
+            }
+            if ((_state == Status.ACTIVE || _state == Status.FREEE) && DateTime.Now >= _timeEnd)
+            {
+                _state = Status.CLOSE;
+                _timeEnd = _timeEnd.AddDays(1);
+                _week = (_week + 1) % GameDesign.Instance._FileSkyDance_WeeklyTreasureHunt._SheetEvent_Line.totalData;
+            }
+            if (_state == Status.canPlay || (_state == Status.CLOSE && DateTime.Now >= _timeEnd))
+            {
+                int toMonday = ((int)DayOfWeek.Monday - (int)DateTime.Today.DayOfWeek + 7) % 7;
+                if (toMonday == 0)
+                {
+                    _state = Status.CLOSE;
+                    _timeEnd = DateTime.Today.AddDays(1);
+                }
+                else
+                {
+                    _state = _stateFree = Status.ACTIVE;
+                    _numPlay = 0;
+                    _timeEnd = DateTime.Today.AddDays(toMonday);
+                }
+            }
+            return _state != Status.WAIT;
         }
 
         public bool IsInRemoteSpecialEvent()
@@ -341,21 +373,28 @@ public class SaveGame : MonoBehaviour
             return _eventFromRemote && SaveGame._this.dataSaveDetail._specialEventRemoteConfig != null;
         }
 
+        /// <summary>On Sunday, the event's last day, every play is free.</summary>
         public bool CheckFreeOnSunday()
         {
-            return false;
+            if (DateTime.Now.DayOfWeek != DayOfWeek.Sunday)
+            {
+                return false;
+            }
+            _stateFree = Status.FREEE;
+            return true;
         }
 
+        /// <summary>Grants one free play.</summary>
         public void SetPlayFree()
         {
-            _stateFree = Status.FREEE;
+            _stateFree = Status.ACTIVE;
             _numPlay = 0;
         }
 
         public void SetNextPlayFree()
         {
             _stateFree = Status.CLOSE;
-            _timeResetDay = DateTime.Today.AddDays(1);
+            _timeResetDay = DateTime.Now.AddHours(FREE_HOURS);
         }
     }
 
@@ -429,6 +468,7 @@ public class SaveGame : MonoBehaviour
         }
     }
 
+    /// <summary>The weekly sale: from Tuesday to the end of Sunday (_timeEnd), off on Monday and once bought.</summary>
     [Serializable]
     public class WeeklyEvent
     {
@@ -437,16 +477,27 @@ public class SaveGame : MonoBehaviour
 
         public bool IsEnable()
         {
+            if (DateTime.Now >= _timeEnd && DateTime.Today.DayOfWeek != DayOfWeek.Monday)
+            {
+                _timeEnd = DateTime.Today.AddDays(((int)DayOfWeek.Monday - (int)DateTime.Today.DayOfWeek + 7) % 7);
+                _bough = false;
+            }
             return !_bough && DateTime.Now < _timeEnd;
         }
     }
 
+    /// <summary>
+    /// The daily reward: one claim a day (the countdown to _nextTime makes it _ACTIVE). The first
+    /// claim starts the countdown to the day-14 VIP reward, which is claimed once.
+    /// </summary>
     [Serializable]
     public class DailyReward
     {
+        public const int DAY_VIP = 14;
         public enum State { _LOCK, _ACTIVE, _COUNT_DOWN }
-        public State _state, _stateVip14;
+        public State _state = State._COUNT_DOWN, _stateVip14;
         public DateTime _nextTime, _nextTimeVip;
+        public int _day;
 
         public bool IsEnable()
         {
@@ -457,18 +508,43 @@ public class SaveGame : MonoBehaviour
         {
             return _stateVip14 != State._LOCK;
         }
+
+        public void Claim()
+        {
+            _day++;
+            _state = State._COUNT_DOWN;
+            _nextTime = DateTime.Today.AddDays(1);
+            if (_day == 1)
+            {
+                _stateVip14 = State._COUNT_DOWN;
+                _nextTimeVip = DateTime.Today.AddDays(DAY_VIP - 1);
+            }
+        }
     }
 
+    /// <summary>The free gift, given for a reward video; then it cools down for COOL_DOWN_HOURS.</summary>
     [Serializable]
     public class FreeGift
     {
-        public enum Status { NONE, ACTIVE, COOL_DOWN }
+        public const int COOL_DOWN_HOURS = 4;
+        public enum Status { ACTIVE, COOL_DOWN }
         public Status _state;
         public DateTime _timeNext;
 
+        /// <summary>Always offered; a cool-down that has run out makes it ACTIVE again.</summary>
         public bool IsEnable()
         {
-            return _state != Status.NONE;
+            if (_state == Status.COOL_DOWN && DateTime.Now >= _timeNext)
+            {
+                _state = Status.ACTIVE;
+            }
+            return true;
+        }
+
+        public void SetCoolDown()
+        {
+            _state = Status.COOL_DOWN;
+            _timeNext = DateTime.Now.AddHours(COOL_DOWN_HOURS);
         }
     }
 

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Widget of the day-14 VIP reward: "CLAIM" when ready, else the time left.
+/// Widget of the day-14 VIP reward: "CLAIM" when ready, else the time left. Claimed once.
 /// </summary>
 public class VipDay14 : MonoBehaviour
 {
@@ -38,5 +38,16 @@ public class VipDay14 : MonoBehaviour
             return;
         }
         _strTime.text = string.Format("{0:D2}:{1:D2}:{2:D2}", (int)time.TotalHours, time.Minutes, time.Seconds);
+    }
+
+    public void OnButtonClick()
+    {
+        if (SaveGame._this.dataSaveDetail._dailyReward._stateVip14 == SaveGame.DailyReward.State._ACTIVE && HudController.Instance.CheckDoneEffecctMainMenu(true))
+        {
+            SaveGame._this.dataSaveDetail._dailyReward._stateVip14 = SaveGame.DailyReward.State._LOCK;
+            SaveGame._this.DataSave();
+            SetActive(false);
+            HudController.Instance.LoadOpenReward(HudController.TypeOpenChest._Vip, 0);
+        }
     }
 }

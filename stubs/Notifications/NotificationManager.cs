@@ -1,4 +1,4 @@
-// Stand-in for Simple Android Notifications' NotificationManager (device notifications recorded in a list, nothing shown).
+// Stand-in for Simple Android Notifications' NotificationManager (the device: notifications recorded in a list and logged, nothing shown).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -14,11 +14,16 @@ namespace Assets.SimpleAndroidNotifications
         {
             _lastId++;
             Scheduled.Add(new ScheduledNotification { id = _lastId, title = title, message = message, delay = delay });
+            Debug.Log("Notification " + _lastId + " in " + delay + ": " + message);
             return _lastId;
         }
 
         public static void CancelAll()
         {
+            if (Scheduled.Count > 0)
+            {
+                Debug.Log("Notifications cancelled: " + Scheduled.Count);
+            }
             Scheduled.Clear();
         }
     }
