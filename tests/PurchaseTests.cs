@@ -122,7 +122,7 @@ public class PurchaseTests
     [Fact]
     public void TheRetentionOfferAppearsAfterTheSetNumberOfPlays()
     {
-        Game.Load(null, save => { save.StateTutorial = SaveGame.StateTutorial.Complete; save._countPlay = 3; });
+        Game.Load(null, save => { save.StateTutorial = SaveGame.StateTutorial.Complete; save._countPlay = 3; save._dailyReward._nextTime = DateTime.Now.AddDays(1); });
         HudController.Instance.InHudAfterGame();
         Player.Run(3);
         Assert.Equal(PromotionConfig.Promotion.None, SaveGame._this.dataSaveDetail._retentionFlow._typePromo);
