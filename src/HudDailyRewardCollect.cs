@@ -38,7 +38,7 @@ public class HudDailyRewardCollect : MonoBehaviour
             _strTime.text = "COLLECT";
             return;
         }
-        _strTime.text = string.Format("{0:D2}:{1:D2}:{2:D2}", (int)time.TotalHours, time.Minutes, time.Seconds);
+        _strTime.text = Pine.Util.StaticFunction.FormatTime(time);
     }
 
     public void OnButtonClick()

@@ -52,7 +52,7 @@ public class HudFreeGift : MonoBehaviour
                 _countDown = null;
                 yield break;
             }
-            _strTime.text = string.Format("{0:D2}:{1:D2}:{2:D2}", (int)time.TotalHours, time.Minutes, time.Seconds);
+            _strTime.text = Pine.Util.StaticFunction.FormatTime(time);
             yield return new WaitForSeconds(1f);
         }
     }

@@ -20,7 +20,7 @@ public class HudPromos : MonoBehaviour
             {
                 time = TimeSpan.Zero;
             }
-            _strTime.text = string.Format("{0:D2}:{1:D2}:{2:D2}", (int)time.TotalHours, time.Minutes, time.Seconds);
+            _strTime.text = Pine.Util.StaticFunction.FormatTime(time);
         }
     }
 
