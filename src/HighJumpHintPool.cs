@@ -19,4 +19,19 @@ public class HighJumpHintPool : MonoBehaviour
             hint.gameObject.SetActive(false);
         }
     }
+
+    /// <summary>
+    /// A free hint marker, or null when every one is placed on the road.
+    /// </summary>
+    public GameObject GetHint()
+    {
+        foreach (Transform hint in transform)
+        {
+            if (!hint.gameObject.activeSelf)
+            {
+                return hint.gameObject;
+            }
+        }
+        return null;
+    }
 }

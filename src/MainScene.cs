@@ -39,9 +39,12 @@ public static class MainScene
         camera.AddComponent<CameraControl>();
         Add<TextureManager>(world);
         Add<RoadPoolManager>(world);
-        Add<SegmentManager>(world);
-        Add<HighJumpHintPool>(world);
-        Add<CloudConfig>(world);
+        Add<SegmentManager>(world)._tileInterface = Object.Instantiate(Resources.Load<Tile.TileInterface>("Road/TileInterface"), world);
+        HighJumpHintPool hints = Add<HighJumpHintPool>(world);
+        Child(hints.transform, "Hint");
+        Child(hints.transform, "Hint");
+        CloudConfig cloudConfig = Add<CloudConfig>(world);
+        cloudConfig._listCloud = new[] { Child(cloudConfig.transform, "Cloud_Mars_Map"), Child(cloudConfig.transform, "Cloud_Jungle_Map") };
         Add<SunFollow>(world);
         Add<MainCharacter>(world);
         Add<TutorialControl>(world);
@@ -107,7 +110,9 @@ public static class MainScene
 
         // Last, as the scene's own script order has it: the game controller starts loading once
         // everything above has woken.
-        Add<GameManagerConrol>(managers)._debugLog = true;
+        GameManagerConrol game = Add<GameManagerConrol>(managers);
+        game._debugLog = true;
+        game._specialEventConfig = Resources.Load<ReskinSpecialEventParams>("Data/ReskinSpecialEvent");
         root.SetActive(true);
         return root;
     }

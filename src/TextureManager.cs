@@ -23,10 +23,10 @@ public class TextureManager : MonoBehaviour
     public Material _materialPlatform;
 
     // A model name containing one of these parts gets that material.
-    public string[] _listIslandHold;
-    public string[] _listIsland;
-    public string[] _listLeafAlpha;
-    public string[] _listMountain;
+    public string[] _listIslandHold = { "islandhold" };
+    public string[] _listIsland = { "island" };
+    public string[] _listLeafAlpha = { "leaf", "tree" };
+    public string[] _listMountain = { "mountain" };
 
     // _listReplaceTo[i] is used in place of the model named like _listReplaceFrom[i].
     public GameObject[] _listReplaceFrom;

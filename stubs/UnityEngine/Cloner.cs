@@ -99,6 +99,7 @@ namespace UnityEngine
         static void CopyFields(Component s, Component d, Dictionary<object, object> map)
         {
             if (s is Behaviour sb) ((Behaviour)d)._enabled = sb._enabled;
+            if (s is MonoBehaviour sm) ((MonoBehaviour)d)._keepNull = sm._keepNull;
             for (Type t = s.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(Fields))

@@ -7,6 +7,8 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool _registered, _awake, _onEnabled, _started;
+        // Reference fields the prefab sets to null: left empty, as Unity keeps them, not filled by the scene stand-in.
+        internal System.Collections.Generic.HashSet<string> _keepNull;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Coroutine.Start(this, routine); }
 

@@ -182,6 +182,7 @@ namespace UnityEngine
                         field = t.GetField(p.Name, Members);
                         prop = field == null ? t.GetProperty(p.Name, Members) : null;
                     }
+                    if (p.Value.Type == JTokenType.Null && target is MonoBehaviour mb) (mb._keepNull ?? (mb._keepNull = new HashSet<string>())).Add(p.Name);
                     if (field != null) field.SetValue(target, Convert(p.Value, field.FieldType, root));
                     else if (prop != null && prop.CanWrite) prop.SetValue(target, Convert(p.Value, prop.PropertyType, root));
                     else Runtime.Warn(type.Name + " has no field " + p.Name);

@@ -8,6 +8,7 @@ namespace UnityEngine
 {
     /// A Component/GameObject field gets the scene's object of a game type, else a new child named after the field;
     /// Sprite/Material/Texture/SpriteAtlas fields get a blank placeholder; null arrays and lists become empty.
+    /// A field a prefab sets to null stays null.
     internal static class SceneFill
     {
         static readonly Dictionary<Type, List<FieldInfo>> _fields = new Dictionary<Type, List<FieldInfo>>();
@@ -49,7 +50,7 @@ namespace UnityEngine
             List<Object> created = new List<Object>();
             foreach (FieldInfo f in Fields(owner.GetType()))
             {
-                if (f.GetValue(owner) != null) continue;
+                if (f.GetValue(owner) != null || (owner._keepNull != null && owner._keepNull.Contains(f.Name))) continue;
                 Type ft = f.FieldType;
                 object value = null;
                 if (ft.IsArray) value = Array.CreateInstance(ft.GetElementType(), 0);
