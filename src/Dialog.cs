@@ -538,7 +538,7 @@ public class Dialog : MonoBehaviour
                     {
                         if (!HudController.Instance._playEvent)
                         {
-                            HudController.Instance.StartGameClick();
+                            HudController.Instance.StartGameClick(true);
                         }
                         else
                         {

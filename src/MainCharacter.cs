@@ -1,7 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The dancer: its run state, score, steering and jump input, control type and shadow.
+/// The dancer: runs forward along the segments and round their curves, steers while a side of the
+/// screen is held, jumps, scores by distance, and dies on falling off the path or hitting an
+/// obstacle.
 /// </summary>
 public class MainCharacter : MonoBehaviour
 {
@@ -17,6 +19,19 @@ public class MainCharacter : MonoBehaviour
     public Transform _transform;
     public float _currentSpeedMove = 10f;
     public float CurveDeltaSpeed = 1f;
+    public float _speedStart = 10f;
+    public float _speedMax = 16f;
+    public float _acceleration = 0.2f;
+    public float _speedSteer = 4f;
+    public float _speedJump = 9f;
+    public float _gravity = 25f;
+    // Half the body's width, used against obstacles.
+    public float _radius = 0.4f;
+    public float _heightDie = 5f;
+    public float _timeFoot = 0.3f;
+    public Vector3 _startPosition = new Vector3(0f, 0f, 2f);
+    public AudioSource _soundJump;
+    public AudioSource _soundDie;
 
     [HideInInspector]
     public enumCharacterTypeControl _typeControl;
@@ -29,7 +44,13 @@ public class MainCharacter : MonoBehaviour
     [HideInInspector]
     public int _score;
     [HideInInspector]
+    public float _distance;
+    [HideInInspector]
     public bool _isRunning;
+    [HideInInspector]
+    public bool _isGround;
+    [HideInInspector]
+    public float _velocityY;
     [HideInInspector]
     public bool _isTouchLeft;
     [HideInInspector]
@@ -38,6 +59,10 @@ public class MainCharacter : MonoBehaviour
     public bool _isHoldJump;
     [HideInInspector]
     public bool _isShadow;
+    [HideInInspector]
+    public PathModelCurve _curve;
+    float _curveTotalTime;
+    float _timeFootElapsed;
     bool _isDie;
 
     void Awake()
@@ -57,6 +82,7 @@ public class MainCharacter : MonoBehaviour
         _isTouchLeft = false;
         _isTouchRight = false;
         _isHoldJump = false;
+        SetStartRun();
     }
 
     public void UpdateShadow(bool isShadow)
@@ -73,12 +99,174 @@ public class MainCharacter : MonoBehaviour
     {
     }
 
+    /// <summary>
+    /// Per frame: the touches, the score, footsteps and character 14's trail.
+    /// </summary>
     public void MainCharacterUpdate(float dt)
     {
+        TouchControl._this.UpdateTouch();
+        if (!_isRunning)
+        {
+            return;
+        }
+        _score = (int)_distance;
+        _timeFootElapsed += dt;
+        if (_isGround && _timeFootElapsed >= _timeFoot)
+        {
+            _timeFootElapsed = 0f;
+            ParticalFootManager._this.AddPartical(_transform.position);
+            if (SaveGame._this.dataSaveDetail.listCharacterShop.FindIndex(c => c.state == SaveGame.CharacterState.chossing) == 14)
+            {
+                ParticalFollowChar14._this.AddPartical(_transform.position + Vector3.up);
+            }
+        }
     }
 
+    /// <summary>
+    /// Per physics step: moves forward (or round the curve being followed), steers, jumps and
+    /// falls, then checks the path under the feet and the obstacles.
+    /// </summary>
     public void MainCharacterFixedUpdate(float dt)
     {
+        if (!_isRunning)
+        {
+            return;
+        }
+        float speedMax = _typeControl == enumCharacterTypeControl.ControlType1 ? _speedMax : _speedStart;
+        _currentSpeedMove = Mathf.MoveTowards(_currentSpeedMove, speedMax, _acceleration * dt);
+        float steer = 0f;
+        if (_isCanControl && _isTouchLeft)
+        {
+            steer -= _speedSteer;
+        }
+        if (_isCanControl && _isTouchRight)
+        {
+            steer += _speedSteer;
+        }
+        // Holding the jump keeps the jump going higher.
+        _velocityY -= (_isHoldJump && _velocityY > 0f ? _gravity * 0.5f : _gravity) * dt;
+        Vector3 position = _transform.position + _transform.right * steer * dt;
+        position.y += _velocityY * dt;
+        if (_curve != null)
+        {
+            float time, totalTime;
+            _transform.position = position;
+            _curve.InitPoint(_transform, false, out time, out totalTime);
+            time += dt / _curveTotalTime;
+            float y = position.y;
+            position = _curve.GetCurrentPosition(time);
+            position.y = y;
+            float turn = _curve._currentTypeTurn == PathModelCurve.enumTypeTurn.TurnRight ? 90f : -90f;
+            _transform.eulerAngles = new Vector3(0f, _curve._baseAngle + turn * Mathf.Clamp01(time), 0f);
+            if (time >= 1f)
+            {
+                _curve = null;
+            }
+        }
+        else
+        {
+            position += _transform.forward * _currentSpeedMove * dt;
+        }
+        _distance += _currentSpeedMove * dt;
+        _isGround = false;
+        if (position.y <= 0f && position.y > -0.5f && IsOnPath(position))
+        {
+            position.y = 0f;
+            _velocityY = 0f;
+            _isGround = true;
+        }
+        _transform.position = position;
+        if (_curve == null)
+        {
+            FindCurve();
+        }
+        if (position.y < -_heightDie || HitObstacle(position))
+        {
+            Die();
+        }
+    }
+
+    /// <summary>
+    /// Starts following a curve of the road when the character reaches its beginning.
+    /// </summary>
+    void FindCurve()
+    {
+        foreach (GameObject road in SegmentManager._this._listSegment)
+        {
+            foreach (PathModelCurve curve in road.GetComponentsInChildren<PathModelCurve>())
+            {
+                Vector3 local = curve.transform.InverseTransformPoint(_transform.position);
+                if (local.z >= 0f && local.z < 1.5f && Mathf.Abs(local.x) < 6f)
+                {
+                    float time;
+                    _curve = curve;
+                    curve.InitPoint(_transform, true, out time, out _curveTotalTime);
+                    return;
+                }
+            }
+        }
+    }
+
+    bool IsOnPath(Vector3 position)
+    {
+        foreach (GameObject road in SegmentManager._this._listSegment)
+        {
+            foreach (PathModel model in road.GetComponentsInChildren<PathModel>())
+            {
+                foreach (BoxCollider box in model.GetComponentsInChildren<BoxCollider>())
+                {
+                    if (IsInside(box, position, 0f, false))
+                    {
+                        return true;
+                    }
+                }
+            }
+        }
+        return false;
+    }
+
+    bool HitObstacle(Vector3 position)
+    {
+        foreach (GameObject road in SegmentManager._this._listSegment)
+        {
+            foreach (Obstacle obstacle in road.GetComponentsInChildren<Obstacle>())
+            {
+                foreach (BoxCollider box in obstacle.GetComponentsInChildren<BoxCollider>())
+                {
+                    if (box.enabled && IsInside(box, position, _radius, true))
+                    {
+                        return true;
+                    }
+                }
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// Whether position lies in the box (grown by margin across), measured in the box's own space.
+    /// </summary>
+    static bool IsInside(BoxCollider box, Vector3 position, float margin, bool withHeight)
+    {
+        Vector3 local = box.transform.InverseTransformPoint(position) - box.center;
+        Vector3 half = box.size * 0.5f;
+        return Mathf.Abs(local.x) <= half.x + margin && Mathf.Abs(local.z) <= half.z + margin && (!withHeight || Mathf.Abs(local.y) <= half.y);
+    }
+
+    void Die()
+    {
+        _isDie = true;
+        _isRunning = false;
+        _isCanControl = false;
+        PlaySound(_soundDie);
+    }
+
+    void PlaySound(AudioSource sound)
+    {
+        if (CharacterSoundPlay._this._isSoundOn)
+        {
+            sound.Play();
+        }
     }
 
     public bool IsDie()
@@ -86,21 +274,34 @@ public class MainCharacter : MonoBehaviour
         return _isDie;
     }
 
+    /// <summary>
+    /// Puts the character back at the start of the road, standing, facing along it.
+    /// </summary>
     public void SetStartRun()
     {
         _isDie = false;
         _isChestReward = false;
+        _transform.position = _startPosition;
+        _transform.rotation = Quaternion.identity;
+        _currentSpeedMove = _speedStart;
+        _velocityY = 0f;
+        _isGround = true;
+        _curve = null;
+        TouchControl._this.Respawn();
+        ParticalCloudSmokeManager._this.Respawn();
     }
 
     public void ResetScore()
     {
         _score = 0;
+        _distance = 0f;
     }
 
     public void StartGame()
     {
         _isRunning = true;
         _isCanControl = true;
+        SaveGame._this.dataSaveDetail._countPlay++;
     }
 
     public void SetIde()
@@ -156,6 +357,12 @@ public class MainCharacter : MonoBehaviour
     public void Jump()
     {
         _isHoldJump = true;
+        if (_isGround && _isCanControl)
+        {
+            _velocityY = _speedJump;
+            _isGround = false;
+            PlaySound(_soundJump);
+        }
     }
 
     public void JumpEnd()

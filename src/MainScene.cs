@@ -47,7 +47,7 @@ public static class MainScene
         cloudConfig._listCloud = new[] { Child(cloudConfig.transform, "Cloud_Mars_Map"), Child(cloudConfig.transform, "Cloud_Jungle_Map") };
         Add<SunFollow>(world);
         Add<MainCharacter>(world);
-        Add<TutorialControl>(world);
+        TutorialControl tutorial = Add<TutorialControl>(world);
         Add<TouchControl>(world);
         Add<CoinPool>(world);
         Add<CoinHitCharacter>(world);
@@ -101,7 +101,17 @@ public static class MainScene
         Add<HudManager>(canvas);
         Add<HudMainMenu>(canvas);
         Add<MainTopHud>(canvas);
-        Add<HudQuestInGame>(canvas);
+        HudQuestInGame quest = Add<HudQuestInGame>(canvas);
+        quest._questHudManger = Add<QuestHudManager>(quest.transform);
+        quest._questHudManger.listQuestHud = new QuestHud[3];
+        for (int i = 0; i < 3; i++)
+        {
+            quest._questHudManger.listQuestHud[i] = Add<QuestHud>(quest._questHudManger.transform);
+            quest._questHudManger.listQuestHud[i].canvasGroup = quest._questHudManger.listQuestHud[i].gameObject.AddComponent<CanvasGroup>();
+        }
+        // The tutorial's hints: steering, then jumping.
+        AnimHint hint = Resources.Load<AnimHint>("Hud/TutorialHint");
+        tutorial._listHint = new[] { Object.Instantiate(hint, canvas), Object.Instantiate(hint, canvas) };
         Add<EffectInstantGame>(canvas);
         Add<CrossPromotionPopup>(canvas);
         Add<HudPromos>(canvas);

@@ -1,8 +1,10 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Top bar: coin and star totals from the save, the run score and the high score.
+/// Top bar: coin and star totals from the save, the run score and the high score; passing the
+/// high score in a run turns the score to the high-score colour and blinks the high score.
 /// </summary>
 public class MainTopHud : MonoBehaviour
 {
@@ -14,11 +16,14 @@ public class MainTopHud : MonoBehaviour
     public Text _strHighScore;
     public Color colorStarScore = Color.white;
     public Color colorStarHighScore = Color.yellow;
+    public float _timeEffectHighScore = 2f;
 
     [HideInInspector]
     public bool _isEfffectHighScore;
-    int _score;
     int _highScore;
+    int _score;
+    bool _isPassHighScore;
+    Coroutine _blinking;
 
     void Awake()
     {
@@ -58,22 +63,50 @@ public class MainTopHud : MonoBehaviour
         {
             _score = MainCharacter._this._score;
             _strScore.text = _score.ToString();
+            if (!_isPassHighScore && _highScore > 0 && _score > _highScore)
+            {
+                _isPassHighScore = true;
+                _strScore.color = colorStarHighScore;
+                _blinking = StartCoroutine(PlayEffectHighScore());
+            }
         }
+    }
+
+    IEnumerator PlayEffectHighScore()
+    {
+        _isEfffectHighScore = true;
+        for (float time = 0f; time < _timeEffectHighScore; time += 0.25f)
+        {
+            _strHighScore.enabled = !_strHighScore.enabled;
+            yield return new WaitForSeconds(0.25f);
+        }
+        _blinking = null;
+        StopBlinking();
     }
 
     public void Respawn()
     {
-        _isEfffectHighScore = false;
+        StopBlinking();
+        _isPassHighScore = false;
         _score = 0;
+        _strScore.color = colorStarScore;
         UpdateCoinScoreStar();
     }
 
     public void StartGame()
     {
+        _isPassHighScore = false;
     }
 
     public void StopBlinking()
     {
+        if (_blinking != null)
+        {
+            StopCoroutine(_blinking);
+            _blinking = null;
+        }
+        _strHighScore.enabled = true;
+        _isEfffectHighScore = false;
     }
 
     public void PlayOnHighScore()

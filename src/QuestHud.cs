@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// One quest line of a QuestHudManager.
@@ -6,6 +7,7 @@ using UnityEngine;
 public class QuestHud : MonoBehaviour
 {
     public CanvasGroup canvasGroup;
+    public Text _text;
 
     [HideInInspector]
     public float CurrentLocalY;

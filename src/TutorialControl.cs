@@ -1,13 +1,18 @@
 using UnityEngine;
 
 /// <summary>
-/// Whether the run is the tutorial, and which tutorial step the save has reached.
+/// The tutorial run: its hints show one after the other (steer, then jump) until the player does
+/// what each asks; past _distanceComplete after the last one the tutorial is complete and saved.
 /// </summary>
 public class TutorialControl : MonoBehaviour
 {
     public static TutorialControl _this;
+    public AnimHint[] _listHint;
+    public float _distanceComplete = 100f;
     [HideInInspector]
     public SaveGame.StateTutorial _stateTutorial;
+    [HideInInspector]
+    public int _step;
     bool _isInTutorial;
 
     void Awake()
@@ -19,10 +24,38 @@ public class TutorialControl : MonoBehaviour
     {
         _isInTutorial = inTutorial;
         _stateTutorial = SaveGame._this.dataSaveDetail.StateTutorial;
+        _step = 0;
     }
 
     public bool IsInTutorialState()
     {
         return _isInTutorial;
+    }
+
+    void Update()
+    {
+        MainCharacter character = MainCharacter._this;
+        if (!_isInTutorial || !character._isRunning)
+        {
+            return;
+        }
+        bool done = _step == 0 ? character._isTouchLeft || character._isTouchRight : _step == 1 ? character._velocityY > 0f : character._distance >= _distanceComplete;
+        for (int i = 0; i < _listHint.Length; i++)
+        {
+            _listHint[i].gameObject.SetActive(i == _step && !done);
+        }
+        if (!done)
+        {
+            return;
+        }
+        _step++;
+        if (_step > _listHint.Length)
+        {
+            _isInTutorial = false;
+            _stateTutorial = SaveGame.StateTutorial.Complete;
+            SaveGame._this.dataSaveDetail.StateTutorial = _stateTutorial;
+            SaveGame._this.DataSave();
+            character.OnSwitchControlType(MainCharacter.enumCharacterTypeControl.ControlType1);
+        }
     }
 }
