@@ -39,12 +39,15 @@ public static class MainScene
         camera.AddComponent<CameraControl>();
         Add<TextureManager>(world);
         Add<RoadPoolManager>(world);
-        Add<SegmentManager>(world);
-        Add<HighJumpHintPool>(world);
-        Add<CloudConfig>(world);
+        Add<SegmentManager>(world)._tileInterface = Object.Instantiate(Resources.Load<Tile.TileInterface>("Road/TileInterface"), world);
+        HighJumpHintPool hints = Add<HighJumpHintPool>(world);
+        Child(hints.transform, "Hint");
+        Child(hints.transform, "Hint");
+        CloudConfig cloudConfig = Add<CloudConfig>(world);
+        cloudConfig._listCloud = new[] { Child(cloudConfig.transform, "Cloud_Mars_Map"), Child(cloudConfig.transform, "Cloud_Jungle_Map") };
         Add<SunFollow>(world);
         Add<MainCharacter>(world);
-        Add<TutorialControl>(world);
+        TutorialControl tutorial = Add<TutorialControl>(world);
         Add<TouchControl>(world);
         Add<CoinPool>(world);
         Add<CoinHitCharacter>(world);
@@ -98,7 +101,17 @@ public static class MainScene
         Add<HudManager>(canvas);
         Add<HudMainMenu>(canvas);
         Add<MainTopHud>(canvas);
-        Add<HudQuestInGame>(canvas);
+        HudQuestInGame quest = Add<HudQuestInGame>(canvas);
+        quest._questHudManger = Add<QuestHudManager>(quest.transform);
+        quest._questHudManger.listQuestHud = new QuestHud[3];
+        for (int i = 0; i < 3; i++)
+        {
+            quest._questHudManger.listQuestHud[i] = Add<QuestHud>(quest._questHudManger.transform);
+            quest._questHudManger.listQuestHud[i].canvasGroup = quest._questHudManger.listQuestHud[i].gameObject.AddComponent<CanvasGroup>();
+        }
+        // The tutorial's hints: steering, then jumping.
+        AnimHint hint = Resources.Load<AnimHint>("Hud/TutorialHint");
+        tutorial._listHint = new[] { Object.Instantiate(hint, canvas), Object.Instantiate(hint, canvas) };
         Add<EffectInstantGame>(canvas);
         Add<CrossPromotionPopup>(canvas);
         Add<HudPromos>(canvas);
@@ -107,7 +120,9 @@ public static class MainScene
 
         // Last, as the scene's own script order has it: the game controller starts loading once
         // everything above has woken.
-        Add<GameManagerConrol>(managers)._debugLog = true;
+        GameManagerConrol game = Add<GameManagerConrol>(managers);
+        game._debugLog = true;
+        game._specialEventConfig = Resources.Load<ReskinSpecialEventParams>("Data/ReskinSpecialEvent");
         root.SetActive(true);
         return root;
     }
