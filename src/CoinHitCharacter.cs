@@ -14,5 +14,6 @@ public class CoinHitCharacter : MonoBehaviour
 
     public void AddHitCoin()
     {
+        CoinPool._this.Play(MainCharacter._this._transform.position + Vector3.up);
     }
 }

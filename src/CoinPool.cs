@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -6,6 +7,7 @@ using UnityEngine;
 public class CoinPool : MonoBehaviour
 {
     public static CoinPool _this;
+    public float _timeShow = 0.5f;
 
     void Awake()
     {
@@ -18,5 +20,28 @@ public class CoinPool : MonoBehaviour
         {
             coin.gameObject.SetActive(false);
         }
+    }
+
+    /// <summary>
+    /// Shows a free coin at position for _timeShow seconds; none when all are showing.
+    /// </summary>
+    public void Play(Vector3 position)
+    {
+        foreach (Transform coin in transform)
+        {
+            if (!coin.gameObject.activeSelf)
+            {
+                coin.position = position;
+                coin.gameObject.SetActive(true);
+                StartCoroutine(Release(coin.gameObject));
+                return;
+            }
+        }
+    }
+
+    IEnumerator Release(GameObject coin)
+    {
+        yield return new WaitForSeconds(_timeShow);
+        coin.SetActive(false);
     }
 }

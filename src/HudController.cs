@@ -1713,6 +1713,7 @@ public class HudController : MonoBehaviour
                     if (SaveGame._this.dataSaveDetail._numTimeShift > 0)
                     {
                         _btTimeShift.interactable = true;
+                        SetActiveHint();
                     }
                 });
             }
@@ -2265,6 +2266,10 @@ public class HudController : MonoBehaviour
 
                 _isSpawnChest = true;
             }
+        }
+        if (_isSpawnChest)
+        {
+            _isActiveChest = 1;
         }
 
         SaveGame._this.dataSaveDetail._dayLogin.SetDayLogin();

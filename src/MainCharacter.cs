@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -32,6 +33,9 @@ public class MainCharacter : MonoBehaviour
     public Vector3 _startPosition = new Vector3(0f, 0f, 2f);
     public AudioSource _soundJump;
     public AudioSource _soundDie;
+    public CoinMagnet _coinMagnet;
+    public TrophyMagnet _trophyMagnet;
+    public float _timeScaleSlow = 0.5f;
 
     [HideInInspector]
     public enumCharacterTypeControl _typeControl;
@@ -61,6 +65,10 @@ public class MainCharacter : MonoBehaviour
     public bool _isShadow;
     [HideInInspector]
     public PathModelCurve _curve;
+    [HideInInspector]
+    public bool _isDoubleScore;
+    Coroutine _slow;
+    Coroutine _magnet;
     float _curveTotalTime;
     float _timeFootElapsed;
     bool _isDie;
@@ -184,6 +192,7 @@ public class MainCharacter : MonoBehaviour
         {
             Die();
         }
+        UpdateTrophy(dt);
     }
 
     /// <summary>
@@ -318,20 +327,128 @@ public class MainCharacter : MonoBehaviour
     {
     }
 
+    /// <summary>
+    /// At the start of a run: the head start (a distance already run) and the score doubler when
+    /// their auto boost is on, and the active boosts shown.
+    /// </summary>
     public void StartBoost()
     {
+        SaveGame.DataSaveDetail d = SaveGame._this.dataSaveDetail;
+        _isDoubleScore = d.StateTutorial == SaveGame.StateTutorial.Complete && d._autoDoubleScore == 1 && !SegmentManager._this._isSpecialEvent;
+        if (d.StateTutorial == SaveGame.StateTutorial.Complete && d._autoHeadStart == 1)
+        {
+            _distance += GameDesign.Instance._FileSkyDance_Shop._SheetHead_Start._propertyDetail[d._listPowerUp[(int)SaveGame.PowerUp.enumPowerUp.Head_Start]._level].value;
+        }
+        HudController.Instance._boostsActive.PlayIn();
     }
 
+    /// <summary>
+    /// Time shift: slow motion for the seconds of the time-shift level.
+    /// </summary>
     public void StarSlow()
     {
+        if (_slow != null)
+        {
+            StopCoroutine(_slow);
+        }
+        _slow = StartCoroutine(PlaySlow(GameDesign.Instance._FileSkyDance_Shop._SheetTimeshift._propertyDetail[SaveGame._this.dataSaveDetail._listPowerUp[(int)SaveGame.PowerUp.enumPowerUp.Timeshift]._level].value));
     }
 
+    IEnumerator PlaySlow(float time)
+    {
+        Time.timeScale = _timeScaleSlow;
+        yield return new WaitForSeconds(time * _timeScaleSlow);
+        Time.timeScale = 1f;
+        _slow = null;
+    }
+
+    /// <summary>
+    /// Coin magnet: for the seconds of the coin-magnet level, trophies inside its box are pulled in.
+    /// </summary>
     public void StarCoinMagnet()
     {
+        if (_magnet != null)
+        {
+            StopCoroutine(_magnet);
+        }
+        _magnet = StartCoroutine(PlayCoinMagnet(GameDesign.Instance._FileSkyDance_Shop._SheetCoin_Magnet._propertyDetail[SaveGame._this.dataSaveDetail._listPowerUp[(int)SaveGame.PowerUp.enumPowerUp.Coin_Magnet]._level].value));
     }
 
+    IEnumerator PlayCoinMagnet(float time)
+    {
+        _coinMagnet.SetCoinMagnet(true);
+        _trophyMagnet.SetTrophyMagnet(_trophyMagnet._radius);
+        yield return new WaitForSeconds(time);
+        _coinMagnet.SetCoinMagnet(false);
+        _magnet = null;
+    }
+
+    /// <summary>
+    /// Grants a taken trophy: stars (twice with the star doubler), the coin magnet, the chest
+    /// reward of the run, or a shard of the first character in the shard list.
+    /// </summary>
     public void OnTakeTrophy(ItemConfig.TypeItem typeItem, int count)
     {
+        SaveGame.DataSaveDetail d = SaveGame._this.dataSaveDetail;
+        switch (typeItem)
+        {
+            case ItemConfig.TypeItem._Star_:
+                d._star += (d._isDoubleStar || d._isCollector) ? count * 2 : count;
+                break;
+            case ItemConfig.TypeItem._CoinMagnet:
+                StarCoinMagnet();
+                break;
+            case ItemConfig.TypeItem._Chest:
+                _isChestReward = true;
+                _roadChestDie = string.Empty;
+                break;
+            case ItemConfig.TypeItem._Shard:
+                d.listCharacterShop[d._listShardSpawn[0]].currentShard += count;
+                break;
+        }
+        MainTopHud.Instance.UpdateCoin();
+    }
+
+    /// <summary>
+    /// Per physics step of a run: the in-run buttons once the high-jump hints are passed, the score
+    /// doubler (each metre counted twice), and the trophies reached by the body or the coin
+    /// magnet. On the step the runner dies: the buttons and boosts go, and the road of a chest not
+    /// taken is kept for the next run.
+    /// </summary>
+    void UpdateTrophy(float dt)
+    {
+        if (_isDie)
+        {
+            HudController.Instance.DisappearTimeShift();
+            HudController.Instance.DisappearActiveCoin();
+            HudController.Instance._boostsActive.PlayOut();
+            GameObject road = SegmentManager._this._listSegment.Find(r => Vector3.Dot(_transform.position - r.transform.Find("End").position, r.transform.Find("End").forward) < 0f);
+            ItemConfig item = road == null ? null : road.GetComponentInChildren<ItemConfig>();
+            if (item != null && TrophyManager._this.HasChestRoadDie(item._inRoad))
+            {
+                _roadChestDie = item._inRoad;
+            }
+            return;
+        }
+        if (SegmentManager._this.CurrentHintHighJumpPass > 1)
+        {
+            HudController.Instance.AppearTimeShift();
+            HudController.Instance.AppearActiveCoin();
+        }
+        if (_isDoubleScore)
+        {
+            _distance += _currentSpeedMove * dt;
+        }
+        Vector3 center = _transform.position + Vector3.up;
+        foreach (Trophy trophy in TrophyManager._this.ListTrophy)
+        {
+            Vector3 position = trophy.transform.position;
+            if (trophy.gameObject.activeSelf && (Vector3.Distance(position, center) <= trophy.GetComponentInChildren<SphereCollider>().radius + _trophyMagnet._sphereCollider.radius
+                || _coinMagnet._boxCollider.enabled && IsInside(_coinMagnet._boxCollider, position, 0f, true)))
+            {
+                trophy.OnTakeTrophy();
+            }
+        }
     }
 
     public void TouchLeftBegin()

@@ -46,10 +46,18 @@ public static class MainScene
         CloudConfig cloudConfig = Add<CloudConfig>(world);
         cloudConfig._listCloud = new[] { Child(cloudConfig.transform, "Cloud_Mars_Map"), Child(cloudConfig.transform, "Cloud_Jungle_Map") };
         Add<SunFollow>(world);
-        Add<MainCharacter>(world);
+        MainCharacter runner = Add<MainCharacter>(world);
+        // The coin magnet's box reaches ahead of the runner and is off until a magnet starts.
+        runner._coinMagnet = Add<CoinMagnet>(runner.transform);
+        runner._coinMagnet._boxCollider = runner._coinMagnet.gameObject.AddComponent<BoxCollider>();
+        runner._coinMagnet._boxCollider.center = new Vector3(0f, 1f, 4f);
+        runner._coinMagnet._boxCollider.size = new Vector3(10f, 6f, 14f);
+        runner._coinMagnet._boxCollider.enabled = false;
         TutorialControl tutorial = Add<TutorialControl>(world);
         Add<TouchControl>(world);
-        Add<CoinPool>(world);
+        CoinPool coins = Add<CoinPool>(world);
+        Child(coins.transform, "Coin");
+        Child(coins.transform, "Coin");
         Add<CoinHitCharacter>(world);
         TrophyManager trophies = Add<TrophyManager>(world);
         trophies._starItem = Resources.Load<Trophy>("Items/Star");
@@ -85,6 +93,11 @@ public static class MainScene
         controller._rectTopCenter = Panel(hud.transform, "_rectTopCenter");
         controller._btTimeShift = Panel(hud.transform, "_btTimeShift").gameObject.AddComponent<Button>();
         controller._btActiveCoin = Panel(hud.transform, "_btActiveCoin").gameObject.AddComponent<Button>();
+        // The in-run buttons and the slow-motion hint show only during a run.
+        controller._btTimeShift.gameObject.SetActive(false);
+        controller._btActiveCoin.gameObject.SetActive(false);
+        controller._parTimeShift = Child(hud.transform, "_parTimeShift");
+        controller._parTimeShift.SetActive(false);
         controller.ReadyEffectText = Panel(hud.transform, "ReadyEffectText").gameObject.AddComponent<Text>();
         controller.prefabDialog = Resources.Load<Dialog>("Hud/Dialog");
         controller.prefabHUDCharacterShop = Resources.Load<HudCharacterShop>("Hud/CharacterShop");

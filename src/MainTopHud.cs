@@ -1,6 +1,7 @@
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
+using DG.Tweening;
 
 /// <summary>
 /// Top bar: coin and star totals from the save, the run score and the high score; passing the
@@ -17,6 +18,9 @@ public class MainTopHud : MonoBehaviour
     public Color colorStarScore = Color.white;
     public Color colorStarHighScore = Color.yellow;
     public float _timeEffectHighScore = 2f;
+    public RectTransform _iconChest;
+    public RectTransform _iconShard;
+    public Vector2 _posCollect = new Vector2(960f, 1040f);
 
     [HideInInspector]
     public bool _isEfffectHighScore;
@@ -36,6 +40,8 @@ public class MainTopHud : MonoBehaviour
         _score = 0;
         _strScore.color = colorStarScore;
         _strHighScore.color = colorStarHighScore;
+        _iconChest.gameObject.SetActive(false);
+        _iconShard.gameObject.SetActive(false);
         UpdateCoinScoreStar();
     }
 
@@ -120,9 +126,21 @@ public class MainTopHud : MonoBehaviour
 
     public void StartCollectChest(Vector3 position)
     {
+        PlayCollect(_iconChest, position);
     }
 
     public void StartCollectShard(Vector3 position)
     {
+        PlayCollect(_iconShard, position);
+    }
+
+    /// <summary>
+    /// The icon of a taken item flies from its place on screen to the top bar, then hides.
+    /// </summary>
+    void PlayCollect(RectTransform icon, Vector3 position)
+    {
+        icon.anchoredPosition = Camera.main.WorldToScreenPoint(position);
+        icon.gameObject.SetActive(true);
+        icon.DOAnchorPos(_posCollect, 0.5f).OnComplete(() => icon.gameObject.SetActive(false));
     }
 }

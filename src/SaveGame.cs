@@ -488,6 +488,7 @@ public class SaveGame : MonoBehaviour
     public class StarRule
     {
         public enum State { NONE, COOL_DOWN }
+        public const int TIME_COOL_DOWN = 30;
         public State _state;
         public bool _active = true;
         public DateTime _timeNext;
@@ -498,8 +499,11 @@ public class SaveGame : MonoBehaviour
             _active = true;
         }
 
+        /// <summary>Starts the cool-down that GameManagerConrol counts down to the rule's return.</summary>
         public void SetTime()
         {
+            _state = State.COOL_DOWN;
+            _timeNext = DateTime.Now.AddMinutes(TIME_COOL_DOWN);
         }
     }
 
