@@ -279,6 +279,8 @@ public class GameDesign : MonoBehaviour
             public class PropertyDetail
             {
                 public int group;
+                // What the quest counts: "distance" or "score" (best in one run), "play" (runs).
+                public string type;
                 public string description;
                 public int target;
                 public int reward_coin;

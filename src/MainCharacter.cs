@@ -109,7 +109,7 @@ public class MainCharacter : MonoBehaviour
         {
             return;
         }
-        _score = (int)_distance;
+        _score = (int)_distance * SaveGame._this.dataSaveDetail._multiScore;
         _timeFootElapsed += dt;
         if (_isGround && _timeFootElapsed >= _timeFoot)
         {
@@ -304,18 +304,58 @@ public class MainCharacter : MonoBehaviour
         SaveGame._this.dataSaveDetail._countPlay++;
     }
 
+    /// <summary>
+    /// Idle in the menu after a run: standing at the start of the new road.
+    /// </summary>
     public void SetIde()
     {
         _isRunning = false;
         _isCanControl = false;
+        SetStartRun();
     }
 
+    /// <summary>
+    /// Pausing lets go of the held steer and jump, so none is still held when the run goes on.
+    /// </summary>
     public void SetPauseSloMo()
     {
+        TouchLeftEnd();
+        TouchRightEnd();
+        JumpEnd();
     }
 
+    /// <summary>
+    /// After the countdown of a pause or a revive, the run goes on.
+    /// </summary>
     public void ResumePauseSlomo()
     {
+        _isRunning = true;
+    }
+
+    /// <summary>
+    /// Revive: standing again at the start of the segment the runner died on (the nearest start
+    /// behind it); it runs on after the countdown.
+    /// </summary>
+    public void Revive()
+    {
+        Transform start = null;
+        float nearest = float.MaxValue;
+        foreach (GameObject road in SegmentManager._this._listSegment)
+        {
+            Vector3 offset = _transform.position - road.transform.position;
+            offset.y = 0f;
+            if (Vector3.Dot(offset, road.transform.forward) >= 0f && offset.magnitude < nearest)
+            {
+                nearest = offset.magnitude;
+                start = road.transform;
+            }
+        }
+        _isDie = false;
+        _transform.position = start.position;
+        _transform.rotation = start.rotation;
+        _velocityY = 0f;
+        _isGround = true;
+        _curve = null;
     }
 
     public void StartBoost()

@@ -85,6 +85,9 @@ public static class MainScene
         controller._rectTopCenter = Panel(hud.transform, "_rectTopCenter");
         controller._btTimeShift = Panel(hud.transform, "_btTimeShift").gameObject.AddComponent<Button>();
         controller._btActiveCoin = Panel(hud.transform, "_btActiveCoin").gameObject.AddComponent<Button>();
+        // The 3-2-1 countdown panel shows only while it counts.
+        controller.ReadyEffectPannel = Panel(hud.transform, "ReadyEffectPannel");
+        controller.ReadyEffectPannel.gameObject.SetActive(false);
         controller.ReadyEffectText = Panel(hud.transform, "ReadyEffectText").gameObject.AddComponent<Text>();
         controller.prefabDialog = Resources.Load<Dialog>("Hud/Dialog");
         controller.prefabHUDCharacterShop = Resources.Load<HudCharacterShop>("Hud/CharacterShop");

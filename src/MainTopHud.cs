@@ -34,6 +34,7 @@ public class MainTopHud : MonoBehaviour
     {
         _isEfffectHighScore = false;
         _score = 0;
+        _highScore = SaveGame._this.dataSaveDetail._highScore;
         _strScore.color = colorStarScore;
         _strHighScore.color = colorStarHighScore;
         UpdateCoinScoreStar();

@@ -20,7 +20,19 @@ public class QuestHudManager : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Marks the lines of the quests the player has done.
+    /// </summary>
     public void InitTextCompete()
     {
+        GameDesign.FileSkyDance_Challenges.Sheetquest_design sheet = GameDesign.Instance._FileSkyDance_Challenges._Sheetquest_design;
+        for (int i = 0; i < listQuestHud.Length; i++)
+        {
+            int row = SaveGame._this.dataSaveDetail.currentQuestGroup * 3 + i;
+            if (row < sheet.totalData && SaveGame._this.dataSaveDetail._questProgress[i] >= sheet._propertyDetail[row].target)
+            {
+                listQuestHud[i]._text.text = sheet._propertyDetail[row].description + " - Completed!";
+            }
+        }
     }
 }

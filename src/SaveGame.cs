@@ -157,22 +157,39 @@ public class SaveGame : MonoBehaviour
     #endregion
 
     #region Quest and multi score
+    /// <summary>Whether every quest of the current group (three rows of the challenge sheet) is done.</summary>
     public bool CompleteGroupQuest()
     {
-        return false;
+        GameDesign.FileSkyDance_Challenges.Sheetquest_design sheet = GameDesign.Instance._FileSkyDance_Challenges._Sheetquest_design;
+        for (int i = 0; i < dataSaveDetail._questProgress.Count; i++)
+        {
+            if (dataSaveDetail._questProgress[i] < sheet._propertyDetail[dataSaveDetail.currentQuestGroup * 3 + i].target)
+            {
+                return false;
+            }
+        }
+        return true;
     }
 
+    /// <summary>Moves on to the next group, its quests not started; the last group stays done.</summary>
     public void ComplateAllQuest()
     {
+        if (dataSaveDetail.currentQuestGroup < GameDesign.Instance._FileSkyDance_Challenges._Sheetquest_design.totalData / 3 - 1)
+        {
+            dataSaveDetail.currentQuestGroup++;
+            dataSaveDetail._questProgress = new List<int> { 0, 0, 0 };
+        }
     }
 
+    /// <summary>The score is multiplied by the group's level, one more once the group is done.</summary>
     public void ConfigCurrentMultiScore()
     {
+        dataSaveDetail._multiScore = dataSaveDetail.currentQuestGroup + (CompleteGroupQuest() ? 2 : 1);
     }
 
     public int GetNextMultiScore()
     {
-        return 0;
+        return dataSaveDetail._multiScore + 1;
     }
     #endregion
 
@@ -209,6 +226,8 @@ public class SaveGame : MonoBehaviour
         public bool spawnedFistChestInDay;
         public int currentRoadChestCollected, maxRoadChestPerDay = -1;
         public int _currentWorld;
+        public int _highScore, _multiScore = 1;
+        public List<int> _questProgress = new List<int> { 0, 0, 0 };
 
         public SpecialEvent _specialEvent = new SpecialEvent();
         public SpecialEventRemoteConfig _specialEventRemoteConfig;
