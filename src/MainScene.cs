@@ -98,6 +98,9 @@ public static class MainScene
         controller._btActiveCoin.gameObject.SetActive(false);
         controller._parTimeShift = Child(hud.transform, "_parTimeShift");
         controller._parTimeShift.SetActive(false);
+        // The 3-2-1 countdown panel shows only while it counts.
+        controller.ReadyEffectPannel = Panel(hud.transform, "ReadyEffectPannel");
+        controller.ReadyEffectPannel.gameObject.SetActive(false);
         controller.ReadyEffectText = Panel(hud.transform, "ReadyEffectText").gameObject.AddComponent<Text>();
         controller.prefabDialog = Resources.Load<Dialog>("Hud/Dialog");
         controller.prefabHUDCharacterShop = Resources.Load<HudCharacterShop>("Hud/CharacterShop");
