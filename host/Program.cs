@@ -42,6 +42,8 @@ public static class HostProgram
                 Console.WriteLine("error: " + (e.InnerException ?? e).Message);
             }
         }
+        if (!Player.QuitRequested)
+            Player.Quit();
         return 0;
     }
 
@@ -84,12 +86,16 @@ public static class HostProgram
         return null;
     }
 
+    /// <summary>
+    /// Presses a button or debug option: a public method of one of the game's own types. Granting a
+    /// purchase is the store's answer to a payment, never a press.
+    /// </summary>
     static void Call(string what, string[] args)
     {
         int dot = what.LastIndexOf('.');
-        Type type = FindType(what.Substring(0, dot));
-        MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance)
-            .First(m => m.Name == what.Substring(dot + 1) && m.GetParameters().Length >= args.Length);
+        Type type = typeof(MainScene).Assembly.GetType(what.Substring(0, dot)) ?? throw new ArgumentException("no game type " + what.Substring(0, dot));
+        MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance)
+            .First(m => m.Name == what.Substring(dot + 1) && m.Name != nameof(HudController.BuyIAPProduct) && m.GetParameters().Length >= args.Length);
         ParameterInfo[] ps = method.GetParameters();
         object[] values = ps.Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();
         object result = method.Invoke(method.IsStatic ? null : Target(type), values);
@@ -111,8 +117,10 @@ public static class HostProgram
     static object Show(string path)
     {
         string[] parts = path.Split('.');
-        object value = Target(FindType(parts[0]));
-        foreach (string part in parts.Skip(1))
+        // The type is the longest leading part that names one, so namespaced types work too.
+        int n = Enumerable.Range(1, parts.Length).Last(k => k == 1 || AppDomain.CurrentDomain.GetAssemblies().Any(a => a.GetType(string.Join(".", parts.Take(k))) != null));
+        object value = Target(FindType(string.Join(".", parts.Take(n))));
+        foreach (string part in parts.Skip(n))
         {
             if (value == null) return null;
             if (value is IList list && int.TryParse(part, out int index)) { value = list[index]; continue; }

@@ -2323,7 +2323,6 @@ public class HudController : MonoBehaviour
         MainTopHud.Instance._strScore.color = MainTopHud.Instance.colorStarScore;
         MainTopHud.Instance.StopBlinking();
         MainTopHud.Instance.PlayOnHighScore();
-        FBController.Instance.SetScore(MainCharacter._this._score);
 
         if (!_isShowLoginFB && !SaveGame._this.dataSaveDetail._isLoginFB && SaveGame._this.dataSaveDetail._countPlay > 1
           && !HudManager._this._isEndEvent)

@@ -255,6 +255,7 @@ public class HudManager : MonoBehaviour
             HudController.Instance.LoadFriendChallenge(0f);
         }
         HudController.Instance.LoadHudResult();
+        FBController.Instance.SetScore(MainCharacter._this._score);
         HudController.Instance.ShowAdsPopup();
     }
 

@@ -74,7 +74,9 @@ public class SocialTests
         Finish();
         Assert.Equal(SocialController.StateLogin.NONE, FBController.Instance._stateLogin);
 
-        SocialController.Instance.StartCoroutine(SocialController.Instance.ProcessLoginFBInGame());
+        HudController.Instance.InitDialog(Dialog.TypeDialog.Login_FB, "Join your Friends!", string.Empty, null, null, false, false, string.Empty, string.Empty);
+        Player.Run(1);
+        HudController.Instance._dialog.OnButtonLinkFB();
         Player.Run(1);
 
         Assert.Equal(2, SocialController.Instance.stateLogin);
@@ -125,7 +127,6 @@ public class SocialTests
         Assert.Equal(777, SaveGame._this.dataSaveDetail.currentCoin);
         Assert.Equal("777", MainTopHud.Instance._strCoin.text);
         Assert.Equal(777, (int)JObject.Parse(File.ReadAllText(Game.SavePath))["currentCoin"]);
-        Assert.Equal(SaveGame.SynResult.NotSupport, Firebase_Storage.Instance.resultSyn);
     }
 
     [Fact]

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 
@@ -20,7 +19,7 @@ namespace Facebook.Unity
         POST
     }
 
-    /// Login answers from AccountFile ({"id","name","picture","friends":[{"id","name","picture","score"}],"score"}), else it is cancelled.
+    /// Login answers from AccountFile ({"id","name","picture","friends":[{"id","name","picture"}]}), else it is cancelled.
     public static class FB
     {
         private static string _accountFile;
@@ -132,28 +131,7 @@ namespace Facebook.Unity
                 {
                     return FacebookResult.Fail("missing score");
                 }
-                account["score"] = score;
-                File.WriteAllText(_accountFile, account.ToString(Formatting.Indented));
                 answer["success"] = true;
-            }
-            else if (path.EndsWith("/scores"))
-            {
-                List<JToken> players = new List<JToken>();
-                players.Add(account);
-                players.AddRange(friends);
-                players.Sort((a, b) => ((long?)b["score"] ?? 0).CompareTo((long?)a["score"] ?? 0));
-                List<object> data = new List<object>();
-                foreach (JToken player in players)
-                {
-                    Dictionary<string, object> user = new Dictionary<string, object>();
-                    user["id"] = (string)player["id"] ?? "";
-                    user["name"] = (string)player["name"] ?? "";
-                    Dictionary<string, object> entry = new Dictionary<string, object>();
-                    entry["score"] = (long?)player["score"] ?? 0;
-                    entry["user"] = user;
-                    data.Add(entry);
-                }
-                answer["data"] = data;
             }
             else
             {
