@@ -46,7 +46,7 @@ public class Firebase_Storage : MonoBehaviour
         else
         {
             _reference.PutBytes(File.ReadAllBytes(SaveGame.GetPath()));
-            resultSyn = SaveGame.SynResult.ClientIsNew;
+            resultSyn = SaveGame.SynResult.NotSupport;
         }
         _syncComplete = true;
     }

@@ -26,13 +26,13 @@ public class GameDesign : MonoBehaviour
 
     public void LoadData()
     {
-        _FileSkyDance_Shop = LoadFile<FileSkyDance_Shop>("FileSkyDance_Shop");
-        _FileSkyDance_Character = LoadFile<FileSkyDance_Character>("FileSkyDance_Character");
-        _FileSkyDance_Pets = LoadFile<FileSkyDance_Pets>("FileSkyDance_Pets");
-        _FileSkyDance_World = LoadFile<FileSkyDance_World>("FileSkyDance_World");
-        _FileSkyDance_Challenges = LoadFile<FileSkyDance_Challenges>("FileSkyDance_Challenges");
-        _FileSkyDance_WeeklyTreasureHunt = LoadFile<FileSkyDance_WeeklyTreasureHunt>("FileSkyDance_WeeklyTreasureHunt");
-        _FileSkyDance_ChestInGame = LoadFile<FileSkyDance_ChestInGame>("FileSkyDance_ChestInGame");
+        _FileSkyDance_Shop = LoadFile<FileSkyDance_Shop>("Shop");
+        _FileSkyDance_Character = LoadFile<FileSkyDance_Character>("Character");
+        _FileSkyDance_Pets = LoadFile<FileSkyDance_Pets>("Pets");
+        _FileSkyDance_World = LoadFile<FileSkyDance_World>("World");
+        _FileSkyDance_Challenges = LoadFile<FileSkyDance_Challenges>("Challenges");
+        _FileSkyDance_WeeklyTreasureHunt = LoadFile<FileSkyDance_WeeklyTreasureHunt>("WeeklyTreasureHunt");
+        _FileSkyDance_ChestInGame = LoadFile<FileSkyDance_ChestInGame>("ChestInGame");
     }
 
     static T LoadFile<T>(string fileName)

@@ -62,14 +62,7 @@ public class SaveGame : MonoBehaviour
         string path = GetPath();
         if (File.Exists(path))
         {
-            try
-            {
-                dataSaveDetail = JsonConvert.DeserializeObject<DataSaveDetail>(File.ReadAllText(path), _jsonSettings);
-            }
-            catch (JsonException e)
-            {
-                Debug.LogWarning("SaveGame: unreadable save, a new one is made. " + e.Message);
-            }
+            dataSaveDetail = JsonConvert.DeserializeObject<DataSaveDetail>(File.ReadAllText(path), _jsonSettings);
         }
         if (dataSaveDetail == null)
         {
@@ -195,7 +188,7 @@ public class SaveGame : MonoBehaviour
 
     #region Enums
     public enum StateTutorial { StartTutorial, Complete }
-    public enum SynResult { NotSupport, ServerIsNew, ClientIsNew }
+    public enum SynResult { NotSupport, ServerIsNew }
     public enum CharacterState { LOCATED, bough, chossing }
     public enum PetState { LOCKED, bough, chossing }
     #endregion

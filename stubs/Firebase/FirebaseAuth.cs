@@ -21,8 +21,6 @@ namespace Firebase.Auth
             }
         }
 
-        public FirebaseUser CurrentUser { get; private set; }
-
         public void SignInWithCredential(string providerToken, Action<FirebaseUser> done)
         {
             FirebaseGameObject.Later(() =>
@@ -32,7 +30,6 @@ namespace Firebase.Auth
                 {
                     byte[] hash = SHA256.HashData(Encoding.UTF8.GetBytes(providerToken));
                     user = new FirebaseUser(Convert.ToHexString(hash).Substring(0, 28).ToLowerInvariant());
-                    CurrentUser = user;
                 }
                 if (done != null)
                 {

@@ -49,10 +49,5 @@ namespace Firebase.Storage
             string file = FirebaseFolder.PathOf("storage", _path);
             return File.Exists(file) ? File.ReadAllBytes(file) : null;
         }
-
-        public bool Exists()
-        {
-            return File.Exists(FirebaseFolder.PathOf("storage", _path));
-        }
     }
 }

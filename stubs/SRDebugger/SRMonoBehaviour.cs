@@ -6,7 +6,6 @@ namespace SRF
     public abstract class SRMonoBehaviour : MonoBehaviour
     {
         private GameObject _cachedGameObject;
-        private Transform _cachedTransform;
 
         public GameObject CachedGameObject
         {
@@ -17,18 +16,6 @@ namespace SRF
                     _cachedGameObject = gameObject;
                 }
                 return _cachedGameObject;
-            }
-        }
-
-        public Transform CachedTransform
-        {
-            get
-            {
-                if (_cachedTransform == null)
-                {
-                    _cachedTransform = transform;
-                }
-                return _cachedTransform;
             }
         }
     }

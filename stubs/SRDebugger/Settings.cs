@@ -17,7 +17,7 @@ namespace SRDebugger
             }
         }
 
-        public bool IsEnabled { get; set; } = true;
+        public bool IsEnabled { get; } = true;
     }
 }
 
