@@ -74,6 +74,7 @@ public class HudManager : MonoBehaviour
         hadCheckCompleteQuest = false;
         HudQuestInGame.Instance.ForceCloseQuestHud();
         SetCanTouchSkip(true);
+        HudController.Instance._btPause.gameObject.SetActive(false);
         if (SegmentManager._this._isSpecialEvent)
         {
             OnButtonTapToSkip();
@@ -192,6 +193,7 @@ public class HudManager : MonoBehaviour
         _revivePanel.SetActive(false);
         touchRevive = true;
         MainCharacter._this.Revive();
+        HudController.Instance._touchPause = true;
         HudController.Instance.SetReadyEffectPrepare();
         HudController.Instance.SetReadyEffectStart();
         HudController.Instance.StartHudQuest();
@@ -255,6 +257,10 @@ public class HudManager : MonoBehaviour
             HudController.Instance.LoadFriendChallenge(0f);
         }
         HudController.Instance.LoadHudResult();
+        if (MainCharacter._this._isChestReward)
+        {
+            HudController.Instance.LoadOpenReward(HudController.TypeOpenChest._Chest_In_Game, 0);
+        }
         FBController.Instance.SetScore(MainCharacter._this._score);
         HudController.Instance.ShowAdsPopup();
     }
@@ -284,6 +290,8 @@ public class HudManager : MonoBehaviour
             Destroy(HudController.Instance._hudResult.gameObject);
         }
         SegmentManager._this.Respawn(false);
+        SunFollow._this.Init(SaveGame._this.GetCurrentWorldPlay());
+        CloudConfig.Instance.SwitchMap(SaveGame._this.GetCurrentWorldPlay());
         CameraControl._this.BeginRotate();
         SoundBackGroundManager._this.SetBackgroundMusicMainMenu();
         HudController.Instance.InHudAfterGame();

@@ -296,6 +296,7 @@ public class MainCharacter : MonoBehaviour
         _velocityY = 0f;
         _isGround = true;
         _curve = null;
+        _isTouchLeft = _isTouchRight = _isHoldJump = false;
         TouchControl._this.Respawn();
         ParticalCloudSmokeManager._this.Respawn();
     }

@@ -27,7 +27,6 @@ public class SegmentManager : MonoBehaviour
     [HideInInspector]
     public int CurrentHintHighJumpPass;
     [HideInInspector]
-    public int _eventMode;
     public int _maxRoadEvent = 20;
     [Range(0, 100)]
     public float _percentSnow = 30f;
@@ -97,7 +96,6 @@ public class SegmentManager : MonoBehaviour
 
     public void StartEventMode(int mode)
     {
-        _eventMode = mode;
         Respawn(true);
     }
 

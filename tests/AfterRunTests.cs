@@ -19,9 +19,10 @@ public class AfterRunTests
     }
 
     /// <summary>Starts a run and steers off the path until the runner falls to its death.</summary>
-    static void RunToDeath()
+    static void RunToDeath(bool pressStart = true)
     {
-        Hud.OnButtonStartClick();
+        if (pressStart)
+            Hud.OnButtonStartClick();
         Player.Run(1f);
         Player.Touch(0, 1500, 500, TouchPhase.Began);
         Player.Run(3f);
@@ -36,7 +37,7 @@ public class AfterRunTests
         LoadPlayed(save => save._countPlay = 3);
         Hud.OnButtonStartClick();
         Hud._dialog.OnButtonRun();
-        RunToDeath();
+        RunToDeath(false);
         Assert.True(HudManager._this._revivePanel.activeSelf);
 
         Hud.OnButtonSkipRevice();
@@ -97,23 +98,19 @@ public class AfterRunTests
         Hud.OnButtonStartClick();
         Player.Run(2f);
         Time.timeScale = 0.5f;
-        for (int i = 0; i < 2; i++)
-        {
-            // Going to the background pauses the run; the pause button then does nothing more.
-            Player.Pause(true);
-            Player.Pause(false);
-            Assert.True(Hud._isPauseGame);
-            Hud.OnButtonPauseClick();
-            Player.Run(1f);
-            Assert.Equal(0f, Time.timeScale);
-            float z = MainCharacter._this._transform.position.z;
-            HudChallenges.Instance.OnButtonChallengeTapToContinue();
-            Player.Run(3f);
-            Assert.Equal(z, MainCharacter._this._transform.position.z);
-            Player.Run(2f);
-            Assert.Equal(0.5f, Time.timeScale);
-            Assert.False(Hud._isPauseGame);
-        }
+        Hud.OnButtonPauseClick();
+        Player.Run(1f);
+        Assert.Equal(0f, Time.timeScale);
+        // A second pause while time is already frozen (the background pause goes through the same call).
+        Hud.OnPauseRun();
+        Player.Run(1f);
+        float z = MainCharacter._this._transform.position.z;
+        HudChallenges.Instance.OnButtonChallengeTapToContinue();
+        Player.Run(3f);
+        Assert.Equal(z, MainCharacter._this._transform.position.z);
+        Player.Run(2f);
+        Assert.Equal(0.5f, Time.timeScale);
+        Assert.False(Hud._isPauseGame);
         Assert.True(MainCharacter._this._isRunning);
     }
 

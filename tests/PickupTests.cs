@@ -150,6 +150,7 @@ public class PickupTests
         Player.Run(2f);
         Assert.Equal(1, HudController.Instance._isActiveChest);
         Assert.True(HudController.Instance._btTimeShift.interactable);
+        Assert.True(HudController.Instance._parTimeShift.activeSelf);
 
         HudController.Instance.OnButtonTimeShift();
         Assert.Equal(0.5f, Time.timeScale);
