@@ -96,15 +96,23 @@ public class HudPetShop : MonoBehaviour
         }
     }
 
-    /// <summary>Shows the skill of slot 0-2 of the shown pet: its level, or that it is locked.</summary>
+    /// <summary>
+    /// Shows the skill of slot 0-2 of the shown pet: its level, or that it is locked; a locked slot of
+    /// an owned pet offers to unlock it.
+    /// </summary>
     public void OnButtonSlot(int slot)
     {
         CharacterSoundPlay._this.PlaySoundButton();
         _slotChoose = slot;
         var pet = GameDesign.Instance._FileSkyDance_Pets._SheetPets._propertyDetail[_currentIndex];
         int[] levels = { pet.skill_1_lvl, pet.skill_2_lvl, pet.skill_3_lvl };
-        _txtSkill.text = SaveGame._this.dataSaveDetail._listPet[_currentIndex]._slot[slot] ? "Level " + levels[slot] : "Locked";
+        SaveGame.Pets saved = SaveGame._this.dataSaveDetail._listPet[_currentIndex];
+        _txtSkill.text = saved._slot[slot] ? "Level " + levels[slot] : "Locked";
         SwitchTag(Tag.Skill, true);
+        if (!saved._slot[slot] && saved._state != SaveGame.PetState.LOCKED)
+        {
+            HudController.Instance.InitDialog(Dialog.TypeDialog.Buy_Pet, _txtName.text, "Unlock this skill?");
+        }
     }
 
     public Tag GetPrevTag()

@@ -11,7 +11,6 @@ namespace Pine.Unity
     public class IAPPurchasing : MonoBehaviour
     {
         public static IAPPurchasing _this;
-        public const string KEY_PAYING_USER = "IAP_PayingUser";
 
         List<ProductDefinition> _listProduct = new List<ProductDefinition>();
 
@@ -43,7 +42,7 @@ namespace Pine.Unity
             StoreStandIn.InitiatePurchase(productId,
                 (Product product) =>
                 {
-                    PlayerPrefs.SetInt(KEY_PAYING_USER, 1);
+                    SaveGame._this.dataSaveDetail.isPayingUser = true;
                     Debug.Log("IAP purchase success: " + productId);
                     if (onSuccess != null)
                     {
@@ -76,7 +75,7 @@ namespace Pine.Unity
 
         public bool IsPayingUser()
         {
-            return PlayerPrefs.GetInt(KEY_PAYING_USER, 0) == 1;
+            return SaveGame._this.dataSaveDetail.isPayingUser;
         }
     }
 }

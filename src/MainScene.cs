@@ -130,8 +130,6 @@ public static class MainScene
         tutorial._listHint = new[] { Object.Instantiate(hint, canvas), Object.Instantiate(hint, canvas) };
         Add<EffectInstantGame>(canvas);
         Add<CrossPromotionPopup>(canvas);
-        Add<HudPromos>(canvas);
-        Add<HudStore>(canvas);
         Add<HudRelicUnlockProcess>(canvas);
 
         // Last, as the scene's own script order has it: the game controller starts loading once

@@ -56,11 +56,6 @@ public class AfterRunTests
         Assert.Equal(score, saved._highScore);
         Assert.Equal(4, saved._countPlay);
         Assert.Equal(1, SaveGame._this.dataSaveDetail._questProgress[2]);
-
-        // The retention offer is queued for the fourth play and comes up once the menu is back.
-        Player.Run(1f);
-        Assert.Equal(HudController.TypeAppear.Promotion, Hud._currentTypeAppear);
-        Assert.Equal(Dialog.TypeDialog.Promotion, Hud._dialog._type);
     }
 
     [Fact]

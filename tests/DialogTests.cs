@@ -33,19 +33,46 @@ public class DialogTests
     public void BuyingASkinWithStarsUnlocksAndChoosesIt()
     {
         Game.Load(null, s => s._star = 50);
-        Dancer(5, 2, 30);
-
-        Open(Dialog.TypeDialog.Buy_Character);
+        HudMainMenu.Instance.OnButtonClick(HudMainMenu.TypeButton.BT_Dancers);
+        Player.Run(1.2f);
+        for (int i = 0; i < 5; i++)
+            HudDancer.Instance.OnSwipe(1);
+        HudDancer.Instance.OnButtonSkin(2);
+        HudDancer.Instance.OnButtonChoose();
+        Player.Run(1);
+        Assert.Equal(Dialog.TypeDialog.Buy_Character, Dialog.Instance._type);
         Yes();
+        Player.Run(1);
 
-        Assert.Equal(20, Save._star);
+        Assert.Equal(30, Save._star);
         Assert.True(Save.listCharacterShop[5]._listSkin[2]);
         Assert.Equal(SaveGame.CharacterState.chossing, Save.listCharacterShop[5].state);
         Assert.Equal(2, Save.listCharacterShop[5]._skinChoosing);
         JObject saved = JObject.Parse(File.ReadAllText(Game.SavePath));
-        Assert.Equal(20, (int)saved["_star"]);
+        Assert.Equal(30, (int)saved["_star"]);
         Assert.Equal("chossing", (string)saved["listCharacterShop"][5]["state"]);
         Assert.False(HudController.Instance._dialog.gameObject.activeSelf);
+        Assert.Equal(new[] { HudController.ScreenStatus._MAINMENU }, HudController.Instance._listScreenStatus);
+    }
+
+    [Fact]
+    public void APetIsBoughtAndThenASkillSlotOfIt()
+    {
+        Game.Load(null, s => s._star = 500);
+        HudMainMenu.Instance.OnButtonClick(HudMainMenu.TypeButton.BT_Dancers);
+        Player.Run(1.2f);
+        Object.FindObjectOfType<HudCharacterShop>().OnClickButtonFelix();
+        Player.Run(1);
+        HudPetShop.Instance.OnButtonChoose();
+        Player.Run(1);
+        Yes();
+        Assert.NotEqual(SaveGame.PetState.LOCKED, Save._listPet[0]._state);
+        Assert.False(Save._listPet[0]._slot[1]);
+
+        HudPetShop.Instance.OnButtonSlot(1);
+        Player.Run(1);
+        Yes();
+        Assert.True(Save._listPet[0]._slot[1]);
     }
 
     [Fact]

@@ -75,6 +75,12 @@ public class MenuTests
         Back();
         Assert.Equal(HudDancer.Tag.NONE, HudDancer.Instance.GetPrevTag());
         Assert.Equal(Screen._DANCER, HudController.Instance.GetLastScreenStatus());
+        HudCharacterShop.Instance.OnClickButtonFelix();
+        Player.Run(1);
+        HudPetShop.Instance.OnButtonSlot(0);
+        Back();
+        Assert.Equal(HudPetShop.Tag.NONE, HudPetShop.Instance.GetPrevTag());
+        Assert.True(HudCharacterShop.Instance._tagFelix.gameObject.activeSelf);
 
         // Another button swaps the open screen.
         Press(Button.BT_Upgrade);

@@ -110,6 +110,7 @@ public class TimedTests
     [Fact]
     public void TheEventResetGrantsAFreePlayUnlessFreeOnSunday()
     {
+        // The game reads the clock, so each day checks the branch of its own weekday.
         Game.Load(null, save =>
         {
             Tutored(save);

@@ -44,7 +44,6 @@ namespace UnityEngine
             Runtime.Reset();
             Time.Reset();
             Input.Reset();
-            PlayerPrefs.DeleteAll();
             RemoteSettings._values.Clear();
             QualitySettings._level = QualitySettings.DefaultLevel;
             Random.InitState(0);
