@@ -88,12 +88,6 @@ namespace DG.Tweening
             t._ease = ease;
             return t;
         }
-
-        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween
-        {
-            t._isIndependentUpdate = isIndependentUpdate;
-            return t;
-        }
     }
 
     internal static class TweenMath

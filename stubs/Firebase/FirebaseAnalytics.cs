@@ -21,16 +21,6 @@ namespace Firebase.Analytics
             Append(name + " " + parameterName + "=" + parameterValue.ToString(CultureInfo.InvariantCulture));
         }
 
-        public static void LogEvent(string name, string parameterName, long parameterValue)
-        {
-            Append(name + " " + parameterName + "=" + parameterValue.ToString(CultureInfo.InvariantCulture));
-        }
-
-        public static void LogEvent(string name, string parameterName, double parameterValue)
-        {
-            Append(name + " " + parameterName + "=" + parameterValue.ToString(CultureInfo.InvariantCulture));
-        }
-
         private static void Append(string line)
         {
             string file = FirebaseFolder.PathOf("analytics.log");

@@ -13,7 +13,7 @@ namespace Assets.SimpleAndroidNotifications
         public static int SendWithAppIcon(TimeSpan delay, string title, string message, Color smallIconColor)
         {
             _lastId++;
-            Scheduled.Add(new ScheduledNotification { id = _lastId, title = title, message = message, delay = delay });
+            Scheduled.Add(new ScheduledNotification { message = message, delay = delay });
             Debug.Log("Notification " + _lastId + " in " + delay + ": " + message);
             return _lastId;
         }
@@ -30,8 +30,6 @@ namespace Assets.SimpleAndroidNotifications
 
     public class ScheduledNotification
     {
-        public int id;
-        public string title;
         public string message;
         public TimeSpan delay;
     }

@@ -17,10 +17,5 @@ namespace UnityEngine
             get { return _size; }
             set { _size = value; }
         }
-
-        public override Bounds bounds
-        {
-            get { return WorldBounds(_center, _size); }
-        }
     }
 }

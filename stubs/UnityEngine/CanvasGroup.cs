@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         [SerializeField] private float _alpha = 1f;
         [SerializeField] private bool _interactable = true;
-        [SerializeField] private bool _blocksRaycasts = true;
 
         public float alpha
         {
@@ -17,12 +16,6 @@ namespace UnityEngine
         {
             get { return _interactable; }
             set { _interactable = value; }
-        }
-
-        public bool blocksRaycasts
-        {
-            get { return _blocksRaycasts; }
-            set { _blocksRaycasts = value; }
         }
     }
 }

@@ -71,7 +71,6 @@ namespace UnityEngine
         {
             GameObject go = new GameObject(src._name, false);
             go._activeSelf = src._activeSelf;
-            go.tag = src.tag;
             go.layer = src.layer;
             if (src._transform is RectTransform) go.ReplaceTransform(new RectTransform());
             go._transform.CopyFrom(src._transform);

@@ -1,6 +1,4 @@
 // Stand-in for Unity's UnityEngine.Component and UnityEngine.Behaviour (engine runtime replacement, not the real engine).
-using System;
-
 namespace UnityEngine
 {
     /// Anything attached to a GameObject.
@@ -12,14 +10,6 @@ namespace UnityEngine
 
         public Transform transform { get { return _gameObject != null ? _gameObject._transform : null; } }
 
-        public string tag
-        {
-            get { return _gameObject != null ? _gameObject.tag : null; }
-            set { _gameObject.tag = value; }
-        }
-
-        public bool CompareTag(string tag) { return _gameObject != null && _gameObject.tag == tag; }
-
         internal override string GetName() { return _gameObject != null ? _gameObject._name : _name; }
 
         internal override void SetName(string value)
@@ -30,8 +20,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return _gameObject != null ? _gameObject.GetComponent<T>() : default(T); }
 
-        public Component GetComponent(Type type) { return _gameObject != null ? _gameObject.GetComponent(type) : null; }
-
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             return _gameObject != null ? _gameObject.GetComponentInChildren<T>(includeInactive) : default(T);
@@ -41,8 +29,6 @@ namespace UnityEngine
         {
             return _gameObject != null ? _gameObject.GetComponentsInChildren<T>(includeInactive) : new T[0];
         }
-
-        public T GetComponentInParent<T>() { return _gameObject != null ? _gameObject.GetComponentInParent<T>() : default(T); }
     }
 
     /// A component that can be switched on and off.
@@ -61,7 +47,5 @@ namespace UnityEngine
                 if (b != null) Runtime.EnabledChanged(b);
             }
         }
-
-        public bool isActiveAndEnabled { get { return _enabled && _gameObject != null && _gameObject.activeInHierarchy; } }
     }
 }

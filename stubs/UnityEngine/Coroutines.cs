@@ -21,7 +21,6 @@ namespace UnityEngine
 
         readonly Stack<IEnumerator> _stack = new Stack<IEnumerator>();
         MonoBehaviour _owner;
-        IEnumerator _routine;
         internal bool _done;
         Wait _wait;
         object _target;
@@ -32,7 +31,7 @@ namespace UnityEngine
 
         internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {
-            Coroutine c = new Coroutine { _owner = owner, _routine = routine, _done = true };
+            Coroutine c = new Coroutine { _owner = owner, _done = true };
             if (routine == null) throw new NullReferenceException("routine is null");
             if (owner._destroyed || owner._gameObject == null || !owner._gameObject.activeInHierarchy)
             {
@@ -49,12 +48,6 @@ namespace UnityEngine
         internal static void Stop(Coroutine c)
         {
             if (c != null) c._done = true;
-        }
-
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine c in _running)
-                if (ReferenceEquals(c._owner, owner) && ReferenceEquals(c._routine, routine)) c._done = true;
         }
 
         internal static void StopAll(MonoBehaviour owner)
@@ -202,23 +195,12 @@ namespace UnityEngine
         public override bool keepWaiting { get { return !_predicate(); } }
     }
 
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> _predicate;
-
-        public WaitWhile(Func<bool> predicate) { _predicate = predicate; }
-
-        public override bool keepWaiting { get { return _predicate(); } }
-    }
-
     /// An operation that completes on the next frame.
     public class AsyncOperation : YieldInstruction
     {
         readonly int _doneFrame = Time.frameCount + 1;
 
         public bool isDone { get { return Time.frameCount >= _doneFrame; } }
-
-        public float progress { get { return isDone ? 1f : 0.9f; } }
     }
 
     public class ResourceRequest : AsyncOperation

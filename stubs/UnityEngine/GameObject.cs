@@ -11,7 +11,6 @@ namespace UnityEngine
         internal Transform _transform;
         internal bool _activeSelf = true;
         internal bool _inScene;
-        private string _tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }
 
@@ -35,8 +34,6 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return this; } }
 
-        public string tag { get { return _tag; } set { _tag = value; } }
-
         public int layer { get; set; }
 
         public bool activeSelf { get { return _activeSelf; } }
@@ -57,8 +54,6 @@ namespace UnityEngine
             _activeSelf = value;
             if (_inScene) Runtime.Refresh(this);
         }
-
-        public bool CompareTag(string tag) { return _tag == tag; }
 
         public T AddComponent<T>() where T : Component
         {
@@ -134,16 +129,6 @@ namespace UnityEngine
             return l.ToArray();
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = _transform; t != null; t = t._parent)
-            {
-                T r = t._gameObject.GetComponent<T>();
-                if (r != null) return r;
-            }
-            return default(T);
-        }
-
         internal void Collect<T>(List<T> into, bool includeInactive, bool firstOnly)
         {
             if (!includeInactive && !_activeSelf) return;
@@ -160,25 +145,6 @@ namespace UnityEngine
                 t._gameObject.Collect(into, includeInactive, firstOnly);
                 if (firstOnly && into.Count > 0) return;
             }
-        }
-
-        public static GameObject Find(string name)
-        {
-            string path = name.TrimStart('/');
-            int slash = path.IndexOf('/');
-            if (slash < 0)
-            {
-                foreach (Object o in Runtime.FindAll(typeof(GameObject), false))
-                    if (o._name == path) return (GameObject)o;
-                return null;
-            }
-            foreach (GameObject root in Runtime.Roots.ToArray())
-            {
-                if (root._name != path.Substring(0, slash) || !root.activeInHierarchy) continue;
-                Transform t = root._transform.Find(path.Substring(slash + 1));
-                if (t != null && t._gameObject.activeInHierarchy) return t._gameObject;
-            }
-            return null;
         }
     }
 }

@@ -4,13 +4,11 @@ namespace UnityEngine
     public struct LOD
     {
         public float screenRelativeTransitionHeight;
-        public float fadeTransitionWidth;
         public Renderer[] renderers;
 
         public LOD(float screenRelativeTransitionHeight, Renderer[] renderers)
         {
             this.screenRelativeTransitionHeight = screenRelativeTransitionHeight;
-            this.fadeTransitionWidth = 0f;
             this.renderers = renderers;
         }
     }
@@ -18,7 +16,6 @@ namespace UnityEngine
     public enum LODFadeMode
     {
         None,
-        CrossFade,
-        SpeedTree
+        CrossFade
     }
 }

@@ -12,11 +12,6 @@ namespace UnityEngine
             set { _fadeMode = value; }
         }
 
-        public int lodCount
-        {
-            get { return _lods.Length; }
-        }
-
         public LOD[] GetLODs()
         {
             return (LOD[])_lods.Clone();

@@ -3,17 +3,5 @@ namespace UnityEngine
 {
     public class MeshCollider : Collider
     {
-        [SerializeField] private Mesh _sharedMesh;
-
-        public Mesh sharedMesh
-        {
-            get { return _sharedMesh; }
-            set { _sharedMesh = value; }
-        }
-
-        public override Bounds bounds
-        {
-            get { return _sharedMesh == null ? base.bounds : WorldBounds(_sharedMesh.bounds.center, _sharedMesh.bounds.size); }
-        }
     }
 }

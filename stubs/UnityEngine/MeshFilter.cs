@@ -10,11 +10,5 @@ namespace UnityEngine
             get { return _sharedMesh; }
             set { _sharedMesh = value; }
         }
-
-        public Mesh mesh
-        {
-            get { return _sharedMesh; }
-            set { _sharedMesh = value; }
-        }
     }
 }

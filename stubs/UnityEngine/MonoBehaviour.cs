@@ -14,14 +14,8 @@ namespace UnityEngine
 
         public void StopCoroutine(Coroutine routine) { Coroutine.Stop(routine); }
 
-        public void StopCoroutine(IEnumerator routine) { Coroutine.Stop(this, routine); }
-
         public void StopAllCoroutines() { Coroutine.StopAll(this); }
 
         public void Invoke(string methodName, float time) { Runtime.AddInvoke(this, methodName, time); }
-
-        public void CancelInvoke() { Runtime.CancelInvoke(this, null); }
-
-        public bool IsInvoking(string methodName) { return Runtime.IsInvoking(this, methodName); }
     }
 }

@@ -62,19 +62,9 @@ namespace UnityEngine
             return (T)Cloner.Clone(original, null, true, position, rotation);
         }
 
-        public static Object Instantiate(Object original)
-        {
-            return Cloner.Clone(original, null, false, Vector3.zero, Quaternion.identity);
-        }
-
         public static void Destroy(Object obj)
         {
             Runtime.Destroy(obj, 0f);
-        }
-
-        public static void Destroy(Object obj, float t)
-        {
-            Runtime.Destroy(obj, t);
         }
 
         public static void DontDestroyOnLoad(Object target)
@@ -90,11 +80,6 @@ namespace UnityEngine
         {
             List<Object> all = Runtime.FindAll(type, false);
             return all.Count > 0 ? all[0] : null;
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            return Runtime.FindAll(typeof(T), false).ConvertAll(o => (T)o).ToArray();
         }
 
         internal Object ShallowCopy()

@@ -38,14 +38,5 @@ namespace UnityEngine
             _playing = true;
             _playStart = Time.time;
         }
-
-        public void Stop()
-        {
-            _playing = false;
-        }
-
-        public void Clear()
-        {
-        }
     }
 }

@@ -1,6 +1,5 @@
 // Stand-in only (no Unity counterpart): drives the engine stand-in in place of the device and the Unity player.
 using System;
-using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
@@ -34,11 +33,6 @@ namespace UnityEngine
             set { _persistentDataPath = value; }
         }
 
-        public static IEnumerable<GameObject> SceneRoots
-        {
-            get { return Runtime.Roots.FindAll(g => !g._destroyed); }
-        }
-
         public static void Reset()
         {
             Runtime.Reset();
@@ -48,8 +42,6 @@ namespace UnityEngine
             QualitySettings._level = QualitySettings.DefaultLevel;
             Random.InitState(0);
             Debug.unityLogger.logEnabled = true;
-            Screen.sleepTimeout = SleepTimeout.SystemSetting;
-            Application.targetFrameRate = -1;
             InternetReachable = false;
             ScreenWidth = 1920;
             ScreenHeight = 1080;

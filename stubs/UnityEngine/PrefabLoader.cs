@@ -78,7 +78,6 @@ namespace UnityEngine
         {
             GameObject go = new GameObject((string)j["name"] ?? "GameObject", false);
             go._activeSelf = (bool?)j["active"] ?? true;
-            if (j["tag"] != null) go.tag = (string)j["tag"];
             if (j["layer"] != null) go.layer = (int)j["layer"];
             if (parent != null)
             {

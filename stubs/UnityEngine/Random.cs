@@ -7,8 +7,6 @@ namespace UnityEngine
 
         public static void InitState(int seed) { _rng = new System.Random(seed); }
 
-        public static float value { get { return (float)_rng.NextDouble(); } }
-
         public static float Range(float minInclusive, float maxInclusive)
         {
             return minInclusive + (float)_rng.NextDouble() * (maxInclusive - minInclusive);
@@ -18,28 +16,6 @@ namespace UnityEngine
         {
             if (minInclusive == maxExclusive) return minInclusive;
             return minInclusive < maxExclusive ? _rng.Next(minInclusive, maxExclusive) : _rng.Next(maxExclusive + 1, minInclusive + 1);
-        }
-
-        public static Vector3 insideUnitSphere
-        {
-            get
-            {
-                Vector3 v;
-                do v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
-                while (v.sqrMagnitude > 1f);
-                return v;
-            }
-        }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                Vector2 v;
-                do v = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
-                while (v.sqrMagnitude > 1f);
-                return v;
-            }
         }
     }
 }

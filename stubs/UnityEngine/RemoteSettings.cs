@@ -22,7 +22,5 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
 
         public static bool GetBool(string key, bool defaultValue = false) { return Get(key, defaultValue); }
-
-        public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
     }
 }

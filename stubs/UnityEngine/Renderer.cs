@@ -5,16 +5,9 @@ namespace UnityEngine
 {
     public class Renderer : Component
     {
-        [SerializeField] private bool _enabled = true;
         [SerializeField] private Material[] _materials = new Material[0];
         [SerializeField] private ShadowCastingMode _shadowCastingMode = ShadowCastingMode.On;
         [SerializeField] private bool _receiveShadows = true;
-
-        public bool enabled
-        {
-            get { return _enabled; }
-            set { _enabled = value; }
-        }
 
         public Material sharedMaterial
         {
@@ -31,18 +24,6 @@ namespace UnityEngine
         {
             get { return sharedMaterial; }
             set { sharedMaterial = value; }
-        }
-
-        public Material[] sharedMaterials
-        {
-            get { return _materials == null ? new Material[0] : (Material[])_materials.Clone(); }
-            set { _materials = value == null ? new Material[0] : (Material[])value.Clone(); }
-        }
-
-        public Material[] materials
-        {
-            get { return sharedMaterials; }
-            set { sharedMaterials = value; }
         }
 
         public ShadowCastingMode shadowCastingMode

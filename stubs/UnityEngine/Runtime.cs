@@ -249,11 +249,6 @@ namespace UnityEngine
             _invokes.RemoveAll(p => ReferenceEquals(p.Owner, b) && (method == null || p.Method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour b, string method)
-        {
-            return _invokes.Exists(p => ReferenceEquals(p.Owner, b) && p.Method == method);
-        }
-
         static void RunInvokes()
         {
             foreach (Pending p in _invokes.ToArray())

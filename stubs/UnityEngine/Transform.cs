@@ -21,16 +21,6 @@ namespace UnityEngine
             set { SetParent(value, true); }
         }
 
-        public Transform root
-        {
-            get
-            {
-                Transform t = this;
-                while (t._parent != null) t = t._parent;
-                return t;
-            }
-        }
-
         public int childCount { get { return _children.Count; } }
 
         public Transform GetChild(int index) { return _children[index]; }
@@ -89,12 +79,6 @@ namespace UnityEngine
             return new Vector3(Div(v.x, _localScale.x), Div(v.y, _localScale.y), Div(v.z, _localScale.z));
         }
 
-        public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-
-        public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
-
-        public void Translate(Vector3 translation) { position += TransformDirection(translation); }
-
         public void Rotate(Vector3 eulers) { _localRotation = _localRotation * Quaternion.Euler(eulers); }
 
         public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
@@ -104,8 +88,6 @@ namespace UnityEngine
             Vector3 d = worldPosition - position;
             if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(d, Vector3.up);
         }
-
-        public void LookAt(Transform target) { LookAt(target.position); }
 
         public void SetParent(Transform p) { SetParent(p, true); }
 
@@ -167,16 +149,6 @@ namespace UnityEngine
         {
             if (_parent != null) Move(_parent._children, this, index);
             else if (_gameObject._inScene) Move(Runtime.Roots, _gameObject, index);
-        }
-
-        public int GetSiblingIndex()
-        {
-            return _parent != null ? _parent._children.IndexOf(this) : System.Math.Max(0, Runtime.Roots.IndexOf(_gameObject));
-        }
-
-        public void DetachChildren()
-        {
-            foreach (Transform c in _children.ToArray()) c.SetParent(null, true);
         }
 
         public IEnumerator GetEnumerator() { return _children.ToArray().GetEnumerator(); }

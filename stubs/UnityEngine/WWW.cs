@@ -1,29 +1,17 @@
-// Stand-in for Unity's UnityEngine.WWW (no network here: done at once, with an error and no data).
+// Stand-in for Unity's UnityEngine.WWW (no network here: done at once, with no data).
 using System;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         public WWW(string url)
         {
-            this.url = url;
-            error = "Cannot connect to destination host";
         }
-
-        public string url { get; private set; }
-
-        public string error { get; private set; }
 
         public bool isDone { get { return true; } }
 
-        public float progress { get { return 1f; } }
-
         public int bytesDownloaded { get { return 0; } }
-
-        public byte[] bytes { get { return new byte[0]; } }
-
-        public string text { get { return ""; } }
 
         public Texture2D texture
         {
@@ -36,7 +24,5 @@ namespace UnityEngine
         }
 
         public override bool keepWaiting { get { return false; } }
-
-        public void Dispose() { }
     }
 }

@@ -4,14 +4,10 @@ namespace UnityEngine.Purchasing
     public class ProductMetadata
     {
         public string localizedPriceString { get; private set; }
-        public decimal localizedPrice { get; private set; }
-        public string isoCurrencyCode { get; private set; }
 
-        public ProductMetadata(string priceString, string currencyCode, decimal localizedPrice)
+        public ProductMetadata(string priceString)
         {
             localizedPriceString = priceString;
-            isoCurrencyCode = currencyCode;
-            this.localizedPrice = localizedPrice;
         }
     }
 }

@@ -4,12 +4,7 @@ namespace UnityEngine.Purchasing
     public enum PurchaseFailureReason
     {
         PurchasingUnavailable,
-        ExistingPurchasePending,
         ProductUnavailable,
-        SignatureInvalid,
-        UserCancelled,
-        PaymentDeclined,
-        DuplicateTransaction,
-        Unknown
+        PaymentDeclined
     }
 }

@@ -21,7 +21,7 @@ namespace UnityEngine.Purchasing
             {
                 decimal price = _products.Count + 0.99m;
                 string priceString = "$" + price.ToString(System.Globalization.CultureInfo.InvariantCulture);
-                _products.Add(new Product(definition, new ProductMetadata(priceString, "USD", price)));
+                _products.Add(new Product(definition, new ProductMetadata(priceString)));
             }
             IsInitialized = true;
         }

@@ -4,8 +4,6 @@ namespace UnityEngine.Rendering
     public enum ShadowCastingMode
     {
         Off,
-        On,
-        TwoSided,
-        ShadowsOnly
+        On
     }
 }

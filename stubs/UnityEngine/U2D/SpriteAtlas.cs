@@ -7,11 +7,6 @@ namespace UnityEngine.U2D
     {
         private Dictionary<string, Sprite> _sprites = new Dictionary<string, Sprite>();
 
-        public int spriteCount
-        {
-            get { return _sprites.Count; }
-        }
-
         public Sprite GetSprite(string name)
         {
             Sprite sprite;
