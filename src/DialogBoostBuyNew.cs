@@ -9,10 +9,12 @@ public class DialogBoostBuyNew : DialogInterface
     public SingleUseInterface.TypeSingleUse _type;
     public Text _strNumber;
     public Text _strPrice;
+    bool _bought;
 
     public void Init(SingleUseInterface.TypeSingleUse type)
     {
         _type = type;
+        _bought = false;
         _strNumber.text = GetNumber(SaveGame._this.dataSaveDetail).ToString();
         _strPrice.text = GetPrice().ToString();
     }
@@ -41,11 +43,16 @@ public class DialogBoostBuyNew : DialogInterface
     public void OnButtonBuy()
     {
         var d = SaveGame._this.dataSaveDetail;
+        if (_bought)
+        {
+            return;
+        }
         if (d._star < GetPrice())
         {
             HudController.Instance.PopupDialogStar(GetPrice());
             return;
         }
+        _bought = true;
         d._star -= GetPrice();
         GetNumber(d)++;
         d.ActionPlay++;

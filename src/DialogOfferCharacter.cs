@@ -28,6 +28,10 @@ public class DialogOfferCharacter : DialogInterface
     /// <summary>Buys the character, or asks for more stars when they fall short (the offer comes back after).</summary>
     public void OnButtonBuy()
     {
+        if (SaveGame._this.dataSaveDetail.listCharacterShop[_indexChar]._listSkin[_skin])
+        {
+            return;
+        }
         int price = GetPrice();
         if (SaveGame._this.dataSaveDetail._star < price)
         {

@@ -65,7 +65,7 @@ public class HudDancer : MonoBehaviour
         _price = _listPriceSkin[skin];
         SaveGame.CharacterShop character = SaveGame._this.dataSaveDetail.listCharacterShop[indexChar];
         _txtName.text = GameDesign.Instance._FileSkyDance_Character._SheetCharacter._propertyDetail[indexChar].name;
-        if (character._listSkin[skin])
+        if (IsOwned(indexChar, skin))
         {
             _txtPrice.text = string.Empty;
         }
@@ -78,6 +78,13 @@ public class HudDancer : MonoBehaviour
             _txtPrice.text = _price.ToString();
         }
         HudCharacter3dModel._this.InitModel(indexChar, skin);
+    }
+
+    /// <summary>A bought skin, or skin 0 of a character that is no longer locked.</summary>
+    bool IsOwned(int indexChar, int skin)
+    {
+        SaveGame.CharacterShop character = SaveGame._this.dataSaveDetail.listCharacterShop[indexChar];
+        return character._listSkin[skin] || (skin == 0 && character.state != SaveGame.CharacterState.LOCATED);
     }
 
     /// <summary>A swipe shows the next (1) or previous (-1) character with its chosen skin.</summary>
@@ -113,7 +120,7 @@ public class HudDancer : MonoBehaviour
     {
         CharacterSoundPlay._this.PlaySoundButton();
         string name = _txtName.text;
-        if (SaveGame._this.dataSaveDetail.listCharacterShop[_indexChar]._listSkin[_skinChoose])
+        if (IsOwned(_indexChar, _skinChoose))
         {
             SaveGame._this.SetCharacterChoosing(_indexChar, _skinChoose);
             HudMainMenu.Instance.OnButtonClick(HudMainMenu.TypeButton.BT_Dancers);
