@@ -2072,6 +2072,10 @@ public class HudController : MonoBehaviour
                     }
                 }
                 break;
+            // A run that cannot pause (dying, dead, its result) keeps its screen.
+            case ScreenStatus._PLAYGAME:
+                resuilt = false;
+                break;
             default:
                 break;
         }

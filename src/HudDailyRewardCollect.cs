@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -13,6 +14,13 @@ public class HudDailyRewardCollect : MonoBehaviour
     public void Init(bool effectMove)
     {
         ConfigValue();
+        StartCoroutine(DoneAppear());
+    }
+
+    /// <summary>Shown from the pop-up queue, it lets the queue go on a frame later, once the queue has marked it as showing.</summary>
+    IEnumerator DoneAppear()
+    {
+        yield return null;
         if (HudController.Instance._currentTypeAppear == HudController.TypeAppear.Daily_Reaward)
         {
             HudController.Instance.SetDoneAppear();

@@ -14,6 +14,7 @@ public class TutorialControl : MonoBehaviour
     [HideInInspector]
     public int _step;
     bool _isInTutorial;
+    float _distanceLastHint;
 
     void Awake()
     {
@@ -39,7 +40,7 @@ public class TutorialControl : MonoBehaviour
         {
             return;
         }
-        bool done = _step == 0 ? character._isTouchLeft || character._isTouchRight : _step == 1 ? character._velocityY > 0f : character._distance >= _distanceComplete;
+        bool done = _step == 0 ? character._isTouchLeft || character._isTouchRight : _step == 1 ? character._velocityY > 0f : character._distance - _distanceLastHint >= _distanceComplete;
         for (int i = 0; i < _listHint.Length; i++)
         {
             _listHint[i].gameObject.SetActive(i == _step && !done);
@@ -49,6 +50,7 @@ public class TutorialControl : MonoBehaviour
             return;
         }
         _step++;
+        _distanceLastHint = character._distance;
         if (_step > _listHint.Length)
         {
             _isInTutorial = false;
