@@ -87,6 +87,17 @@ public class AfterRunTests
     }
 
     [Fact]
+    public void TheBackKeyKeepsTheRunOfADeadRunner()
+    {
+        LoadPlayed();
+        RunToDeath();
+        Player.PressKey(KeyCode.Escape);
+        Player.Run(1f);
+        Assert.Equal(HudController.ScreenStatus._PLAYGAME, Hud.GetLastScreenStatus());
+        Assert.True(HudManager._this._revivePanel.activeSelf);
+    }
+
+    [Fact]
     public void PausingTwiceGivesBackTheTimeScaleOfTheRunAfterTheCountdown()
     {
         LoadPlayed();
