@@ -7,34 +7,24 @@ namespace DG.Tweening.Core
     public class DOTweenComponent : MonoBehaviour
     {
         private static DOTweenComponent _instance;
-        private readonly List<Tween> _tweens = new List<Tween>();
+        private readonly List<StandInTween> _tweens = new List<StandInTween>();
         private bool _timeScaleIndependent;
 
-        internal static void Add(Tween tween)
+        internal static void Add(StandInTween tween)
         {
             if (_instance == null)
             {
-                GameObject go = new GameObject("[DOTween]");
-                _instance = go.AddComponent<DOTweenComponent>();
-                DontDestroyOnLoad(go);
+                Hidden.Get(ref _instance, "[DOTween]");
                 DOTweenSettings settings = Resources.Load<DOTweenSettings>("DOTweenSettings");
                 _instance._timeScaleIndependent = settings != null && settings.defaultTimeScaleIndependent;
             }
-            tween._isIndependentUpdate = _instance._timeScaleIndependent;
+            tween.Unscaled = _instance._timeScaleIndependent;
             _instance._tweens.Add(tween);
         }
 
         private void Update()
         {
-            List<Tween> tweens = new List<Tween>(_tweens);
-            for (int i = 0; i < tweens.Count; i++)
-            {
-                if (!tweens[i]._done)
-                {
-                    tweens[i].Step();
-                }
-            }
-            _tweens.RemoveAll(t => t._done);
+            StandInTween.StepAll(_tweens);
         }
     }
 }

@@ -1,4 +1,5 @@
 // Stand-in for DOTween's shortcut and settings extension methods (DOTweenModuleUI, ShortcutExtensions, TweenSettingsExtensions).
+using System;
 using UnityEngine;
 
 namespace DG.Tweening
@@ -73,19 +74,19 @@ namespace DG.Tweening
     {
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween
         {
-            t._onComplete = action;
+            t._core.OnComplete = action == null ? null : new Action(action);
             return t;
         }
 
         public static T SetDelay<T>(this T t, float delay) where T : Tween
         {
-            t._delay = delay;
+            t._core.Delay = delay;
             return t;
         }
 
         public static T SetEase<T>(this T t, Ease ease) where T : Tween
         {
-            t._ease = ease;
+            t._core.Ease = Tweener.Curve(ease);
             return t;
         }
     }

@@ -12,13 +12,7 @@ namespace Facebook.Unity
 
         internal static void Later(Action answer)
         {
-            if (_instance == null)
-            {
-                GameObject go = new GameObject("UnityFacebookSDKPlugin");
-                _instance = go.AddComponent<FacebookGameObject>();
-                DontDestroyOnLoad(go);
-            }
-            _instance._answers.Add(answer);
+            Hidden.Get(ref _instance, "UnityFacebookSDKPlugin")._answers.Add(answer);
         }
 
         private void Update()

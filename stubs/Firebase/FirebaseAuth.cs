@@ -7,19 +7,7 @@ namespace Firebase.Auth
 {
     public class FirebaseAuth
     {
-        private static FirebaseAuth _defaultInstance;
-
-        public static FirebaseAuth DefaultInstance
-        {
-            get
-            {
-                if (_defaultInstance == null)
-                {
-                    _defaultInstance = new FirebaseAuth();
-                }
-                return _defaultInstance;
-            }
-        }
+        public static FirebaseAuth DefaultInstance { get; } = new FirebaseAuth();
 
         public void SignInWithCredential(string providerToken, Action<FirebaseUser> done)
         {

@@ -6,19 +6,7 @@ namespace Firebase.Database
 {
     public class FirebaseDatabase
     {
-        private static FirebaseDatabase _defaultInstance;
-
-        public static FirebaseDatabase DefaultInstance
-        {
-            get
-            {
-                if (_defaultInstance == null)
-                {
-                    _defaultInstance = new FirebaseDatabase();
-                }
-                return _defaultInstance;
-            }
-        }
+        public static FirebaseDatabase DefaultInstance { get; } = new FirebaseDatabase();
 
         public DatabaseReference GetReference(string path)
         {

@@ -12,13 +12,7 @@ namespace Firebase
 
         internal static void Later(Action answer)
         {
-            if (_instance == null)
-            {
-                GameObject go = new GameObject("FirebaseApp");
-                _instance = go.AddComponent<FirebaseGameObject>();
-                DontDestroyOnLoad(go);
-            }
-            _instance._answers.Add(answer);
+            Hidden.Get(ref _instance, "FirebaseApp")._answers.Add(answer);
         }
 
         private void Update()

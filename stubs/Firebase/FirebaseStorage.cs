@@ -5,19 +5,7 @@ namespace Firebase.Storage
 {
     public class FirebaseStorage
     {
-        private static FirebaseStorage _defaultInstance;
-
-        public static FirebaseStorage DefaultInstance
-        {
-            get
-            {
-                if (_defaultInstance == null)
-                {
-                    _defaultInstance = new FirebaseStorage();
-                }
-                return _defaultInstance;
-            }
-        }
+        public static FirebaseStorage DefaultInstance { get; } = new FirebaseStorage();
 
         public StorageReference GetReference(string path)
         {

@@ -16,21 +16,21 @@ public enum LeanTweenType
 public class LeanTween : MonoBehaviour
 {
     private static LeanTween _instance;
-    private readonly List<LTDescr> _tweens = new List<LTDescr>();
+    private readonly List<StandInTween> _tweens = new List<StandInTween>();
 
     public static LTDescr alphaCanvas(CanvasGroup canvasGroup, float to, float time)
     {
         float from = 0;
-        return Add(new LTDescr(canvasGroup, time, () => from = canvasGroup.alpha, e => canvasGroup.alpha = from + (to - from) * e));
+        return new LTDescr(canvasGroup, time, () => from = canvasGroup.alpha, e => canvasGroup.alpha = from + (to - from) * e);
     }
 
     public static LTDescr scale(GameObject gameObject, Vector3 to, float time)
     {
         Vector3 from = Vector3.zero;
-        return Add(new LTDescr(gameObject, time, () => from = gameObject.transform.localScale, e =>
+        return new LTDescr(gameObject, time, () => from = gameObject.transform.localScale, e =>
         {
             gameObject.transform.localScale = new Vector3(from.x + (to.x - from.x) * e, from.y + (to.y - from.y) * e, from.z + (to.z - from.z) * e);
-        }));
+        });
     }
 
     public static LTDescr value(GameObject gameObject, float from, float to, float time)
@@ -43,67 +43,41 @@ public class LeanTween : MonoBehaviour
                 descr._onUpdate(from + (to - from) * e);
             }
         });
-        return Add(descr);
+        return descr;
     }
 
-    private static LTDescr Add(LTDescr descr)
+    internal static void Add(StandInTween tween)
     {
-        if (_instance == null)
-        {
-            GameObject go = new GameObject("~LeanTween");
-            _instance = go.AddComponent<LeanTween>();
-            DontDestroyOnLoad(go);
-        }
-        _instance._tweens.Add(descr);
-        return descr;
+        Hidden.Get(ref _instance, "~LeanTween")._tweens.Add(tween);
     }
 
     private void Update()
     {
-        List<LTDescr> tweens = new List<LTDescr>(_tweens);
-        for (int i = 0; i < tweens.Count; i++)
-        {
-            if (!tweens[i]._done)
-            {
-                tweens[i].Step();
-            }
-        }
-        _tweens.RemoveAll(t => t._done);
+        StandInTween.StepAll(_tweens);
     }
 }
 
 /// One LeanTween tween: target, time, easing and callbacks.
 public class LTDescr
 {
-    private readonly UnityEngine.Object _target;
-    private readonly float _time;
-    private readonly Action _begin;
-    private readonly Action<float> _apply;
-    private LeanTweenType _easeType = LeanTweenType.linear;
-    private bool _useEstimatedTime;
-    private bool _started;
-    private float _passed;
-    private Action _onComplete;
+    private readonly StandInTween _core;
     internal Action<float> _onUpdate;
-    internal bool _done;
 
     internal LTDescr(UnityEngine.Object target, float time, Action begin, Action<float> apply)
     {
-        _target = target;
-        _time = time;
-        _begin = begin;
-        _apply = apply;
+        _core = new StandInTween("LeanTween onComplete", target, time, Curve(LeanTweenType.linear), begin, apply);
+        LeanTween.Add(_core);
     }
 
     public LTDescr setEase(LeanTweenType easeType)
     {
-        _easeType = easeType;
+        _core.Ease = Curve(easeType);
         return this;
     }
 
     public LTDescr setOnComplete(Action onComplete)
     {
-        _onComplete = onComplete;
+        _core.OnComplete = onComplete;
         return this;
     }
 
@@ -115,56 +89,19 @@ public class LTDescr
 
     public LTDescr setUseEstimatedTime(bool useEstimatedTime)
     {
-        _useEstimatedTime = useEstimatedTime;
+        _core.Unscaled = useEstimatedTime;
         return this;
     }
 
-    internal void Step()
-    {
-        if (_target == null)
-        {
-            _done = true;
-            return;
-        }
-        if (!_started)
-        {
-            _started = true;
-            _begin();
-        }
-        _passed += _useEstimatedTime ? Time.unscaledDeltaTime : Time.deltaTime;
-        float t = _time <= 0 ? 1 : Mathf.Clamp01(_passed / _time);
-        _apply(Ease(_easeType, t));
-        if (t >= 1)
-        {
-            _done = true;
-            if (_onComplete != null)
-            {
-                try
-                {
-                    _onComplete();
-                }
-                catch (Exception e)
-                {
-                    Debug.LogError("LeanTween onComplete: " + e);
-                }
-            }
-        }
-    }
-
-    private static float Ease(LeanTweenType easeType, float t)
+    private static Func<float, float> Curve(LeanTweenType easeType)
     {
         switch (easeType)
         {
-            case LeanTweenType.easeInOutQuad:
-                return t < 0.5f ? 2 * t * t : 1 - (2 - 2 * t) * (2 - 2 * t) / 2;
-            case LeanTweenType.easeInQuart:
-                return t * t * t * t;
-            case LeanTweenType.easeOutQuad:
-                return 1 - (1 - t) * (1 - t);
-            case LeanTweenType.easeOutQuart:
-                return 1 - (1 - t) * (1 - t) * (1 - t) * (1 - t);
-            default:
-                return t;
+            case LeanTweenType.easeInOutQuad: return Easing.InOutQuad;
+            case LeanTweenType.easeInQuart: return Easing.InQuart;
+            case LeanTweenType.easeOutQuad: return Easing.OutQuad;
+            case LeanTweenType.easeOutQuart: return Easing.OutQuart;
+            default: return t => t;
         }
     }
 }

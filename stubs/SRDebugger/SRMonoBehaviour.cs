@@ -5,18 +5,9 @@ namespace SRF
 {
     public abstract class SRMonoBehaviour : MonoBehaviour
     {
-        private GameObject _cachedGameObject;
-
         public GameObject CachedGameObject
         {
-            get
-            {
-                if (_cachedGameObject == null)
-                {
-                    _cachedGameObject = gameObject;
-                }
-                return _cachedGameObject;
-            }
+            get { return gameObject; }
         }
     }
 

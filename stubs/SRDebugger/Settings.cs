@@ -3,19 +3,7 @@ namespace SRDebugger
 {
     public class Settings
     {
-        private static Settings _instance;
-
-        public static Settings Instance
-        {
-            get
-            {
-                if (_instance == null)
-                {
-                    _instance = new Settings();
-                }
-                return _instance;
-            }
-        }
+        public static Settings Instance { get; } = new Settings();
 
         public bool IsEnabled { get; } = true;
     }

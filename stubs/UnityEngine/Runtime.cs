@@ -87,11 +87,9 @@ namespace UnityEngine
         internal static void SetInScene(GameObject go, bool inScene)
         {
             go._inScene = inScene;
-            foreach (Component c in go._components)
-            {
-                MonoBehaviour b = c as MonoBehaviour;
-                if (inScene && b != null) Register(b);
-            }
+            if (inScene)
+                foreach (Component c in go._components)
+                    if (c is MonoBehaviour b) Register(b);
             foreach (Transform t in go._transform._children) SetInScene(t._gameObject, inScene);
         }
 
@@ -153,26 +151,22 @@ namespace UnityEngine
 
         static void Sleep(MonoBehaviour b)
         {
-            if (b._onEnabled)
-            {
-                b._onEnabled = false;
-                Call(b, "OnDisable");
-            }
+            Disable(b);
             if (b._awake) Coroutine.StopAll(b);
+        }
+
+        static void Disable(MonoBehaviour b)
+        {
+            if (!b._onEnabled) return;
+            b._onEnabled = false;
+            Call(b, "OnDisable");
         }
 
         internal static void EnabledChanged(MonoBehaviour b)
         {
             if (!b._awake || b._destroyed || b._gameObject == null) return;
-            if (b._enabled)
-            {
-                if (b._gameObject.activeInHierarchy) Wake(b);
-            }
-            else if (b._onEnabled)
-            {
-                b._onEnabled = false;
-                Call(b, "OnDisable");
-            }
+            if (!b._enabled) Disable(b);
+            else if (b._gameObject.activeInHierarchy) Wake(b);
         }
 
         static void RunStarts()
@@ -202,7 +196,7 @@ namespace UnityEngine
         static void Broadcast(string message)
         {
             foreach (MonoBehaviour b in _behaviours.ToArray())
-                if (b._started && b._onEnabled && !b._destroyed && FindMethod(b.GetType(), message, 0) != null) Call(b, message);
+                if (b._started && b._onEnabled && !b._destroyed) Call(b, message);
         }
 
         internal static void SendAll(string message, params object[] args)
@@ -301,12 +295,7 @@ namespace UnityEngine
                 foreach (GameObject g in Subtree(go))
                     foreach (Component c in g._components)
                         if (c is MonoBehaviour b && !b._destroyed) behaviours.Add(b);
-                foreach (MonoBehaviour b in behaviours)
-                {
-                    if (!b._onEnabled) continue;
-                    b._onEnabled = false;
-                    Call(b, "OnDisable");
-                }
+                foreach (MonoBehaviour b in behaviours) Disable(b);
                 foreach (MonoBehaviour b in behaviours)
                     if (b._awake) Call(b, "OnDestroy");
                 Transform p = go._transform._parent;
@@ -324,11 +313,7 @@ namespace UnityEngine
                 MonoBehaviour b = comp as MonoBehaviour;
                 if (b != null)
                 {
-                    if (b._onEnabled)
-                    {
-                        b._onEnabled = false;
-                        Call(b, "OnDisable");
-                    }
+                    Disable(b);
                     if (b._awake) Call(b, "OnDestroy");
                     Forget(b);
                 }

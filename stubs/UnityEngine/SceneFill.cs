@@ -12,10 +12,7 @@ namespace UnityEngine
     internal static class SceneFill
     {
         static readonly Dictionary<Type, List<FieldInfo>> _fields = new Dictionary<Type, List<FieldInfo>>();
-        static readonly HashSet<string> _placeholderTypes = new HashSet<string>
-        {
-            "UnityEngine.Sprite", "UnityEngine.Material", "UnityEngine.Texture", "UnityEngine.U2D.SpriteAtlas"
-        };
+        static readonly Type[] _placeholderTypes = { typeof(Sprite), typeof(Material), typeof(Texture), typeof(U2D.SpriteAtlas) };
 
         static bool IsEngine(Type t) { return t.Assembly == typeof(Object).Assembly; }
 
@@ -40,9 +37,7 @@ namespace UnityEngine
 
         static bool IsPlaceholder(Type t)
         {
-            for (; t != null; t = t.BaseType)
-                if (_placeholderTypes.Contains(t.FullName)) return true;
-            return false;
+            return Array.Exists(_placeholderTypes, p => p.IsAssignableFrom(t));
         }
 
         internal static void Fill(MonoBehaviour owner)
@@ -74,15 +69,7 @@ namespace UnityEngine
         {
             if (type != null && (type.IsAbstract || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour)))
                 return null;
-            Transform t = null;
-            foreach (Transform c in owner.transform._children)
-            {
-                if (c._gameObject._name == name)
-                {
-                    t = c;
-                    break;
-                }
-            }
+            Transform t = owner.transform.Find(name);
             if (t == null)
             {
                 GameObject go = new GameObject(name);
