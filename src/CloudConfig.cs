@@ -18,9 +18,6 @@ public class CloudConfig : MonoBehaviour
     public void SwitchMap(TextureManager.WorldMap map)
     {
         _currentMap = map;
-        for (int i = 0; i < _listCloud.Length; i++)
-        {
-            _listCloud[i].SetActive(i == (int)map);
-        }
+        Pine.Util.StaticFunction.ShowOnly(_listCloud, (int)map);
     }
 }

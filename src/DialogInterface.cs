@@ -29,6 +29,19 @@ public class DialogInterface : MonoBehaviour
         }
     }
 
+    /// <summary>Opens the dialog buying something for stars, or the star offer when the player has too few.</summary>
+    public static void OpenStarPurchase(int price, Dialog.TypeDialog type, string title, string desc, object obj = null)
+    {
+        if (SaveGame._this.dataSaveDetail._star < price)
+        {
+            HudController.Instance.PopupDialogStar(price);
+        }
+        else
+        {
+            HudController.Instance.InitDialog(type, title, desc, null, obj);
+        }
+    }
+
     public BoxConfig _boxConfig = new BoxConfig(700, 430, 28, 25, new Color(0f, 0f, 0f, 50f / 255f));
     public Text _strDesc;
 }

@@ -41,10 +41,6 @@ public class DialogOffer : DialogInterface
 
     public void UpdateTimeCoolDown(TimeSpan time)
     {
-        if (time.TotalSeconds < 0)
-        {
-            time = TimeSpan.Zero;
-        }
-        _strTime.text = Pine.Util.StaticFunction.FormatTime(time);
+        _strTime.text = Pine.Util.StaticFunction.FormatTimeLeft(time);
     }
 }

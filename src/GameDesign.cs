@@ -83,8 +83,9 @@ public class GameDesign : MonoBehaviour
             }
         }
 
+        /// <summary>The four power-up sheets share their columns: a level's coin price and its value.</summary>
         [Serializable]
-        public class SheetCoin_Magnet
+        public class SheetPowerUp
         {
             public PropertyDetail[] _propertyDetail;
             public int totalData { get { return _propertyDetail.Length; } }
@@ -97,46 +98,15 @@ public class GameDesign : MonoBehaviour
             }
         }
 
-        [Serializable]
-        public class SheetStar_Magnet
+        public class SheetCoin_Magnet : SheetPowerUp { }
+        public class SheetStar_Magnet : SheetPowerUp { }
+        public class SheetTimeshift : SheetPowerUp { }
+        public class SheetHead_Start : SheetPowerUp { }
+
+        public SheetPowerUp GetPowerUp(SaveGame.PowerUp.enumPowerUp type)
         {
-            public PropertyDetail[] _propertyDetail;
-            public int totalData { get { return _propertyDetail.Length; } }
-
-            [Serializable]
-            public class PropertyDetail
-            {
-                public int coin_price;
-                public float value;
-            }
-        }
-
-        [Serializable]
-        public class SheetTimeshift
-        {
-            public PropertyDetail[] _propertyDetail;
-            public int totalData { get { return _propertyDetail.Length; } }
-
-            [Serializable]
-            public class PropertyDetail
-            {
-                public int coin_price;
-                public float value;
-            }
-        }
-
-        [Serializable]
-        public class SheetHead_Start
-        {
-            public PropertyDetail[] _propertyDetail;
-            public int totalData { get { return _propertyDetail.Length; } }
-
-            [Serializable]
-            public class PropertyDetail
-            {
-                public int coin_price;
-                public float value;
-            }
+            // In enumPowerUp order.
+            return new SheetPowerUp[] { _SheetCoin_Magnet, _SheetStar_Magnet, _SheetTimeshift, _SheetHead_Start }[(int)type];
         }
     }
 

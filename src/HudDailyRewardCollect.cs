@@ -29,24 +29,13 @@ public class HudDailyRewardCollect : MonoBehaviour
 
     public void ConfigValue()
     {
-        if (SaveGame._this.dataSaveDetail._dailyReward._state == SaveGame.DailyReward.State._ACTIVE)
-        {
-            _strTime.text = "COLLECT";
-        }
-        else
-        {
-            UpdateTimeCoolDown(SaveGame._this.dataSaveDetail._dailyReward._nextTime - DateTime.Now);
-        }
+        SaveGame.DailyReward daily = SaveGame._this.dataSaveDetail._dailyReward;
+        UpdateTimeCoolDown(daily._state == SaveGame.DailyReward.State._ACTIVE ? TimeSpan.Zero : daily._nextTime - DateTime.Now);
     }
 
     public void UpdateTimeCoolDown(TimeSpan time)
     {
-        if (time.TotalSeconds <= 0)
-        {
-            _strTime.text = "COLLECT";
-            return;
-        }
-        _strTime.text = Pine.Util.StaticFunction.FormatTime(time);
+        _strTime.text = time.TotalSeconds <= 0 ? "COLLECT" : Pine.Util.StaticFunction.FormatTime(time);
     }
 
     public void OnButtonClick()

@@ -132,13 +132,9 @@ public class HudDancer : MonoBehaviour
         {
             HudController.Instance.InitDialog(Dialog.TypeDialog.ShardCharacter, name, string.Empty, null, _indexChar);
         }
-        else if (SaveGame._this.dataSaveDetail._star < _price)
-        {
-            HudController.Instance.PopupDialogStar(_price);
-        }
         else
         {
-            HudController.Instance.InitDialog(Dialog.TypeDialog.Buy_Character, name, "Buy this skin for " + _price + " stars?");
+            DialogInterface.OpenStarPurchase(_price, Dialog.TypeDialog.Buy_Character, name, "Buy this skin for " + _price + " stars?");
         }
     }
 
@@ -151,9 +147,6 @@ public class HudDancer : MonoBehaviour
     public void SwitchTag(Tag tag, bool playEffect)
     {
         _prevTag = tag == Tag.Character ? Tag.NONE : Tag.Character;
-        for (int i = 0; i < _listPage.Length; i++)
-        {
-            _listPage[i].SetActive(i == (int)tag);
-        }
+        Pine.Util.StaticFunction.ShowOnly(_listPage, (int)tag);
     }
 }

@@ -86,13 +86,9 @@ public class HudPetShop : MonoBehaviour
             MainCharacter._this.InitPet();
             _avatarPanel.ReloadListAVavatar();
         }
-        else if (SaveGame._this.dataSaveDetail._star < price)
-        {
-            HudController.Instance.PopupDialogStar(price);
-        }
         else
         {
-            HudController.Instance.InitDialog(Dialog.TypeDialog.Buy_Pet, _txtName.text, "Buy this pet for " + price + " stars?");
+            DialogInterface.OpenStarPurchase(price, Dialog.TypeDialog.Buy_Pet, _txtName.text, "Buy this pet for " + price + " stars?");
         }
     }
 
@@ -124,9 +120,6 @@ public class HudPetShop : MonoBehaviour
     public void SwitchTag(Tag tag, bool playEffect)
     {
         _prevTag = tag == Tag.Pet ? Tag.NONE : Tag.Pet;
-        for (int i = 0; i < _listPage.Length; i++)
-        {
-            _listPage[i].SetActive(i == (int)tag);
-        }
+        Pine.Util.StaticFunction.ShowOnly(_listPage, (int)tag);
     }
 }

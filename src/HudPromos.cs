@@ -16,11 +16,7 @@ public class HudPromos : MonoBehaviour
 
         public void UpdateTimeCoolDown(TimeSpan time)
         {
-            if (time.TotalSeconds < 0)
-            {
-                time = TimeSpan.Zero;
-            }
-            _strTime.text = Pine.Util.StaticFunction.FormatTime(time);
+            _strTime.text = Pine.Util.StaticFunction.FormatTimeLeft(time);
         }
     }
 

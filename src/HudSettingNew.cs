@@ -105,10 +105,7 @@ public class HudSettingNew : BaseHUDScreen
     {
         _tag = tag;
         _prevTag = (tag == Tag.Setting) ? Tag.NONE : Tag.Setting;
-        for (int i = 0; i < _listPage.Length; i++)
-        {
-            _listPage[i].SetActive(i == (int)tag);
-        }
+        Pine.Util.StaticFunction.ShowOnly(_listPage, (int)tag);
         if (tag == Tag.TopRun)
         {
             HudTopRun.Instance.InitIn();

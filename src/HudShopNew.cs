@@ -62,10 +62,7 @@ public class HudShopNew : BaseHUDScreen
     public void SwitchTag(Tag tag, bool playEffect)
     {
         _prevTag = tag == Tag.Store ? Tag.NONE : Tag.Store;
-        for (int i = 0; i < _listPage.Length; i++)
-        {
-            _listPage[i].SetActive(i == (int)tag);
-        }
+        Pine.Util.StaticFunction.ShowOnly(_listPage, (int)tag);
         if (tag == Tag.Store)
         {
             HudStore.Instance.LoadInfoStore();

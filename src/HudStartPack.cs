@@ -32,10 +32,6 @@ public class HudStartPack : MonoBehaviour
 
     public void UpdateTimeCoolDown(TimeSpan time)
     {
-        if (time.TotalSeconds < 0)
-        {
-            time = TimeSpan.Zero;
-        }
-        _strTime.text = Pine.Util.StaticFunction.FormatTime(time);
+        _strTime.text = Pine.Util.StaticFunction.FormatTimeLeft(time);
     }
 }

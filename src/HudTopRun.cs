@@ -55,9 +55,6 @@ public class HudTopRun : MonoBehaviour
     public void SwitchTag(Tag tag, bool playEffect)
     {
         _prevTag = tag == Tag.List ? Tag.NONE : Tag.List;
-        for (int i = 0; i < _listPage.Length; i++)
-        {
-            _listPage[i].SetActive(i == (int)tag);
-        }
+        Pine.Util.StaticFunction.ShowOnly(_listPage, (int)tag);
     }
 }

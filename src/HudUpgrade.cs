@@ -27,10 +27,7 @@ public class HudUpgrade : BaseHUDScreen
     public void SwitchPage(int page)
     {
         _currentPage = page;
-        for (int i = 0; i < _listPage.Length; i++)
-        {
-            _listPage[i].SetActive(i == page);
-        }
+        Pine.Util.StaticFunction.ShowOnly(_listPage, page);
         foreach (UpgradeInterface item in _listPage[page].GetComponentsInChildren<UpgradeInterface>())
         {
             item.LoadPower();
@@ -43,17 +40,13 @@ public class HudUpgrade : BaseHUDScreen
         CharacterSoundPlay._this.PlaySoundButton();
         UpgradeInterface item = System.Array.Find(GetComponentsInChildren<UpgradeInterface>(true), i => i._type == type);
         item.LoadPower();
-        var shop = GameDesign.Instance._FileSkyDance_Shop;
+        var sheet = GameDesign.Instance._FileSkyDance_Shop.GetPowerUp(type);
         int level = item._lvlUpgrade;
-        // The four power-up sheets have the same levels.
-        if (level >= shop._SheetCoin_Magnet.totalData)
+        if (level >= sheet.totalData)
         {
             return;
         }
-        int price = type == SaveGame.PowerUp.enumPowerUp.Coin_Magnet ? shop._SheetCoin_Magnet._propertyDetail[level].coin_price
-            : type == SaveGame.PowerUp.enumPowerUp.Star_Magnet ? shop._SheetStar_Magnet._propertyDetail[level].coin_price
-            : type == SaveGame.PowerUp.enumPowerUp.Timeshift ? shop._SheetTimeshift._propertyDetail[level].coin_price
-            : shop._SheetHead_Start._propertyDetail[level].coin_price;
+        int price = sheet._propertyDetail[level].coin_price;
         if (SaveGame._this.dataSaveDetail.currentCoin < price)
         {
             HudController.Instance.PopupDialogCoin(price);

@@ -34,12 +34,7 @@ public class HudWeeklySaveOff : MonoBehaviour
     {
         while (this != null)
         {
-            TimeSpan time = SaveGame._this.dataSaveDetail._weeklyEvent._timeEnd - DateTime.Now;
-            if (time.TotalSeconds < 0)
-            {
-                time = TimeSpan.Zero;
-            }
-            _strTime.text = Pine.Util.StaticFunction.FormatTime(time);
+            _strTime.text = Pine.Util.StaticFunction.FormatTimeLeft(SaveGame._this.dataSaveDetail._weeklyEvent._timeEnd - DateTime.Now);
             yield return new WaitForSeconds(1f);
         }
     }

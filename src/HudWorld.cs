@@ -48,13 +48,9 @@ public class HudWorld : MonoBehaviour
             SaveGame._this.dataSaveDetail._currentWorld = _index;
             HudController.Instance.StartCoroutine(HudController.Instance.ChangeWorld());
         }
-        else if (SaveGame._this.dataSaveDetail._star < price)
-        {
-            HudController.Instance.PopupDialogStar(price);
-        }
         else
         {
-            HudController.Instance.InitDialog(Dialog.TypeDialog.Unlock_World, _txtName.text, "Unlock this world for " + price + " stars?", null, _index);
+            DialogInterface.OpenStarPurchase(price, Dialog.TypeDialog.Unlock_World, _txtName.text, "Unlock this world for " + price + " stars?", _index);
         }
     }
 }

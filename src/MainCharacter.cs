@@ -81,16 +81,9 @@ public class MainCharacter : MonoBehaviour
 
     public void Init()
     {
-        _isDie = false;
-        _isRunning = false;
-        _isCanControl = false;
-        _isChestReward = false;
         _roadChestDie = string.Empty;
         _score = 0;
-        _isTouchLeft = false;
-        _isTouchRight = false;
-        _isHoldJump = false;
-        SetStartRun();
+        SetIde();
     }
 
     public void UpdateShadow(bool isShadow)
@@ -378,9 +371,15 @@ public class MainCharacter : MonoBehaviour
         _isDoubleScore = d.StateTutorial == SaveGame.StateTutorial.Complete && d._autoDoubleScore == 1 && !SegmentManager._this._isSpecialEvent;
         if (d.StateTutorial == SaveGame.StateTutorial.Complete && d._autoHeadStart == 1)
         {
-            _distance += GameDesign.Instance._FileSkyDance_Shop._SheetHead_Start._propertyDetail[d._listPowerUp[(int)SaveGame.PowerUp.enumPowerUp.Head_Start]._level].value;
+            _distance += PowerUpValue(SaveGame.PowerUp.enumPowerUp.Head_Start);
         }
         HudController.Instance._boostsActive.PlayIn();
+    }
+
+    /// <summary>The design value of the player's level of a power-up.</summary>
+    static float PowerUpValue(SaveGame.PowerUp.enumPowerUp type)
+    {
+        return GameDesign.Instance._FileSkyDance_Shop.GetPowerUp(type)._propertyDetail[SaveGame._this.dataSaveDetail._listPowerUp[(int)type]._level].value;
     }
 
     /// <summary>
@@ -392,7 +391,7 @@ public class MainCharacter : MonoBehaviour
         {
             StopCoroutine(_slow);
         }
-        _slow = StartCoroutine(PlaySlow(GameDesign.Instance._FileSkyDance_Shop._SheetTimeshift._propertyDetail[SaveGame._this.dataSaveDetail._listPowerUp[(int)SaveGame.PowerUp.enumPowerUp.Timeshift]._level].value));
+        _slow = StartCoroutine(PlaySlow(PowerUpValue(SaveGame.PowerUp.enumPowerUp.Timeshift)));
     }
 
     IEnumerator PlaySlow(float time)
@@ -412,7 +411,7 @@ public class MainCharacter : MonoBehaviour
         {
             StopCoroutine(_magnet);
         }
-        _magnet = StartCoroutine(PlayCoinMagnet(GameDesign.Instance._FileSkyDance_Shop._SheetCoin_Magnet._propertyDetail[SaveGame._this.dataSaveDetail._listPowerUp[(int)SaveGame.PowerUp.enumPowerUp.Coin_Magnet]._level].value));
+        _magnet = StartCoroutine(PlayCoinMagnet(PowerUpValue(SaveGame.PowerUp.enumPowerUp.Coin_Magnet)));
     }
 
     IEnumerator PlayCoinMagnet(float time)

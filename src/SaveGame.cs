@@ -70,6 +70,8 @@ public class SaveGame : MonoBehaviour
         }
         dataSaveDetail.Fill();
         _loaded = true;
+        // Written here, so LateUpdate need not write it again for the loaded ActionPlay.
+        _savedAction = dataSaveDetail.ActionPlay;
         DataSave();
     }
 

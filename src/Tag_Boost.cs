@@ -20,12 +20,7 @@ public class Tag_Boost : MonoBehaviour
         SingleUseInterface item = GetComponentsInChildren<SingleUseInterface>(true)[index];
         var data = GameDesign.Instance._FileSkyDance_Shop._SheetSingle_Use._propertyDetail[(int)item._type];
         int price = x5 ? data.coin_price * 4 : data.coin_price;
-        if (SaveGame._this.dataSaveDetail._star < price)
-        {
-            HudController.Instance.PopupDialogStar(price);
-            return;
-        }
-        HudController.Instance.InitDialog(x5 ? Dialog.TypeDialog.Single_Use_X5 : Dialog.TypeDialog.Single_Use, data.name,
-            "Buy " + (x5 ? 5 : 1) + " for " + price + " stars?", null, item);
+        DialogInterface.OpenStarPurchase(price, x5 ? Dialog.TypeDialog.Single_Use_X5 : Dialog.TypeDialog.Single_Use, data.name,
+            "Buy " + (x5 ? 5 : 1) + " for " + price + " stars?", item);
     }
 }

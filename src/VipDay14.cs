@@ -20,24 +20,13 @@ public class VipDay14 : MonoBehaviour
 
     public void Config()
     {
-        if (SaveGame._this.dataSaveDetail._dailyReward._stateVip14 == SaveGame.DailyReward.State._ACTIVE)
-        {
-            _strTime.text = "CLAIM";
-        }
-        else
-        {
-            UpdateTime(SaveGame._this.dataSaveDetail._dailyReward._nextTimeVip - DateTime.Now);
-        }
+        SaveGame.DailyReward daily = SaveGame._this.dataSaveDetail._dailyReward;
+        UpdateTime(daily._stateVip14 == SaveGame.DailyReward.State._ACTIVE ? TimeSpan.Zero : daily._nextTimeVip - DateTime.Now);
     }
 
     public void UpdateTime(TimeSpan time)
     {
-        if (time.TotalSeconds <= 0)
-        {
-            _strTime.text = "CLAIM";
-            return;
-        }
-        _strTime.text = Pine.Util.StaticFunction.FormatTime(time);
+        _strTime.text = time.TotalSeconds <= 0 ? "CLAIM" : Pine.Util.StaticFunction.FormatTime(time);
     }
 
     public void OnButtonClick()

@@ -3,11 +3,10 @@ using Firebase.Database;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class DialogTests
 {
-    static SaveGame.DataSaveDetail Save => SaveGame._this.dataSaveDetail;
-
     static void Open(Dialog.TypeDialog type, object obj = null)
     {
         HudController.Instance.InitDialog(type, "Title", "Text", null, obj, true, true, "No", "Yes");

@@ -21,13 +21,21 @@ static class Game
             File.WriteAllText(Path.Combine(Player.PersistentDataPath, "savegame.json"), Newtonsoft.Json.JsonConvert.SerializeObject(save));
         }
         MainScene.Load();
+        WaitForLoad();
+    }
+
+    /// <summary>Runs frames until the loaded scene is done loading, at most <paramref name="maxFrames"/>.</summary>
+    public static void WaitForLoad(int maxFrames = 600)
+    {
         // The first frame's Start clears the flag left by an earlier game.
         int frames = 0;
         do
             Player.Frame();
-        while (!GameManagerConrol.LoadComplete && ++frames < 600);
+        while (!GameManagerConrol.LoadComplete && ++frames < maxFrames);
         Assert.True(GameManagerConrol.LoadComplete);
     }
 
     public static string SavePath => Path.Combine(Player.PersistentDataPath, "savegame.json");
+
+    public static SaveGame.DataSaveDetail Save => SaveGame._this.dataSaveDetail;
 }

@@ -1,9 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class PickupTests
 {
-    static SaveGame.DataSaveDetail Save => SaveGame._this.dataSaveDetail;
     static TrophyManager Trophies => TrophyManager._this;
 
     static ItemConfig Item(ItemConfig.TypeItem type, string road = "Mars_Gap")

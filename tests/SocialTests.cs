@@ -20,14 +20,7 @@ public class SocialTests
         MainScene.Load();
     }
 
-    static void Finish()
-    {
-        int frames = 0;
-        do
-            Player.Frame();
-        while (!GameManagerConrol.LoadComplete && ++frames < 1200);
-        Assert.True(GameManagerConrol.LoadComplete);
-    }
+    static void Finish() => Game.WaitForLoad(1200);
 
     static string Account(string id, string name, params string[] friends)
     {
@@ -43,10 +36,12 @@ public class SocialTests
         return Path.Combine(Player.PersistentDataPath, "firebase", path);
     }
 
+    /// <summary>A new data folder, made the persistent data path.</summary>
     static string NewFolder()
     {
         string data = Path.Combine(Path.GetTempPath(), "social-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(data);
+        Player.PersistentDataPath = data;
         return data;
     }
 
@@ -54,7 +49,6 @@ public class SocialTests
     public void OnlineStartLogsInAndKeepsTheRecordAndTheSaveOnTheServer()
     {
         string data = NewFolder();
-        Player.PersistentDataPath = data;
         Begin(data, Account("1001", "Ada"));
         Finish();
 
@@ -69,7 +63,6 @@ public class SocialTests
     public void TheLoginDialogLogsInDuringTheGame()
     {
         string data = NewFolder();
-        Player.PersistentDataPath = data;
         Begin(data, Account("1001", "Ada"), false);
         Finish();
         Assert.Equal(SocialController.StateLogin.NONE, FBController.Instance._stateLogin);
@@ -93,7 +86,6 @@ public class SocialTests
         Assert.Equal(SocialController.StateLogin.NONE, Firebase_Auth.Instance._stateLogin);
 
         string data = NewFolder();
-        Player.PersistentDataPath = data;
         Begin(data, Account("1001", "Ada"));
         while (FBController.Instance._stateLogin != SocialController.StateLogin.COMPLETE)
             Player.Frame();
@@ -111,7 +103,6 @@ public class SocialTests
     public void ANewerCloudSaveWinsAndTheHudReloads()
     {
         string data = NewFolder();
-        Player.PersistentDataPath = data;
         string account = Account("1001", "Ada");
         Begin(data, account);
         Finish();
@@ -133,7 +124,6 @@ public class SocialTests
     public void FriendsWithARecordAreMergedWithoutDuplicates()
     {
         string data = NewFolder();
-        Player.PersistentDataPath = data;
         string ada = Account("1001", "Ada", "1002", "1003", "1004");
         foreach (string friend in new[] { Account("1002", "N1002"), Account("1003", "N1003") })
         {
