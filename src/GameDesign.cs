@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// The design sheets (shop, characters, pets, worlds, challenges, weekly event, road chests), read from
-/// Data/GameDesign/&lt;File&gt; in Awake. Each sheet holds its rows in _propertyDetail; totalData is the row count.
+/// Data/GameDesign/&lt;File&gt; in Awake. Each sheet holds its rows in _propertyDetail; totalData, where the game counts them, is the row count.
 /// </summary>
 public class GameDesign : MonoBehaviour
 {
@@ -73,7 +73,6 @@ public class GameDesign : MonoBehaviour
         public class SheetSingle_Use
         {
             public PropertyDetail[] _propertyDetail;
-            public int totalData { get { return _propertyDetail.Length; } }
 
             [Serializable]
             public class PropertyDetail
@@ -134,7 +133,6 @@ public class GameDesign : MonoBehaviour
         public class SheetCharacter_shard
         {
             public PropertyDetail[] _propertyDetail;
-            public int totalData { get { return _propertyDetail.Length; } }
 
             [Serializable]
             public class PropertyDetail
@@ -149,7 +147,6 @@ public class GameDesign : MonoBehaviour
         public class SheetCharacter_Des
         {
             public PropertyDetail[] _propertyDetail;
-            public int totalData { get { return _propertyDetail.Length; } }
 
             [Serializable]
             public class PropertyDetail
@@ -171,7 +168,6 @@ public class GameDesign : MonoBehaviour
         public class SheetPets
         {
             public PropertyDetail[] _propertyDetail;
-            public int totalData { get { return _propertyDetail.Length; } }
 
             [Serializable]
             public class PropertyDetail
@@ -190,7 +186,6 @@ public class GameDesign : MonoBehaviour
         public class SheetStar_Booster
         {
             public PropertyDetail[] _propertyDetail;
-            public int totalData { get { return _propertyDetail.Length; } }
 
             [Serializable]
             public class PropertyDetail
@@ -203,7 +198,6 @@ public class GameDesign : MonoBehaviour
         public class SheetPets_des
         {
             public PropertyDetail[] _propertyDetail;
-            public int totalData { get { return _propertyDetail.Length; } }
 
             [Serializable]
             public class PropertyDetail
@@ -248,7 +242,6 @@ public class GameDesign : MonoBehaviour
             [Serializable]
             public class PropertyDetail
             {
-                public int group;
                 // What the quest counts: "distance" or "score" (best in one run), "play" (runs).
                 public string type;
                 public string description;
@@ -268,7 +261,6 @@ public class GameDesign : MonoBehaviour
         public class SheetParameter
         {
             public PropertyDetail[] _propertyDetail;
-            public int totalData { get { return _propertyDetail.Length; } }
 
             [Serializable]
             public class PropertyDetail
@@ -316,7 +308,6 @@ public class GameDesign : MonoBehaviour
         public class Sheetparam
         {
             public PropertyDetail[] _propertyDetail;
-            public int totalData { get { return _propertyDetail.Length; } }
 
             [Serializable]
             public class PropertyDetail

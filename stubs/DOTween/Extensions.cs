@@ -6,12 +6,12 @@ namespace DG.Tweening
 {
     public static class DOTweenModuleUI
     {
-        public static Tweener DOAnchorPos(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
+        public static Tweener DOAnchorPos(this RectTransform target, Vector2 endValue, float duration)
         {
             Vector2 start = Vector2.zero;
             return new Tweener(target, duration, () => start = target.anchoredPosition, e =>
             {
-                target.anchoredPosition = new Vector2(TweenMath.Lerp(start.x, endValue.x, e, snapping), TweenMath.Lerp(start.y, endValue.y, e, snapping));
+                target.anchoredPosition = new Vector2(TweenMath.Lerp(start.x, endValue.x, e), TweenMath.Lerp(start.y, endValue.y, e));
             });
         }
 
@@ -21,18 +21,18 @@ namespace DG.Tweening
             return new Tweener(target, duration, () => start = target.anchoredPosition.x, e =>
             {
                 Vector2 pos = target.anchoredPosition;
-                pos.x = TweenMath.Lerp(start, endValue, e, snapping);
+                pos.x = TweenMath.Lerp(start, endValue, e);
                 target.anchoredPosition = pos;
             });
         }
 
-        public static Tweener DOAnchorPosY(this RectTransform target, float endValue, float duration, bool snapping = false)
+        public static Tweener DOAnchorPosY(this RectTransform target, float endValue, float duration)
         {
             float start = 0;
             return new Tweener(target, duration, () => start = target.anchoredPosition.y, e =>
             {
                 Vector2 pos = target.anchoredPosition;
-                pos.y = TweenMath.Lerp(start, endValue, e, snapping);
+                pos.y = TweenMath.Lerp(start, endValue, e);
                 target.anchoredPosition = pos;
             });
         }
@@ -42,20 +42,20 @@ namespace DG.Tweening
             float start = 0;
             return new Tweener(target, duration, () => start = target.alpha, e =>
             {
-                target.alpha = TweenMath.Lerp(start, endValue, e, false);
+                target.alpha = TweenMath.Lerp(start, endValue, e);
             });
         }
     }
 
     public static class ShortcutExtensions
     {
-        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
+        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration)
         {
             float start = 0;
             return new Tweener(target, duration, () => start = target.localPosition.y, e =>
             {
                 Vector3 pos = target.localPosition;
-                pos.y = TweenMath.Lerp(start, endValue, e, snapping);
+                pos.y = TweenMath.Lerp(start, endValue, e);
                 target.localPosition = pos;
             });
         }
@@ -65,7 +65,7 @@ namespace DG.Tweening
             Vector3 start = Vector3.zero;
             return new Tweener(target, duration, () => start = target.localScale, e =>
             {
-                target.localScale = new Vector3(TweenMath.Lerp(start.x, endValue.x, e, false), TweenMath.Lerp(start.y, endValue.y, e, false), TweenMath.Lerp(start.z, endValue.z, e, false));
+                target.localScale = new Vector3(TweenMath.Lerp(start.x, endValue.x, e), TweenMath.Lerp(start.y, endValue.y, e), TweenMath.Lerp(start.z, endValue.z, e));
             });
         }
     }
@@ -93,10 +93,9 @@ namespace DG.Tweening
 
     internal static class TweenMath
     {
-        internal static float Lerp(float from, float to, float ratio, bool snapping)
+        internal static float Lerp(float from, float to, float ratio)
         {
-            float value = from + (to - from) * ratio;
-            return snapping ? Mathf.Round(value) : value;
+            return from + (to - from) * ratio;
         }
     }
 }

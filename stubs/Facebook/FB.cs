@@ -56,7 +56,7 @@ namespace Facebook.Unity
 
         public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
         {
-            FacebookGameObject.Later(() =>
+            Firebase.FirebaseGameObject.Later(false, () =>
             {
                 FacebookResult result = LogIn();
                 if (callback != null)
@@ -68,7 +68,7 @@ namespace Facebook.Unity
 
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, IDictionary<string, string> formData = null)
         {
-            FacebookGameObject.Later(() =>
+            Firebase.FirebaseGameObject.Later(false, () =>
             {
                 FacebookResult result = Graph(query, method, formData);
                 if (callback != null)

@@ -11,7 +11,7 @@ namespace Firebase.Auth
 
         public void SignInWithCredential(string providerToken, Action<FirebaseUser> done)
         {
-            FirebaseGameObject.Later(() =>
+            FirebaseGameObject.Later(true, () =>
             {
                 FirebaseUser user = null;
                 if (!string.IsNullOrEmpty(providerToken))

@@ -1,4 +1,4 @@
-// Stand-in for the Firebase SDK's main-thread dispatcher: answers arrive on a later frame, and only while the network is reachable.
+// Stand-in for the Firebase SDK's main-thread dispatcher (and the Facebook SDK's hidden game object): answers arrive on a later frame, Firebase's only while the network is reachable.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -7,17 +7,20 @@ namespace Firebase
 {
     public class FirebaseGameObject : MonoBehaviour
     {
-        private static FirebaseGameObject _instance;
+        private static FirebaseGameObject _instance, _facebook;
         private readonly List<Action> _answers = new List<Action>();
+        private bool _online;
 
-        internal static void Later(Action answer)
+        internal static void Later(bool online, Action answer)
         {
-            Hidden.Get(ref _instance, "FirebaseApp")._answers.Add(answer);
+            FirebaseGameObject dispatcher = online ? Hidden.Get(ref _instance, "FirebaseApp") : Hidden.Get(ref _facebook, "Facebook");
+            dispatcher._online = online;
+            dispatcher._answers.Add(answer);
         }
 
         private void Update()
         {
-            if (Application.internetReachability == NetworkReachability.NotReachable)
+            if (_online && Application.internetReachability == NetworkReachability.NotReachable)
             {
                 return;
             }
@@ -25,7 +28,14 @@ namespace Firebase
             _answers.Clear();
             foreach (Action answer in answers)
             {
-                answer();
+                try
+                {
+                    answer();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogError(name + " callback: " + e);
+                }
             }
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Color and Color32 (engine runtime replacement, not the real engine).
+// Stand-in for Unity's UnityEngine.Color (engine runtime replacement, not the real engine).
 using System;
 using System.Globalization;
 
@@ -30,23 +30,5 @@ namespace UnityEngine
         {
             return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
         }
-    }
-
-    public struct Color32
-    {
-        public byte r;
-        public byte g;
-        public byte b;
-        public byte a;
-
-        public Color32(byte r, byte g, byte b, byte a)
-        {
-            this.r = r;
-            this.g = g;
-            this.b = b;
-            this.a = a;
-        }
-
-        public override string ToString() { return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")"; }
     }
 }

@@ -12,19 +12,16 @@ namespace UnityEngine
     /// A running coroutine; also the scheduler that resumes coroutines from the engine loop.
     public sealed class Coroutine : YieldInstruction
     {
-        internal enum Phase { Update, Fixed, EndOfFrame }
-
-        enum Wait { Frame, Seconds, EndOfFrame, Fixed, Routine, Async }
+        enum Wait { Frame, Seconds, Routine, Async }
 
         static readonly List<Coroutine> _running = new List<Coroutine>();
-        static int _fixedSteps;
 
         readonly Stack<IEnumerator> _stack = new Stack<IEnumerator>();
         MonoBehaviour _owner;
         internal bool _done;
         Wait _wait;
         object _target;
-        int _frame, _step;
+        int _frame;
         double _until;
 
         Coroutine() { }
@@ -59,26 +56,22 @@ namespace UnityEngine
         internal static void Clear()
         {
             _running.Clear();
-            _fixedSteps = 0;
         }
 
-        internal static void Tick(Phase phase)
+        internal static void Tick()
         {
-            if (phase == Phase.Fixed) _fixedSteps++;
             foreach (Coroutine c in _running.ToArray())
             {
                 if (c._done) continue;
                 if (c._owner._destroyed || !c._owner._gameObject.activeInHierarchy) c._done = true;
-                else if (c.Ready(phase)) c.Step();
+                else if (c.Ready()) c.Step();
             }
             _running.RemoveAll(c => c._done);
         }
 
-        bool Ready(Phase phase)
+        bool Ready()
         {
-            if (_wait == Wait.Fixed) return phase == Phase.Fixed && _fixedSteps > _step;
-            if (_wait == Wait.EndOfFrame) return phase == Phase.EndOfFrame;
-            if (phase != Phase.Update || Time.frameCount <= _frame) return false;
+            if (Time.frameCount <= _frame) return false;
             switch (_wait)
             {
                 case Wait.Seconds: return Time._time + 1e-6 >= _until;
@@ -123,12 +116,6 @@ namespace UnityEngine
                     _wait = Wait.Seconds;
                     _until = Time._time + w._seconds;
                 }
-                else if (y is WaitForEndOfFrame) _wait = Wait.EndOfFrame;
-                else if (y is WaitForFixedUpdate)
-                {
-                    _wait = Wait.Fixed;
-                    _step = _fixedSteps;
-                }
                 else if (y is Coroutine) _wait = Wait.Routine;
                 else if (y is AsyncOperation) _wait = Wait.Async;
                 return;
@@ -144,14 +131,6 @@ namespace UnityEngine
         internal float _seconds;
 
         public WaitForSeconds(float seconds) { _seconds = seconds; }
-    }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
-    }
-
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
     }
 
     /// A yield that waits while keepWaiting is true (checked once a frame).

@@ -22,7 +22,6 @@ namespace UnityEngine
         public static float Cos(float f) { return MathF.Cos(f); }
         public static float Tan(float f) { return MathF.Tan(f); }
         public static float Floor(float f) { return MathF.Floor(f); }
-        public static float Round(float f) { return MathF.Round(f); }
         public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
         public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0f, length); }
 

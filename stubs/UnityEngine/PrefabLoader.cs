@@ -10,13 +10,12 @@ using Newtonsoft.Json.Linq;
 
 namespace UnityEngine
 {
-    /// Reads Resources/<path>.prefab|.asset|.json|.txt and sets fields from JSON values.
+    /// Reads Resources/<path>.prefab|.asset|.json and sets fields from JSON values.
     internal static class PrefabLoader
     {
         const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         static readonly Dictionary<string, Object> _cache = new Dictionary<string, Object>();
         static readonly Dictionary<string, Type> _types = new Dictionary<string, Type>();
-        static readonly string[] _textExtensions = { ".json", ".txt", ".bytes", ".csv", ".xml" };
 
         static string FilePath(string path, string ext)
         {
@@ -39,18 +38,7 @@ namespace UnityEngine
                 Object asset = LoadAsset(path);
                 if (asset != null || !any) return asset != null && type.IsInstanceOfType(asset) ? asset : null;
             }
-            if (any || type == typeof(TextAsset))
-            {
-                Object text = LoadText(path);
-                if (text != null || !any) return text;
-            }
-            string dir = Path.GetDirectoryName(FilePath(path, ""));
-            if (!Directory.Exists(dir) || !Directory.EnumerateFiles(dir, Path.GetFileName(path) + ".*").Any()) return null;
-            if (any) type = FindType("UnityEngine.Texture2D");
-            string key = "placeholder:" + type.FullName + ":" + path;
-            Object cached;
-            if (!_cache.TryGetValue(key, out cached)) _cache[key] = cached = Placeholder(type, Path.GetFileName(path));
-            return cached;
+            return any || type == typeof(TextAsset) ? LoadText(path) : null;
         }
 
         internal static Object Placeholder(Type type, string name)
@@ -78,7 +66,6 @@ namespace UnityEngine
         {
             GameObject go = new GameObject((string)j["name"] ?? "GameObject", false);
             go._activeSelf = (bool?)j["active"] ?? true;
-            if (j["layer"] != null) go.layer = (int)j["layer"];
             if (parent != null)
             {
                 go._transform._parent = parent;
@@ -100,7 +87,6 @@ namespace UnityEngine
                     comp = (Component)Runtime.New(type);
                     go.Attach(comp);
                 }
-                if (cj["enabled"] != null && comp is Behaviour b) b._enabled = (bool)cj["enabled"];
                 if (cj["fields"] is JObject f) fields.Add(new KeyValuePair<object, JObject>(comp, f));
             }
             foreach (JObject child in (j["children"] as JArray ?? new JArray()).OfType<JObject>()) Build(child, go._transform, fields);
@@ -133,16 +119,12 @@ namespace UnityEngine
         {
             Object cached;
             if (_cache.TryGetValue("text:" + path, out cached)) return cached;
-            foreach (string ext in _textExtensions)
-            {
-                string file = FilePath(path, ext);
-                if (!File.Exists(file)) continue;
-                TextAsset t = new TextAsset(File.ReadAllText(file));
-                t.name = Path.GetFileName(path);
-                _cache["text:" + path] = t;
-                return t;
-            }
-            return null;
+            string file = FilePath(path, ".json");
+            if (!File.Exists(file)) return null;
+            TextAsset t = new TextAsset(File.ReadAllText(file));
+            t.name = Path.GetFileName(path);
+            _cache["text:" + path] = t;
+            return t;
         }
 
         internal static Type FindType(string name)
@@ -203,12 +185,7 @@ namespace UnityEngine
             if (a != null)
             {
                 Func<int, float> n = i => i < a.Count ? (float)a[i] : 0f;
-                if (type == typeof(Vector2)) return new Vector2(n(0), n(1));
                 if (type == typeof(Vector3)) return new Vector3(n(0), n(1), n(2));
-                if (type == typeof(Quaternion)) return a.Count >= 4 ? new Quaternion(n(0), n(1), n(2), n(3)) : Quaternion.Euler(n(0), n(1), n(2));
-                if (type == typeof(Color)) return new Color(n(0), n(1), n(2), a.Count > 3 ? n(3) : 1f);
-                if (type == typeof(Color32)) return new Color32((byte)n(0), (byte)n(1), (byte)n(2), a.Count > 3 ? (byte)n(3) : (byte)255);
-                if (type == typeof(Rect)) return new Rect(n(0), n(1), n(2), n(3));
                 if (type.IsArray)
                 {
                     Type et = type.GetElementType();

@@ -220,15 +220,13 @@ namespace UnityEngine
             {
                 Time._fixedTime += Time.fixedDeltaTime;
                 Broadcast("FixedUpdate");
-                Coroutine.Tick(Coroutine.Phase.Fixed);
             }
             Time._inFixed = false;
             RunStarts();
             Broadcast("Update");
-            Coroutine.Tick(Coroutine.Phase.Update);
+            Coroutine.Tick();
             RunInvokes();
             Broadcast("LateUpdate");
-            Coroutine.Tick(Coroutine.Phase.EndOfFrame);
             ProcessDestroys();
             Input.EndFrame();
         }
