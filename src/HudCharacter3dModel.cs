@@ -23,20 +23,27 @@ public class HudCharacter3dModel : MonoBehaviour
     public void InitModel(int charIndex, int skin = 0)
     {
         DestroyModel();
-        _model = NewModel("Character_" + charIndex + "_" + skin);
+        _model = NewModel("Character_" + charIndex + "_" + skin, transform);
+        _light.SetActive(true);
     }
 
     public void InitPetModel(int petIndex)
     {
         Destroy(_petModel);
-        _petModel = NewModel("Pet_" + petIndex);
+        _petModel = NewPetModel(petIndex, transform);
+        _light.SetActive(true);
     }
 
-    GameObject NewModel(string name)
+    /// <summary>A pet's model (a blank placeholder) under <paramref name="parent"/>: the menu's and the runner's.</summary>
+    public static GameObject NewPetModel(int petIndex, Transform parent)
+    {
+        return NewModel("Pet_" + petIndex, parent);
+    }
+
+    static GameObject NewModel(string name, Transform parent)
     {
         GameObject model = new GameObject(name);
-        model.transform.SetParent(transform, false);
-        _light.SetActive(true);
+        model.transform.SetParent(parent, false);
         return model;
     }
 

@@ -67,6 +67,8 @@ public class MainCharacter : MonoBehaviour
     public PathModelCurve _curve;
     [HideInInspector]
     public bool _isDoubleScore;
+    [HideInInspector]
+    public GameObject _petModel;
     Coroutine _slow;
     Coroutine _magnet;
     float _curveTotalTime;
@@ -83,6 +85,7 @@ public class MainCharacter : MonoBehaviour
     {
         _roadChestDie = string.Empty;
         _score = 0;
+        InitPet();
         SetIde();
     }
 
@@ -96,8 +99,15 @@ public class MainCharacter : MonoBehaviour
         _typeControl = typeControl;
     }
 
+    /// <summary>The chosen pet's model under the runner, in place of the one before; none when no pet is chosen.</summary>
     public void InitPet()
     {
+        Destroy(_petModel);
+        int indexPet = SaveGame._this.GetIndexPetChoosing();
+        if (indexPet >= 0)
+        {
+            _petModel = HudCharacter3dModel.NewPetModel(indexPet, _transform);
+        }
     }
 
     /// <summary>

@@ -66,6 +66,7 @@ public class DialogTests
         Player.Run(1);
         Yes();
         Assert.NotEqual(SaveGame.PetState.LOCKED, Save._listPet[0]._state);
+        Assert.Equal("Pet_0", MainCharacter._this._petModel.name);
         Assert.False(Save._listPet[0]._slot[1]);
 
         HudPetShop.Instance.OnButtonSlot(1);

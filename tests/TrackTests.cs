@@ -42,14 +42,20 @@ public class TrackTests
     }
 
     [Fact]
-    public void TheQualitySettingChoosesTheLodsAndSkipsDecorWithoutCollider()
+    public void ASmallScreensLowQualityChoosesTheLodsAndSkipsDecorWithoutCollider()
     {
-        Game.Load(null, save => save.currentQualitySetting = 0);
+        Player.Reset();
+        Player.ScreenWidth = 800;
+        Player.ScreenHeight = 480;
+        MainScene.Load();
+        Game.WaitForLoad();
+        Assert.Equal(0, Game.Save.currentQualitySetting % 3);
         Assert.Null(Model("IslandHold").objectGen);
         Assert.Equal(new[] { 0.99f, 0.04f }, Model("Rock").objectGen.GetComponent<LODGroup>().GetLODs().Select(l => l.screenRelativeTransitionHeight));
         Assert.True(Model("Rock").objectGen.GetComponentInChildren<MeshCollider>().enabled);
 
-        Game.Load(null, save => save.currentQualitySetting = 2);
+        // The default 1920x1080 screen: high.
+        Game.Load();
         Assert.NotNull(Model("IslandHold").objectGen);
         Assert.Equal(new[] { 0.4f, 0f }, Roads[0].transform.Find("Path/P0/TileThree").GetComponent<LODGroup>().GetLODs().Select(l => l.screenRelativeTransitionHeight));
     }
