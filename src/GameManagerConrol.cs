@@ -649,18 +649,9 @@ public class GameManagerConrol : MonoBehaviour
 		SegmentManager._this.LoadSegmentWorldConfig (SaveGame._this.GetCurrentWorldPlay(), true);
 		CloudConfig.Instance.SwitchMap(SaveGame._this.GetCurrentWorldPlay());
         
-		// An unfinished tutorial turns tutorial mode on and, below, selects ControlType3 in place
-		// of ControlType1.
-		if (SaveGame._this.dataSaveDetail.StateTutorial == SaveGame.StateTutorial.Complete)
-			TutorialControl._this.ConfigTutorialState(false);
-		else
-			TutorialControl._this.ConfigTutorialState(true);
-
 		MainCharacter._this.Init();
         CameraControl._this.BeginRotate ();
 		MainTopHud.Instance.UpdateCoinScoreStar ();
-		SoundBackGroundManager._this.SetMusicStatus (SaveGame._this.dataSaveDetail.isMusicOn);
-		CharacterSoundPlay._this.SetSoundStatus (SaveGame._this.dataSaveDetail.isSoundOn);
 		SoundBackGroundManager._this.SetBackgroundMusicMainMenu ();
 		TouchControl._this.SetTouchControlCanTouch (true);
 		// This has to run before the retention state is changed below, because it adds a retention
@@ -684,6 +675,24 @@ public class GameManagerConrol : MonoBehaviour
 		}
 
 		HudController.Instance.InitMidHud ();
+		InitSaveSetting ();
+	}
+
+	/// <summary>
+	/// Applies the save's settings: tutorial mode and controls, music and sound. A newer cloud save
+	/// applies them again (HudManager.ReloadFormIClound).
+	/// </summary>
+	public void InitSaveSetting()
+	{
+		// An unfinished tutorial turns tutorial mode on and, below, selects ControlType3 in place
+		// of ControlType1.
+		if (SaveGame._this.dataSaveDetail.StateTutorial == SaveGame.StateTutorial.Complete)
+			TutorialControl._this.ConfigTutorialState(false);
+		else
+			TutorialControl._this.ConfigTutorialState(true);
+
+		SoundBackGroundManager._this.SetMusicStatus (SaveGame._this.dataSaveDetail.isMusicOn);
+		CharacterSoundPlay._this.SetSoundStatus (SaveGame._this.dataSaveDetail.isSoundOn);
 
 		if (SaveGame._this.dataSaveDetail.StateTutorial == SaveGame.StateTutorial.Complete) 
 		{

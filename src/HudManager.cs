@@ -297,10 +297,12 @@ public class HudManager : MonoBehaviour
         HudController.Instance.InHudAfterGame();
     }
 
-    /// <summary>Redraws the HUD from the save the cloud sync has just loaded.</summary>
+    /// <summary>Redraws the HUD and applies the settings of the save the cloud sync has just loaded.</summary>
     public void ReloadFormIClound()
     {
-        MainTopHud.Instance.SynNewValue();
+        MainTopHud.Instance.Init();
+        MainCharacter._this.UpdateShadow(SaveGame._this.dataSaveDetail._isShadow);
+        GameManagerConrol.Instance.InitSaveSetting();
     }
 
     public void OpenDarkScreen()

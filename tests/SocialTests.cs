@@ -36,6 +36,18 @@ public class SocialTests
         return Path.Combine(Player.PersistentDataPath, "firebase", path);
     }
 
+    /// <summary>Logs in once, then makes the cloud copy of the save newer (ActionPlay 5) with <paramref name="values"/>.</summary>
+    static void NewerCloudSave(string data, string account, JObject values)
+    {
+        Begin(data, account);
+        Finish();
+        string cloudFile = Server("storage/saves/" + Firebase_Auth.Instance._userId + ".json");
+        JObject cloud = JObject.Parse(File.ReadAllText(cloudFile));
+        cloud["ActionPlay"] = 5;
+        cloud.Merge(values);
+        File.WriteAllText(cloudFile, cloud.ToString());
+    }
+
     /// <summary>A new data folder, made the persistent data path.</summary>
     static string NewFolder()
     {
@@ -104,20 +116,39 @@ public class SocialTests
     {
         string data = NewFolder();
         string account = Account("1001", "Ada");
-        Begin(data, account);
-        Finish();
-        string cloudFile = Server("storage/saves/" + Firebase_Auth.Instance._userId + ".json");
-        JObject cloud = JObject.Parse(File.ReadAllText(cloudFile));
-        cloud["ActionPlay"] = 5;
-        cloud["currentCoin"] = 777;
-        File.WriteAllText(cloudFile, cloud.ToString());
+        NewerCloudSave(data, account, new JObject { ["currentCoin"] = 777, ["_highScore"] = 555, ["isMusicOn"] = false });
 
         Begin(data, account);
         Finish();
 
         Assert.Equal(777, SaveGame._this.dataSaveDetail.currentCoin);
         Assert.Equal("777", MainTopHud.Instance._strCoin.text);
+        Assert.Equal("555", MainTopHud.Instance._strHighScore.text);
+        Assert.True(SoundBackGroundManager._this._musicMainMenu.mute);
         Assert.Equal(777, (int)JObject.Parse(File.ReadAllText(Game.SavePath))["currentCoin"]);
+    }
+
+    [Fact]
+    public void TheInGameLoginAnnouncesANewerCloudSaveAndItsYesShowsIt()
+    {
+        string data = NewFolder();
+        string account = Account("1001", "Ada");
+        NewerCloudSave(data, account, new JObject { ["_highScore"] = 555 });
+        File.Delete(Game.SavePath);
+        Begin(data, account, false);
+        Finish();
+
+        HudController.Instance.InitDialog(Dialog.TypeDialog.Login_FB, "Join your Friends!", string.Empty, null, null, false, false, string.Empty, string.Empty);
+        Player.Run(1);
+        HudController.Instance._dialog.OnButtonLinkFB();
+        Player.Run(1);
+        Assert.Equal(Dialog.TypeDialog.Cloud_New_Data, HudController.Instance._dialog._type);
+        Assert.True(HudController.Instance._dialog.gameObject.activeSelf);
+        Assert.Equal("0", MainTopHud.Instance._strHighScore.text);
+
+        HudController.Instance._dialog.OnButtonYes();
+        Player.Run(1);
+        Assert.Equal("555", MainTopHud.Instance._strHighScore.text);
     }
 
     [Fact]

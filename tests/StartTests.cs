@@ -43,6 +43,19 @@ public class StartTests
     }
 
     [Fact]
+    public void YesOnTheQuitDialogSavesTheGame()
+    {
+        Game.Load();
+        SaveGame._this.dataSaveDetail.currentCoin = 4321;
+        Player.PressKey(KeyCode.Escape);
+        Player.Frame();
+        HudController.Instance._dialog.OnButtonYes();
+
+        Assert.True(Player.QuitRequested);
+        Assert.Equal(4321, (int)JObject.Parse(File.ReadAllText(Game.SavePath))["currentCoin"]);
+    }
+
+    [Fact]
     public void AnExpiredTimerSavesTheGame()
     {
         Game.Load();

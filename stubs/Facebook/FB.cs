@@ -19,7 +19,7 @@ namespace Facebook.Unity
         POST
     }
 
-    /// Login answers from AccountFile ({"id","name","picture","friends":[{"id","name","picture"}]}), else it is cancelled.
+    /// Login fails while the network is not reachable, else answers from AccountFile ({"id","name","picture","friends":[{"id","name","picture"}]}), else it is cancelled.
     public static class FB
     {
         private static string _accountFile;
@@ -80,6 +80,10 @@ namespace Facebook.Unity
 
         private static FacebookResult LogIn()
         {
+            if (Application.internetReachability == NetworkReachability.NotReachable)
+            {
+                return FacebookResult.Fail("network not reachable");
+            }
             if (_accountFile == null)
             {
                 return FacebookResult.Cancel();

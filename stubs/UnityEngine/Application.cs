@@ -17,6 +17,6 @@ namespace UnityEngine
 
         public static void OpenURL(string url) { Player.LastOpenedUrl = url; }
 
-        public static void Quit() { Player.QuitRequested = true; }
+        public static void Quit() { Player.Quit(); }
     }
 }
