@@ -261,6 +261,11 @@ public class HudManager : MonoBehaviour
         {
             HudController.Instance.LoadOpenReward(HudController.TypeOpenChest._Chest_In_Game, 0);
         }
+        // The event road's segments passed (given back to the pool): the runner reached its last road.
+        if (_isEndEvent && SegmentManager._this._segmentCount - SegmentManager._this._listSegment.Count >= SegmentManager._this._maxRoadEvent - 1)
+        {
+            HudController.Instance.LoadOpenReward(HudController.TypeOpenChest._Special_Event, 0);
+        }
         FBController.Instance.SetScore(MainCharacter._this._score);
         HudController.Instance.ShowAdsPopup();
     }

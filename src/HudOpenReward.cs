@@ -5,7 +5,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Reward pop-up. Each TypeOpenChest gives the coins, stars or character of its row in Data/OpenReward; the
-/// in-game chest gives the chest sheet's row for the chests opened today. The reward is granted on opening; a
+/// in-game chest gives the chest sheet's row for the chests opened today, the special event the week's character
+/// or pet (the remote event's when it came from the remote config). The reward is granted on opening; a
 /// watched video doubles coins or stars; Collect closes, and a new character is chosen and teleported in.
 /// </summary>
 public class HudOpenReward : MonoBehaviour
@@ -31,6 +32,14 @@ public class HudOpenReward : MonoBehaviour
             _reward = JsonConvert.DeserializeObject<Dictionary<string, GameDesign.FileSkyDance_ChestInGame.Sheetspawn_list.PropertyDetail>>(
                 Resources.Load<TextAsset>("Data/OpenReward").text)[type.ToString()];
         }
+        if (type == HudController.TypeOpenChest._Special_Event)
+        {
+            var line = GameDesign.Instance._FileSkyDance_WeeklyTreasureHunt._SheetEvent_Line._propertyDetail[d._specialEvent._week];
+            int charId = d._specialEvent._eventFromRemote ? d._specialEventRemoteConfig._charId : line.character_id;
+            int petId = d._specialEvent._eventFromRemote ? d._specialEventRemoteConfig._petId : line.pet_id;
+            _reward.reward = charId != -1 ? "character" : "pet";
+            _reward.value = charId != -1 ? charId : petId;
+        }
 
         if (type == HudController.TypeOpenChest._Character_LikeFB)
         {
@@ -46,11 +55,16 @@ public class HudOpenReward : MonoBehaviour
             SaveGame._this.SetUnlockCharacter(_reward.value, 0, false);
             _strReward.text = GameDesign.Instance._FileSkyDance_Character._SheetCharacter._propertyDetail[_reward.value].name;
         }
+        else if (_reward.reward == "pet")
+        {
+            SaveGame._this.SetPetChoosing(_reward.value);
+            _strReward.text = GameDesign.Instance._FileSkyDance_Pets._SheetPets_des._propertyDetail[_reward.value].name;
+        }
         else
         {
             AddReward();
         }
-        _btDouble.gameObject.SetActive(_reward.reward != "character");
+        _btDouble.gameObject.SetActive(_reward.reward == "coin" || _reward.reward == "star");
         d.ActionPlay++;
     }
 

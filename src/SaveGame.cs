@@ -390,6 +390,9 @@ public class SaveGame : MonoBehaviour
                     _state = _stateFree = Status.ACTIVE;
                     _numPlay = 0;
                     _timeEnd = DateTime.Today.AddDays(toMonday);
+                    string remote = RemoteSettings.GetString(RemoteConfigConstant.SPECIAL_EVENT);
+                    _eventFromRemote = remote != "";
+                    SaveGame._this.dataSaveDetail._specialEventRemoteConfig = _eventFromRemote ? JsonConvert.DeserializeObject<SpecialEventRemoteConfig>(remote) : null;
                 }
             }
             return _state != Status.WAIT;

@@ -48,6 +48,49 @@ public class TimedTests
     }
 
     [Fact]
+    public void AnEventRunThatReachesItsLastRoadUnlocksTheWeeksCharacter()
+    {
+        Game.Load(null, save =>
+        {
+            Tutored(save);
+            save._specialEvent._state = save._specialEvent._stateFree = SaveGame.SpecialEvent.Status.ACTIVE;
+            save._specialEvent._timeEnd = DateTime.Now.AddDays(1);
+        });
+        // The event road ends with the roads built at its start.
+        SegmentManager._this._maxRoadEvent = SegmentManager._this._numSegment;
+        PlayEventFromMenu();
+        for (int frame = 0; !MainCharacter._this.IsDie() && frame < 3600; frame++)
+            Player.Frame();
+        Player.Frame();
+
+        int character = GameDesign.Instance._FileSkyDance_WeeklyTreasureHunt._SheetEvent_Line._propertyDetail[0].character_id;
+        Assert.Equal(HudController.TypeOpenChest._Special_Event, HudController.Instance._hudOpenReward._type);
+        Assert.Equal(SaveGame.CharacterState.bough, Game.Save.listCharacterShop[character].state);
+    }
+
+    [Fact]
+    public void ARemoteEventConfigNamesTheEventAndItsBonus()
+    {
+        bool monday = DateTime.Today.DayOfWeek == DayOfWeek.Monday;
+        Game.Load(null, save =>
+        {
+            Tutored(save);
+            save._countPlay = SaveGame.SpecialEvent.PLAY_TO_UNLOCK;
+            // Fetched before the scene starts the week's event.
+            Player.RemoteSetting(RemoteConfigConstant.SPECIAL_EVENT, "{\"_eventName\":\"SNOW HUNT\",\"_charId\":31}");
+        });
+        Player.Run(3);
+
+        // On Monday the week's event is closed, and starts no event.
+        Assert.Equal(!monday, Game.Save._specialEvent.IsInRemoteSpecialEvent());
+        if (!monday)
+        {
+            Assert.Equal("SNOW HUNT", HudController.Instance._hudWeeklyEvent._strTitle.text);
+            Assert.Equal("Vic", HudController.Instance._hudWeeklyEvent._charName.text);
+        }
+    }
+
+    [Fact]
     public void EachFeatureIsOnAcrossItsTimes()
     {
         Game.Load();
