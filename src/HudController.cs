@@ -2612,6 +2612,8 @@ public class HudController : MonoBehaviour
                 PlayIn_TopRight();
             }
             _isPlayGame = true;
+            _btPause.gameObject.SetActive(true);
+            _btPause.interactable = true;
 
             if (SaveGame._this.dataSaveDetail.StateTutorial == SaveGame.StateTutorial.Complete)
             {
@@ -2737,14 +2739,15 @@ public class HudController : MonoBehaviour
     }
 
     /// <summary>
-    /// Hides the menu, waits for the teleport effect to finish, then restores it. Reward types that
-    /// triggered the teleport are cleared.
+    /// Hides the menu, waits for the teleport effect to finish, then restores it. The character
+    /// waiting for it and the reward types that triggered the teleport are cleared.
     /// </summary>
     public IEnumerator WaiteEffectTelePort()
     {
         SetOut_Enter_Game();
         PlayOut_TopLeft();
         EffectTeleport._this.StartEffect(_charTelePort);
+        _charTelePort = -1;
 
         for (; EffectTeleport._this.IsEffectDoing();)
         {

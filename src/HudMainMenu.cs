@@ -87,6 +87,11 @@ public class HudMainMenu : MonoBehaviour
                 HudCharacter3dModel._this.DestroyModel();
             }
             yield return new WaitForSeconds(0.5f);
+            // A character bought in the dancer screen is teleported in once the screen has gone.
+            if (_oldButton == TypeButton.BT_Dancers && hud._charTelePort >= 0)
+            {
+                hud.StartCoroutine(hud.WaiteEffectTelePort());
+            }
         }
 
         _oldButton = type;

@@ -6,8 +6,8 @@ using UnityEngine.UI;
 /// <summary>
 /// In-run HUD: end of run, revive, dark screen, fade layer and the quest check after a run.
 /// When the runner dies a revive is offered for stars or a reward video, until the player skips
-/// or its time runs out; then the quests are checked, the result is shown, and the menu comes back
-/// (or a new run starts).
+/// or its time runs out; then (after the rating, while not rated) the quests are checked, the result
+/// is shown, and the menu comes back (or a new run starts).
 /// </summary>
 public class HudManager : MonoBehaviour
 {
@@ -120,7 +120,12 @@ public class HudManager : MonoBehaviour
         _canTouchSkip = false;
         StopTimeRevive();
         _revivePanel.SetActive(false);
-        if (!hadCheckCompleteQuest)
+        // Not rated yet: the rating comes first, and its close checks the quests.
+        if (SaveGame._this.dataSaveDetail.StateTutorial == SaveGame.StateTutorial.Complete && SaveGame._this.dataSaveDetail.RatingState == 0)
+        {
+            HudController.Instance.InitDialog(Dialog.TypeDialog.Ratting, string.Empty, "How many stars would you give us?");
+        }
+        else if (!hadCheckCompleteQuest)
         {
             hadCheckCompleteQuest = true;
             CheckCompleteQuest();

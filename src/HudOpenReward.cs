@@ -89,6 +89,11 @@ public class HudOpenReward : MonoBehaviour
     {
         HudController.Instance._hudOpenReward = null;
         Destroy(gameObject);
+        var d = SaveGame._this.dataSaveDetail;
+        if (_type == HudController.TypeOpenChest._Free_Gift && !d.isShowAskNotify && !d.enabledNotify)
+        {
+            HudController.Instance.ShowAppear(HudController.TypeAppear.Dialog_Ask_Notify);
+        }
         if (_reward.reward == "character")
         {
             SaveGame._this.SetCharacterChoosing(_reward.value, 0);

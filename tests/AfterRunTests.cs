@@ -14,6 +14,7 @@ public class AfterRunTests
         {
             save.StateTutorial = SaveGame.StateTutorial.Complete;
             save._dayLogin._lastDay = DateTime.Now.Date;
+            save.RatingState = -1;
             edit?.Invoke(save);
         });
     }
@@ -56,6 +57,40 @@ public class AfterRunTests
         Assert.Equal(score, saved._highScore);
         Assert.Equal(4, saved._countPlay);
         Assert.Equal(1, SaveGame._this.dataSaveDetail._questProgress[2]);
+    }
+
+    [Fact]
+    public void TheRunAfterADeathHasThePauseButtonAgain()
+    {
+        LoadPlayed();
+        RunToDeath();
+        Assert.False(Hud._btPause.gameObject.activeSelf);
+        Hud.OnButtonSkipRevice();
+        Player.Run(1f);
+        HudManager._this.OnButtonTapToMainMenu();
+        Player.Run(1f);
+
+        Hud.OnButtonStartClick();
+        Player.Run(1f);
+        Assert.True(Hud._btPause.gameObject.activeSelf);
+        Assert.True(Hud._btPause.interactable);
+    }
+
+    [Fact]
+    public void AnUnratedPlayerIsAskedToRateAfterARunAndTheQuestsAreCheckedWhenItCloses()
+    {
+        LoadPlayed(save => save.RatingState = 0);
+        RunToDeath();
+        Hud.OnButtonSkipRevice();
+        Player.Run(1f);
+        Assert.Equal(Dialog.TypeDialog.Ratting, Hud._dialog._type);
+        Assert.Equal(0, Game.Save._questProgress[2]);
+        Assert.True(Hud._hudResult == null);
+
+        Hud._dialog.OnButtonNo();
+        Player.Run(1f);
+        Assert.Equal(1, Game.Save._questProgress[2]);
+        Assert.NotNull(Hud._hudResult);
     }
 
     [Fact]

@@ -29,7 +29,7 @@ public class DialogTests
     }
 
     [Fact]
-    public void BuyingASkinWithStarsUnlocksAndChoosesIt()
+    public void BuyingASkinWithStarsUnlocksChoosesAndTeleportsIt()
     {
         Game.Load(null, s => s._star = 50);
         HudMainMenu.Instance.OnButtonClick(HudMainMenu.TypeButton.BT_Dancers);
@@ -41,6 +41,7 @@ public class DialogTests
         Player.Run(1);
         Assert.Equal(Dialog.TypeDialog.Buy_Character, Dialog.Instance._type);
         Yes();
+        Assert.True(EffectTeleport._this.IsEffectDoing());
         Player.Run(1);
 
         Assert.Equal(30, Save._star);
@@ -123,6 +124,23 @@ public class DialogTests
         Assert.Equal(5000 - 7 * 200, Save.currentCoin);
         Assert.Equal(8, Save.listCharacterShop[4].currentShard);
         Assert.True(Save.listCharacterShop[4]._listSkin[0]);
+    }
+
+    [Fact]
+    public void AHeadStartPressedWithNoneHeldIsConfirmedThenBoughtForStars()
+    {
+        Game.Load(null, s => { s._star = 50; s._countPlay = 3; });
+        HudController.Instance.OnButtonStartClick();
+        Player.Run(1);
+        Dialog.Instance._dialogSellectRun.OnButtonHeadStart();
+        Player.Run(1);
+        Assert.Equal(Dialog.TypeDialog.ConfirmBoostBuy, Dialog.Instance._type);
+        Yes();
+        Assert.Equal(Dialog.TypeDialog.BoostBuyNew, Dialog.Instance._type);
+        Dialog.Instance._dialogBoostBuyNew.OnButtonBuy();
+
+        Assert.Equal(1, Save._numHeadStart);
+        Assert.Equal(50 - 4, Save._star);
     }
 
     [Fact]
