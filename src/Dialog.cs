@@ -783,33 +783,12 @@ public class Dialog : MonoBehaviour
     }
 
     /// <summary>
-    /// Waits for the loading overlay to appear, then starts the store purchase for the shop row at
-    /// index _obj. It waits until loading ends, then closes with Yes set to true, whether the
-    /// purchase worked or not. Only the failure callback ends loading here. On success, the product
-    /// id and the _addBuyIAP flag are left for HudController, which is expected to handle the
-    /// grant.
+    /// Buys the shop row at index _obj, then closes with Yes set to true, whether the purchase
+    /// worked or not.
     /// </summary>
     private IEnumerator BuyMoreCoin_Star()
     {
-        LoadingMini.Instance.SetInLoading();
-
-        while (LoadingMini.Instance._isLoading)
-        {
-            yield return null;
-        }
-
-        int index = (int) _obj;
-        string productId = GameDesign.Instance._FileSkyDance_Shop._SheetIAP._propertyDetail[index].Store_ID;
-        IAPPurchasing._this.BuyProductID(productId, (string suscess) =>
-        {
-            HudController.Instance._ProductID = productId;
-            HudController.Instance._addBuyIAP = true;
-        }, (string suscess, string reason) => { LoadingMini.Instance.SetOutLoading(); });
-    
-        while (LoadingMini.Instance._isLoading)
-        {
-            yield return null;
-        }
+        yield return BuyShopRow((int) _obj);
 
         // Reopens the character offer with its saved payload if that offer came before this
         // top-up.
@@ -822,6 +801,34 @@ public class Dialog : MonoBehaviour
                     true, true, "No", "Yes");
             }
         });
+    }
+
+    /// <summary>
+    /// Waits for the loading overlay to appear, then starts the store purchase for the shop row at
+    /// index, and waits until loading ends. Only the failure callback ends loading here. On
+    /// success, the product id and the _addBuyIAP flag are left for GameManagerConrol, which hands
+    /// them to HudController.BuyIAPProduct and ends loading. The store's rows buy through it too.
+    /// </summary>
+    public static IEnumerator BuyShopRow(int index)
+    {
+        LoadingMini.Instance.SetInLoading();
+
+        while (LoadingMini.Instance._isLoading)
+        {
+            yield return null;
+        }
+
+        string productId = GameDesign.Instance._FileSkyDance_Shop._SheetIAP._propertyDetail[index].Store_ID;
+        IAPPurchasing._this.BuyProductID(productId, (string suscess) =>
+        {
+            HudController.Instance._ProductID = productId;
+            HudController.Instance._addBuyIAP = true;
+        }, (string suscess, string reason) => { LoadingMini.Instance.SetOutLoading(); });
+    
+        while (LoadingMini.Instance._isLoading)
+        {
+            yield return null;
+        }
     }
 
     /// <summary>

@@ -2999,6 +2999,11 @@ public class HudController : MonoBehaviour
             }
         }
 
+        // A purchase made in the store opened from the weekly sale buys the sale.
+        if (formSaveOff)
+        {
+            SaveGame._this.dataSaveDetail._weeklyEvent._bough = true;
+        }
         if(HudStore.Instance != null && HudStore.Instance.gameObject.activeSelf)
         {
             HudStore.Instance.LoadInfoStore();

@@ -53,4 +53,12 @@ public class HudPromos : MonoBehaviour
         promo.UpdateTimeCoolDown(GameManagerConrol.Instance.GetTimeSpan(type));
         _listPromo.Add(promo);
     }
+
+    /// <summary>Opens the dialog of the offer listed at index.</summary>
+    public void OnButtonPromo(int index)
+    {
+        CharacterSoundPlay._this.PlaySoundButton();
+        HudController.Instance._typePromo = _listPromo[index]._typePromo;
+        HudController.Instance.InitDialog(Dialog.TypeDialog.Promotion, string.Empty, string.Empty, null, null, false, false, "No", "Yes");
+    }
 }

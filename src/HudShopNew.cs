@@ -37,6 +37,7 @@ public class HudShopNew : BaseHUDScreen
 
     public override void InitOut()
     {
+        HudController.Instance.formSaveOff = false;
     }
 
     public void OnButtonStore()

@@ -34,4 +34,15 @@ public class HudStartPack : MonoBehaviour
     {
         _strTime.text = Pine.Util.StaticFunction.FormatTimeLeft(time);
     }
+
+    /// <summary>Opens the offer's dialog again.</summary>
+    public void OnButtonClick()
+    {
+        if (HudController.Instance.CheckDoneEffecctMainMenu(true))
+        {
+            CharacterSoundPlay._this.PlaySoundButton();
+            HudController.Instance._typePromo = _typePromo;
+            HudController.Instance.InitDialog(Dialog.TypeDialog.Promotion, string.Empty, string.Empty, null, null, false, false, "No", "Yes");
+        }
+    }
 }

@@ -3,7 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Store panel of the in-app purchases: one price text per shop sheet row, "OWNED" once a one-time pack is bought.
+/// Store panel of the in-app purchases: one price text per shop sheet row, "OWNED" once a one-time pack is bought;
+/// pressing a row buys it.
 /// </summary>
 public class HudStore : MonoBehaviour
 {
@@ -27,5 +28,12 @@ public class HudStore : MonoBehaviour
                 _strPrice[i].text = product.hasReceipt ? "OWNED" : IAPPurchasing._this.GetLocalizedPriceString(product);
             }
         }
+    }
+
+    /// <summary>A row buys its sheet row's product through the store, as the buy-more dialogs do.</summary>
+    public void OnButtonBuy(int index)
+    {
+        CharacterSoundPlay._this.PlaySoundButton();
+        StartCoroutine(Dialog.BuyShopRow(index));
     }
 }

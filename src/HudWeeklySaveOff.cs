@@ -38,4 +38,21 @@ public class HudWeeklySaveOff : MonoBehaviour
             yield return new WaitForSeconds(1f);
         }
     }
+
+    /// <summary>Opens the shop's store for the sale: a store purchase made before leaving the shop buys it.</summary>
+    public void OnButtonClick()
+    {
+        if (HudController.Instance.CheckDoneEffecctMainMenu(true))
+        {
+            HudController.Instance.formSaveOff = true;
+            if (HudMainMenu.Instance._oldButton == HudMainMenu.TypeButton.BT_Shop)
+            {
+                HudShopNew.Instance.OnButtonStore();
+            }
+            else
+            {
+                HudMainMenu.Instance.OnButtonClick(HudMainMenu.TypeButton.BT_Shop);
+            }
+        }
+    }
 }

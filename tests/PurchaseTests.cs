@@ -13,27 +13,61 @@ public class PurchaseTests
         Player.Run(3);
     }
 
-    [Fact]
-    public void AStarPackIsGrantedOnlyWhenPaid()
+    static void Paid(Action buy)
     {
-        Game.Load();
-        StoreStandIn.TestPaymentSucceeds = false;
-        Yes(() => HudController.Instance.PopupDialogStar(50));
-        Assert.Equal(0, SaveGame._this.dataSaveDetail._star);
-        Assert.False(LoadingMini.Instance._isShow);
-        Assert.False(HudController.Instance._dialog.gameObject.activeSelf);
-
+        bool was = StoreStandIn.TestPaymentSucceeds;
         StoreStandIn.TestPaymentSucceeds = true;
         try
         {
-            Yes(() => HudController.Instance.PopupDialogStar(50));
+            buy();
         }
         finally
         {
-            StoreStandIn.TestPaymentSucceeds = false;
+            StoreStandIn.TestPaymentSucceeds = was;
         }
-        Assert.Equal(80, SaveGame._this.dataSaveDetail._star);
+    }
+
+    static void OpenShop()
+    {
+        HudMainMenu.Instance.OnButtonClick(HudMainMenu.TypeButton.BT_Shop);
+        Player.Run(1.2f);
+    }
+
+    static void BuyRow(int row)
+    {
+        HudStore.Instance.OnButtonBuy(row);
+        Player.Run(1);
+    }
+
+    [Fact]
+    public void PacksFromThePopupAndTheStoreAreGrantedOnlyWhenPaid()
+    {
+        Game.Load();
+        SaveGame.DataSaveDetail d = SaveGame._this.dataSaveDetail;
+        Yes(() => HudController.Instance.PopupDialogStar(50));
+        Assert.Equal(0, d._star);
         Assert.False(LoadingMini.Instance._isShow);
+        Assert.False(HudController.Instance._dialog.gameObject.activeSelf);
+        OpenShop();
+        BuyRow(0);
+        Assert.Equal(0, d.currentCoin);
+        Assert.False(LoadingMini.Instance._isShow);
+
+        Paid(() => Yes(() => HudController.Instance.PopupDialogStar(50)));
+        Assert.Equal(80, d._star);
+        Paid(() => BuyRow(0));
+        Assert.Equal(500, d.currentCoin);
+        foreach (int row in new[] { 7, 8, 9 })
+        {
+            d.isDoubleCoin = d._isDoubleStar = d._isCollector = false;
+            Paid(() => BuyRow(row));
+            Assert.True(d.isDoubleCoin && d._isDoubleStar && d._isCollector, row.ToString());
+        }
+        Paid(() => BuyRow(10));
+        Assert.True(d.isPremium);
+        Assert.Equal("OWNED", HudStore.Instance._strPrice[10].text);
+        Assert.False(LoadingMini.Instance._isShow);
+        Assert.False(d._weeklyEvent._bough);
     }
 
     [Fact]
@@ -51,41 +85,54 @@ public class PurchaseTests
     }
 
     [Fact]
-    public void EachShopTypeGrantsItsGoods()
+    public void ARunningOfferOpensAgainFromTheMenuAndTheShop()
     {
-        Game.Load();
-        SaveGame.DataSaveDetail d = SaveGame._this.dataSaveDetail;
-        HudController.Instance.BuyIAPProduct("shop_coin_500");
-        HudController.Instance.BuyIAPProduct("shop_star_10");
-        Assert.Equal(500, d.currentCoin);
-        Assert.Equal(10, d._star);
-        foreach (string id in new[] { "shop_triple_coin", "shop_double_star", "shop_collector" })
+        Game.Load(null, save =>
         {
-            d.isDoubleCoin = d._isDoubleStar = d._isCollector = false;
-            HudController.Instance.BuyIAPProduct(id);
-            Assert.True(d.isDoubleCoin && d._isDoubleStar && d._isCollector, id);
-        }
-        Assert.False(d.isPremium);
-        HudController.Instance.BuyIAPProduct("shop_remove");
-        Assert.True(d.isPremium);
-        int actions = d.ActionPlay;
-        HudController.Instance.BuyIAPProduct("unknown");
-        Assert.Equal(500, d.currentCoin);
-        Assert.Equal(actions + 1, d.ActionPlay);
+            save.StateTutorial = SaveGame.StateTutorial.Complete;
+            save._retentionFlow._state = SaveGame.RetensionFlow.Status.ACTIVE;
+            save._retentionFlow._typePromo = PromotionConfig.Promotion.Remove_Ads;
+            save._dailyFlow._typePromo = PromotionConfig.Promotion.Head_Start;
+            save._retentionFlow._timeEnd = save._dailyFlow._timeEnd = DateTime.Now.AddHours(1);
+        });
+        Player.Run(1);
+        HudController.Instance._hudRetentionFlow.OnButtonClick();
+        Player.Run(1);
+        Assert.True(HudController.Instance._dialog.gameObject.activeSelf);
+        Assert.Equal(PromotionConfig.Promotion.Remove_Ads, HudController.Instance._dialog._dialogOffer._typePromo);
+        HudController.Instance._dialog.OnButtonNo();
+        Player.Run(1);
+
+        OpenShop();
+        HudShopNew.Instance.OnButtonPromos();
+        HudPromos.Instance.OnButtonPromo(1);
+        Player.Run(1);
+        Assert.True(HudController.Instance._dialog.gameObject.activeSelf);
+        Assert.Equal(PromotionConfig.Promotion.Head_Start, HudController.Instance._dialog._dialogOffer._typePromo);
+    }
+
+    [Fact]
+    public void AStorePurchaseFromTheWeeklySaleBuysTheSale()
+    {
+        Game.Load(null, save => { save.StateTutorial = SaveGame.StateTutorial.Complete; save._weeklyEvent._timeEnd = DateTime.Now.AddHours(1); });
+        Player.Run(1);
+        HudController.Instance._hudWeeklySaveOff.OnButtonClick();
+        Player.Run(1.2f);
+        Assert.Equal(HudController.ScreenStatus._SHOP, HudController.Instance.GetLastScreenStatus());
+        BuyRow(4);
+        Assert.False(SaveGame._this.dataSaveDetail._weeklyEvent._bough);
+        Paid(() => BuyRow(4));
+        Assert.True(SaveGame._this.dataSaveDetail._weeklyEvent._bough);
+
+        HudMainMenu.Instance.OnButtonClick(HudMainMenu.TypeButton.BT_Shop);
+        Player.Run(1.2f);
+        Assert.False(HudController.Instance.formSaveOff);
     }
 
     static void BuyOffer(PromotionConfig.Promotion type)
     {
         HudController.Instance._typePromo = type;
-        StoreStandIn.TestPaymentSucceeds = true;
-        try
-        {
-            Yes(() => HudController.Instance.InitDialog(Dialog.TypeDialog.Promotion, "", "", null, null, false, false));
-        }
-        finally
-        {
-            StoreStandIn.TestPaymentSucceeds = false;
-        }
+        Paid(() => Yes(() => HudController.Instance.InitDialog(Dialog.TypeDialog.Promotion, "", "", null, null, false, false)));
     }
 
     [Fact]
