@@ -58,6 +58,7 @@ public class HudOpenReward : MonoBehaviour
         else if (_reward.reward == "pet")
         {
             SaveGame._this.SetPetChoosing(_reward.value);
+            MainCharacter._this.InitPet();
             _strReward.text = GameDesign.Instance._FileSkyDance_Pets._SheetPets_des._propertyDetail[_reward.value].name;
         }
         else

@@ -53,6 +53,7 @@ public class TimedTests
         Game.Load(null, save =>
         {
             Tutored(save);
+            save.RatingState = -1;
             save._specialEvent._state = save._specialEvent._stateFree = SaveGame.SpecialEvent.Status.ACTIVE;
             save._specialEvent._timeEnd = DateTime.Now.AddDays(1);
         });
