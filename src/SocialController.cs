@@ -59,8 +59,8 @@ public class SocialController : MonoBehaviour
 
     /// <summary>
     /// The Login_FB dialog's login: Facebook, then as loading does Firebase, the player's record,
-    /// the friends and the cloud save; a newer cloud save is announced by the Cloud_New_Data dialog,
-    /// whose Yes redraws the menu from it. stateLogin ends 2 when logged in, else 0.
+    /// the friends and the cloud save; a newer cloud save redraws the menu and is announced by the
+    /// Cloud_New_Data dialog. stateLogin ends 2 when logged in, else 0.
     /// </summary>
     public IEnumerator ProcessLoginFBInGame()
     {
@@ -81,6 +81,7 @@ public class SocialController : MonoBehaviour
                 Firebase_Storage.Instance.SyncDataSave();
                 if (Firebase_Storage.Instance.resultSyn == SaveGame.SynResult.ServerIsNew)
                 {
+                    HudManager._this.ReloadFormIClound();
                     // The Login_FB dialog (the same object) and the settings screen its Yes opens finish first.
                     yield return new WaitUntil(() => HudMainMenu.Instance.IsReadyEffect() && (HudController.Instance._dialog == null || !HudController.Instance._dialog.gameObject.activeSelf));
                     HudController.Instance.InitDialog(Dialog.TypeDialog.Cloud_New_Data, "Cloud Save", "Your newer save from the cloud has been loaded.", null, null, false, true, string.Empty, "OK");

@@ -129,11 +129,11 @@ public class SocialTests
     }
 
     [Fact]
-    public void TheInGameLoginAnnouncesANewerCloudSaveAndItsYesShowsIt()
+    public void TheInGameLoginShowsANewerCloudSaveHoweverItsDialogCloses()
     {
         string data = NewFolder();
         string account = Account("1001", "Ada");
-        NewerCloudSave(data, account, new JObject { ["_highScore"] = 555 });
+        NewerCloudSave(data, account, new JObject { ["_highScore"] = 555, ["isMusicOn"] = false });
         File.Delete(Game.SavePath);
         Begin(data, account, false);
         Finish();
@@ -144,11 +144,12 @@ public class SocialTests
         Player.Run(1);
         Assert.Equal(Dialog.TypeDialog.Cloud_New_Data, HudController.Instance._dialog._type);
         Assert.True(HudController.Instance._dialog.gameObject.activeSelf);
-        Assert.Equal("0", MainTopHud.Instance._strHighScore.text);
 
-        HudController.Instance._dialog.OnButtonYes();
+        Player.PressKey(KeyCode.Escape);
         Player.Run(1);
+        Assert.False(HudController.Instance._dialog.gameObject.activeSelf);
         Assert.Equal("555", MainTopHud.Instance._strHighScore.text);
+        Assert.True(SoundBackGroundManager._this._musicMainMenu.mute);
     }
 
     [Fact]
