@@ -745,7 +745,6 @@ public class Dialog : MonoBehaviour
                 break;
             case TypeDialog.Cloud_New_Data:
                 SaveGame._this.dataSaveDetail._dataCloudStatus = 2;
-                HudManager._this.ReloadFormIClound();
                 break;
             case TypeDialog.Quit_Game:
                 Application.Quit();
