@@ -14,6 +14,8 @@ public class AnimHint : MonoBehaviour
     private void OnDisable()
     {
         StopAllCoroutines();
+        // The circle's tween would start the animation again beside the one OnEnable starts.
+        LeanTween.cancel(_circle.gameObject);
     }
 
     IEnumerator PlayAnim()

@@ -40,7 +40,15 @@ public class FBController : MonoBehaviour
 
     private void Start()
     {
-        FB.Init();
+        // A login asked for while this init is still under way goes on from here: the SDK ignores
+        // the second init that Initialize makes.
+        FB.Init(() =>
+        {
+            if (_stateLogin == SocialController.StateLogin.LOGIN)
+            {
+                OnInitComplete();
+            }
+        }, OnHideUnity);
     }
 
     public string GetAccessToken()
@@ -70,8 +78,8 @@ public class FBController : MonoBehaviour
                 Debug.Log(string.Format("<== Facebook ==> FB.IsInitialized: {0}", FB.IsInitialized));
                 if (!FB.IsInitialized)
                 {
-                    // OnHideUnity is handed to the SDK here; it is what pauses and resumes the
-                    // game while the login overlay is on screen.
+                    // OnHideUnity is handed to the SDK here and in Start. While Start's init is
+                    // still under way the SDK ignores this one, and Start's callback goes on.
                     FB.Init(OnInitComplete, OnHideUnity);
                 }
                 else
@@ -111,6 +119,8 @@ public class FBController : MonoBehaviour
         else
         {
             Debug.Log("<== Facebook ==>  Failed to Initialize the Facebook SDK");
+            _stateLogin = SocialController.StateLogin.ERROR;
+            return;
         }
 
         Debug.Log(string.Format("<== Facebook ==> FB.IsLoggedIn: {0}", FB.IsLoggedIn));
@@ -241,6 +251,12 @@ public class FBController : MonoBehaviour
             Debug.Log("<== Facebook ==> GetFriendListInfo result is null");
             return;
         }
+        // A failed request has no list: the load is over, with no friends added.
+        if (!string.IsNullOrEmpty(result.Error))
+        {
+            _completeLoadFriend = true;
+            return;
+        }
         Firebase_Analytics.Analytics_Facebook("GetFriend_Success");
         var getListFriend = (List<object>)result.ResultDictionary["data"];
         Dictionary<string, object> mdictValue = new Dictionary<string, object>();
@@ -261,7 +277,7 @@ public class FBController : MonoBehaviour
 
             AddFriendList(info);
         }
-        // A null result returns early and leaves this flag false.
+        // A null result returns early and leaves this flag false; an error sets it above.
         _completeLoadFriend = true;
     }
 
@@ -310,7 +326,7 @@ public class FBController : MonoBehaviour
 
     private void SetScoreCallBack(IResult res)
     {
-        Debug.Log("Submit sucess");
+        Debug.Log(string.IsNullOrEmpty(res.Error) ? "Submit sucess" : "Submit error: " + res.Error);
     }
 
     private void GetScore()

@@ -275,11 +275,11 @@ public class GameManagerConrol : MonoBehaviour
 					SocialController.Instance.StarCheckTimeOut(8.0f);
 
 
-					// While the sign-in callback has not fired, _next stays false, so the machine
-					// remains in this case. The callback moves it to 40 whether sign-in succeeded
-					// or failed.
+					// While the sign-in callback has not fired, the machine waits in state 35 for
+					// the timeout. The callback moves it to 40 whether sign-in succeeded or failed.
 					if (enable_auto_login)
 					{
+						SetState(35);
 						GoogleService._this.SignInManual(
 							new System.Action<bool>(
 								(success) =>
@@ -369,8 +369,8 @@ public class GameManagerConrol : MonoBehaviour
 				_next = false;
 
 				
-				// START and LOGIN keep the machine waiting here. Only COMPLETE, CANCEL or ERROR
-				// move it on.
+				// START and LOGIN keep the machine waiting here until the timeout. COMPLETE, CANCEL
+				// or ERROR move it on.
 				if (FBController.Instance._stateLogin == SocialController.StateLogin.COMPLETE) 
 				{
 					Debug.Log ("Social Login complete");
@@ -385,7 +385,12 @@ public class GameManagerConrol : MonoBehaviour
 				}
                 else if(FBController.Instance._stateLogin == SocialController.StateLogin.LOGIN || FBController.Instance._stateLogin ==  SocialController.StateLogin.START)
                 {
-                    // Waiting Login
+                    // Waiting Login, until the timeout started in state 40
+                    if (SocialController.Instance.CheckTimeOut())
+                    {
+                        LoadingControl.Instance.AddStatePercent(80, true);
+                        SetState(80);
+                    }
                 }
 			}
 			break;
@@ -906,7 +911,7 @@ public class GameManagerConrol : MonoBehaviour
             }
             
             //Reset
-            if (DateTime.Now.Day > SaveGame._this.dataSaveDetail._starRule._timeNext.Day)
+            if (DateTime.Now.Date > SaveGame._this.dataSaveDetail._starRule._timeNext.Date)
             {
                 if (!_starRuleCheck2)
                 {
@@ -1301,7 +1306,10 @@ public class GameManagerConrol : MonoBehaviour
                     if(!_specialEventCheck2)
                     {
                         //the time to play event not over , we need set DATA for this play
-                        HudController.Instance._hudWeeklyEvent.ConfigValue();
+                        if (HudController.Instance._hudWeeklyEvent != null)
+                        {
+                            HudController.Instance._hudWeeklyEvent.ConfigValue();
+                        }
                         _specialEventCheck2 = true;
                     }
                 }
@@ -1513,6 +1521,7 @@ public class GameManagerConrol : MonoBehaviour
                 Debug.Log("DownloadAvatar: " + e);
             }
         }
+        www.Dispose();
     }
     #endregion
 

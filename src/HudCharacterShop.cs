@@ -168,19 +168,19 @@ public class HudCharacterShop : BaseHUDScreen
 			switch (prev)
 			{
 				case Tag.World:
-					StartCoroutine(PlayOut(_tagWorld.GetComponent<RectTransform>(), _tagWorld.GetComponent<CanvasGroup>(), direcOut));
+					StartCoroutine(PlayOut(_tagWorld.GetComponent<RectTransform>(), _tagWorld.GetComponent<CanvasGroup>(), direcOut, prev));
 					break;
 
 				case Tag.Dancer:
-					StartCoroutine(PlayOut(_tagDancer.GetComponent<RectTransform>(), _tagDancer.GetComponent<CanvasGroup>(), direcOut));
+					StartCoroutine(PlayOut(_tagDancer.GetComponent<RectTransform>(), _tagDancer.GetComponent<CanvasGroup>(), direcOut, prev));
 					break;
 
 				case Tag.Felix:
-					StartCoroutine(PlayOut(_tagFelix.GetComponent<RectTransform>(), _tagFelix.GetComponent<CanvasGroup>(), direcOut));
+					StartCoroutine(PlayOut(_tagFelix.GetComponent<RectTransform>(), _tagFelix.GetComponent<CanvasGroup>(), direcOut, prev));
 					break;
 
 				case Tag.Boost:
-					StartCoroutine(PlayOut(_tagBoost.GetComponent<RectTransform>(), _tagBoost.GetComponent<CanvasGroup>(), direcOut));
+					StartCoroutine(PlayOut(_tagBoost.GetComponent<RectTransform>(), _tagBoost.GetComponent<CanvasGroup>(), direcOut, prev));
 					break;
 			}
 
@@ -298,7 +298,7 @@ public class HudCharacterShop : BaseHUDScreen
 		yield return new WaitForSeconds(1f);
 	}
 
-	private IEnumerator PlayOut(RectTransform rect, CanvasGroup canvas, DirecMove direc)
+	private IEnumerator PlayOut(RectTransform rect, CanvasGroup canvas, DirecMove direc, Tag tag)
 	{
 		int posX = 300;
 		if (direc == DirecMove.Right_To_Left)
@@ -313,8 +313,12 @@ public class HudCharacterShop : BaseHUDScreen
 		});
 		LeanTween.alphaCanvas(canvas, 0.0f, 0.5f).setEase(LeanTweenType.easeOutQuad);
 		yield return new WaitForSeconds(0.5f);
-		// The page is turned off only after the 0.5 s fade, so it stays visible while sliding out.
-		rect.gameObject.SetActive(false);
+		// The page is turned off only after the 0.5 s fade, so it stays visible while sliding out;
+		// a page chosen again meanwhile stays on.
+		if (_tag != tag)
+		{
+			rect.gameObject.SetActive(false);
+		}
 	}
 
 	public void PlayInTopRect()

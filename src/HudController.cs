@@ -2331,7 +2331,7 @@ public class HudController : MonoBehaviour
         if (!_isShowLoginFB && !SaveGame._this.dataSaveDetail._isLoginFB && SaveGame._this.dataSaveDetail._countPlay > 1
           && !HudManager._this._isEndEvent)
         {
-            _hasLoginShow = false;
+            _hasLoginShow = true;
         }
         else
         {

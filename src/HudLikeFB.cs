@@ -99,6 +99,7 @@ public class HudLikeFB : MonoBehaviour
         // until it slides in.
         this._box.anchoredPosition = new Vector2(220, this._box.anchoredPosition.y);
         this._button.GetComponent<CanvasGroup>().alpha = 0;
+        this._button.gameObject.SetActive(true);
         yield return new WaitForSeconds(delay);
         LeanTween.value(this._box.gameObject, this._box.anchoredPosition.x, 0, 0.5f).setEase(LeanTweenType.easeInOutQuad).setOnUpdate((float pos) =>
         {

@@ -128,6 +128,7 @@ public class ObstacleGenModel : MonoBehaviour
                             l_NewloadList[0] = new LOD(0.99f, l_lods[1].renderers);
                             l_NewloadList[1] = new LOD(0.04f, l_lods[2].renderers);
                             l_OBJlodGroup.SetLODs(l_NewloadList);
+                            Tile.TileInterface.HideRenderers(l_lods[0].renderers);
                         }
                     }
                 }
@@ -148,6 +149,7 @@ public class ObstacleGenModel : MonoBehaviour
                             //set full quailty
                             l_NewloadList[1] = new LOD(0.0f, l_lods[2].renderers);
                             l_OBJlodGroup.SetLODs(l_NewloadList);
+                            Tile.TileInterface.HideRenderers(l_lods[0].renderers);
                         }
                     }
                 }

@@ -49,9 +49,11 @@ public class ParticalCloudSmokeManager : MonoBehaviour
         {
             gameObject.SetActive(false);
         }
-        else
+        else if (!gameObject.activeSelf)
         {
+            // Clouds dropped while the low tier hid them are placed again.
             gameObject.SetActive(true);
+            Respawn();
         }
     }
     public void AddPartical(ParticalCloudSmoke cloud)

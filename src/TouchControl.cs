@@ -56,8 +56,8 @@ public class TouchControl : MonoBehaviour
                 for (int i = 0; i < Input.touches.Length; i++)
                 {
                     Touch _touch = Input.GetTouch(i);
-                    // Touches in the bottom 150 pixels are ignored.
-                    if (_touch.position.y >= 150)
+                    // Presses in the bottom 150 pixels are ignored; a release counts anywhere.
+                    if (_touch.position.y >= 150 || _touch.phase == TouchPhase.Ended || _touch.phase == TouchPhase.Canceled)
                     {
                         if (_touch.phase == TouchPhase.Began || _touch.phase == TouchPhase.Moved)
                         {
@@ -118,10 +118,10 @@ public class TouchControl : MonoBehaviour
     void OnPointerDown(Touch touch)
     {
         bool isSuccess = false;
-        // Touches at exactly half screen width count as left.
+        // Touches at exactly half screen width count as left. A held finger keeps its side.
         if (touch.position.x <= Screen.width / 2)
         {
-            if (LastFingerLeftId == DefaultTouchId)
+            if (LastFingerLeftId == DefaultTouchId && LastFingerRightId != touch.fingerId)
             {
                 LastFingerLeftId = touch.fingerId;
                 MainCharacter._this.TouchLeftBegin();
@@ -130,7 +130,7 @@ public class TouchControl : MonoBehaviour
         }
         else
         {
-            if (LastFingerRightId == DefaultTouchId)
+            if (LastFingerRightId == DefaultTouchId && LastFingerLeftId != touch.fingerId)
             {
                 LastFingerRightId = touch.fingerId;
                 MainCharacter._this.TouchRightBegin();
@@ -177,9 +177,7 @@ public class TouchControl : MonoBehaviour
             MainCharacter._this.TouchRightEnd();
             LastFingerRightId = DefaultTouchId;
             MainCharacter._this.JumpEnd();
-            // Tests the side just cleared, so this is always true and the state resets even while
-            // the left finger is held.
-            if (LastFingerRightId == DefaultTouchId)
+            if (LastFingerLeftId == DefaultTouchId)
             {
                 _touchState = 0;
             }

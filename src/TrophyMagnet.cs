@@ -6,6 +6,6 @@ public class TrophyMagnet : MonoBehaviour
 
     public void SetTrophyMagnet(float rad)
     {
-        _sphereCollider.radius = _radius;
+        _sphereCollider.radius = rad;
     }
 }

@@ -449,10 +449,10 @@ public class TrophyManager : MonoBehaviour
         SaveGame._this.dataSaveDetail.spawnedFistChestInDay = false;
         if (Pine.Unity.IAPPurchasing._this.IsPayingUser())
         {
-            maxChest = UnityEngine.Random.Range(RemoteSettings.GetInt(MIN_ROAD_CHEST_PU, 5), RemoteSettings.GetInt(MAX_ROAD_CHEST_PU, 5));
+            maxChest = UnityEngine.Random.Range(RemoteSettings.GetInt(MIN_ROAD_CHEST_PU, 5), RemoteSettings.GetInt(MAX_ROAD_CHEST_PU, 5) + 1);
             return;
         }
-        maxChest = UnityEngine.Random.Range(RemoteSettings.GetInt(MIN_ROAD_CHEST, 10), RemoteSettings.GetInt(MAX_ROAD_CHEST, 10));
+        maxChest = UnityEngine.Random.Range(RemoteSettings.GetInt(MIN_ROAD_CHEST, 10), RemoteSettings.GetInt(MAX_ROAD_CHEST, 10) + 1);
 
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -34,6 +35,19 @@ static class Game
         while (!GameManagerConrol.LoadComplete && ++frames < maxFrames);
         Assert.True(GameManagerConrol.LoadComplete);
     }
+
+    /// <summary>Rebuilds the road (an event road when <paramref name="isEvent"/>) from seeds 1, 2... until <paramref name="wanted"/> holds for its segments.</summary>
+    public static void RoadWhere(Func<List<GameObject>, bool> wanted, bool isEvent = false)
+    {
+        for (int seed = 1; !wanted(SegmentManager._this._listSegment); seed++)
+        {
+            UnityEngine.Random.InitState(seed);
+            SegmentManager._this.Respawn(isEvent);
+        }
+    }
+
+    /// <summary>A road with a straight segment, the one with a rock.</summary>
+    public static bool WithRock(List<GameObject> roads) => roads.Exists(r => r.name.Contains("Straight"));
 
     public static string SavePath => Path.Combine(Player.PersistentDataPath, "savegame.json");
 

@@ -62,6 +62,14 @@ public class MenuTests
         Player.Run(1);
         Assert.Equal(HudCharacterShop.Tag.None, shop.GetPreviousTag());
         Assert.False(shop._tagWorld.gameObject.activeSelf);
+
+        // Away and back before the page has slid out: it stays in.
+        shop.OnClickButtonWorld();
+        Player.Run(0.1f);
+        shop.OnClickButtonDancer();
+        Player.Run(1);
+        Assert.True(shop._tagDancer.gameObject.activeSelf);
+        Assert.False(shop._tagWorld.gameObject.activeSelf);
         Assert.Equal(28, shop._listTag[(int)HudCharacterShop.Tag.Dancer]._text.fontSize);
         Assert.Equal(24, shop._listTag[(int)HudCharacterShop.Tag.World]._text.fontSize);
     }

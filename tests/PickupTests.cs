@@ -96,7 +96,7 @@ public class PickupTests
         Save.maxRoadChestPerDay = -1;
         Save.currentRoadChestCollected = 1;
         Trophies.InitChestController();
-        Assert.Equal(3, Save.maxRoadChestPerDay);
+        Assert.InRange(Save.maxRoadChestPerDay, 3, 4);
         Assert.Equal(0, Save.currentRoadChestCollected);
 
         Trophies.initTimeChest = 30;
@@ -117,7 +117,7 @@ public class PickupTests
         Assert.True(Trophies.shouldSpawnChest);
 
         Trophies.shouldSpawnChest = false;
-        Save.currentRoadChestCollected = 3;
+        Save.currentRoadChestCollected = Save.maxRoadChestPerDay;
         Trophies.UpdateChestTimer(0);
         Assert.False(Trophies.shouldSpawnChest);
     }

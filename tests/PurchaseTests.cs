@@ -173,6 +173,10 @@ public class PurchaseTests
         HudController.Instance.InHudAfterGame();
         Player.Run(3);
         Assert.Equal(PromotionConfig.Promotion.None, SaveGame._this.dataSaveDetail._retentionFlow._typePromo);
+        // A player not logged in is asked to, once a session.
+        Assert.Equal(Dialog.TypeDialog.Login_FB, HudController.Instance._dialog._type);
+        Player.PressKey(KeyCode.Escape);
+        Player.Run(1);
 
         SaveGame._this.dataSaveDetail._countPlay = 4;
         HudController.Instance.InHudAfterGame();

@@ -59,14 +59,33 @@ public class RunTests
     }
 
     [Fact]
+    public void AFingerKeepsItsSideAndItsReleaseCountsAnywhere()
+    {
+        Game.Load();
+        StartRun();
+
+        Player.Touch(0, 300, 500, TouchPhase.Began);
+        Player.Run(0.5f);
+        Player.Touch(0, 1500, 500, TouchPhase.Moved);
+        Player.Frame();
+        Player.Touch(0, 1500, 500, TouchPhase.Ended);
+        Player.Frame();
+        Assert.False(Runner._isTouchLeft || Runner._isTouchRight);
+
+        Player.Touch(1, 300, 500, TouchPhase.Began);
+        Player.Frame();
+        Player.Touch(1, 300, 100, TouchPhase.Moved);
+        Player.Frame();
+        Player.Touch(1, 300, 100, TouchPhase.Ended);
+        Player.Frame();
+        Assert.False(Runner._isTouchLeft);
+    }
+
+    [Fact]
     public void TheRunnerFollowsACurveRoundToItsEnd()
     {
         Game.Load();
-        for (int seed = 1; !SegmentManager._this._listSegment[1].name.Contains("Turn"); seed++)
-        {
-            Random.InitState(seed);
-            SegmentManager._this.Respawn(false);
-        }
+        Game.RoadWhere(roads => roads[1].name.Contains("Turn"));
         Transform end = SegmentManager._this._listSegment[1].transform.Find("End");
         StartRun();
         for (int frame = 0; Runner._curve == null && frame < 600; frame++)
@@ -118,6 +137,7 @@ public class RunTests
         Assert.Equal(z, Runner._transform.position.z);
 
         Game.Load();
+        Game.RoadWhere(Game.WithRock);
         StartRun();
         Transform rock = SegmentManager._this._listSegment.SelectMany(r => r.GetComponentsInChildren<Obstacle>()).First().transform;
         Runner._transform.position = rock.position - rock.forward * 3f;

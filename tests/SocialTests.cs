@@ -69,6 +69,24 @@ public class SocialTests
         Assert.Equal(user, SaveGame._this.dataSaveDetail._Auth_ID);
         Assert.Equal("Ada", (string)JObject.Parse(File.ReadAllText(Server("db/users/" + user + ".json")))["_Name"]);
         Assert.True((bool)JObject.Parse(File.ReadAllText(Server("storage/saves/" + user + ".json")))["_isLoginFB"]);
+        // One sign-in request while its answer is awaited.
+        Assert.Single(File.ReadAllLines(Server("analytics.log")), line => line == "init_game_state state=3");
+    }
+
+    [Fact]
+    public void AFailedFriendRequestEndsTheFriendLoadWithNoSuccess()
+    {
+        string data = NewFolder();
+        string account = Account("1001", "Ada", "1002");
+        Begin(data, account);
+        while (!FB.IsLoggedIn)
+            Player.Frame();
+        File.Delete(account);
+        Finish();
+
+        Assert.True(FBController.Instance.IsCompleteLoadFriend());
+        Assert.Empty(FBController.Instance.FriendInfo());
+        Assert.DoesNotContain("GetFriend_Success", File.ReadAllText(Server("analytics.log")));
     }
 
     [Fact]

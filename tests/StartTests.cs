@@ -59,7 +59,13 @@ public class StartTests
     public void AnExpiredTimerSavesTheGame()
     {
         Game.Load();
+        // A cool-down that ends next month is not over yet.
         SaveGame._this.dataSaveDetail._starRule._state = SaveGame.StarRule.State.COOL_DOWN;
+        SaveGame._this.dataSaveDetail._starRule._timeNext = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(1);
+        GameManagerConrol.Instance.StartUpdateTimeStarRule();
+        Player.Run(1.5f);
+        Assert.Equal(SaveGame.StarRule.State.COOL_DOWN, SaveGame._this.dataSaveDetail._starRule._state);
+
         SaveGame._this.dataSaveDetail._starRule._timeNext = DateTime.Now.AddSeconds(-1);
         SaveGame._this.DataSave();
         GameManagerConrol.Instance.StartUpdateTimeStarRule();

@@ -13,13 +13,16 @@ public class TimedTests
         save.StateTutorial = SaveGame.StateTutorial.Complete;
     }
 
-    static void PlayEventFromMenu()
+    /// <summary>Plays the event from the menu; <paramref name="beforeRun"/> runs once its road is built, before the run starts.</summary>
+    static void PlayEventFromMenu(Action beforeRun = null)
     {
         Player.Run(3);
         HudController.Instance._hudWeeklyEvent.OnButtonClick();
         Player.Run(2);
         HudController.Instance._hudEventPlaying.OnButtonPlay(0);
-        Player.Run(4);
+        Player.Run(2);
+        beforeRun?.Invoke();
+        Player.Run(2);
     }
 
     [Fact]
@@ -57,9 +60,9 @@ public class TimedTests
             save._specialEvent._state = save._specialEvent._stateFree = SaveGame.SpecialEvent.Status.ACTIVE;
             save._specialEvent._timeEnd = DateTime.Now.AddDays(1);
         });
-        // The event road ends with the roads built at its start.
+        // The event road ends with the roads built at its start, here with no rock to run into.
         SegmentManager._this._maxRoadEvent = SegmentManager._this._numSegment;
-        PlayEventFromMenu();
+        PlayEventFromMenu(() => Game.RoadWhere(roads => !Game.WithRock(roads), true));
         for (int frame = 0; !MainCharacter._this.IsDie() && frame < 3600; frame++)
             Player.Frame();
         Player.Frame();
@@ -67,6 +70,34 @@ public class TimedTests
         int character = GameDesign.Instance._FileSkyDance_WeeklyTreasureHunt._SheetEvent_Line._propertyDetail[0].character_id;
         Assert.Equal(HudController.TypeOpenChest._Special_Event, HudController.Instance._hudOpenReward._type);
         Assert.Equal(SaveGame.CharacterState.bough, Game.Save.listCharacterShop[character].state);
+    }
+
+    [Fact]
+    public void AnEventEndingWithNoEventHudGoesOnWithoutAnError()
+    {
+        // In the tutorial the menu shows no event HUD.
+        Game.Load(null, save =>
+        {
+            save._specialEvent._state = SaveGame.SpecialEvent.Status.ACTIVE;
+            save._specialEvent._eventFromRemote = true;
+            save._specialEvent._timeEnd = DateTime.Now.AddDays(1);
+        });
+        Game.Save._specialEvent._timeEnd = DateTime.Now.AddSeconds(-1);
+        TextWriter errors = Console.Error;
+        StringWriter caught = new StringWriter();
+        Console.SetError(caught);
+        try
+        {
+            Player.Run(1.5f);
+        }
+        finally
+        {
+            Console.SetError(errors);
+        }
+
+        Assert.Null(HudController.Instance._hudWeeklyEvent);
+        Assert.Equal(SaveGame.SpecialEvent.Status.CLOSE, Game.Save._specialEvent._state);
+        Assert.Equal("", caught.ToString());
     }
 
     [Fact]

@@ -16,6 +16,7 @@ public class TrackTests
     public void LoadingBuildsTheFirstSegmentsAheadWithTheirTilesModelsAndItems()
     {
         Game.Load();
+        Game.RoadWhere(Game.WithRock);
 
         Assert.Equal(5, Roads.Count);
         Assert.Equal("Mars_Start_0", Roads[0].name);
@@ -52,18 +53,23 @@ public class TrackTests
         Assert.Equal(0, Game.Save.currentQualitySetting % 3);
         Assert.Null(Model("IslandHold").objectGen);
         Assert.Equal(new[] { 0.99f, 0.04f }, Model("Rock").objectGen.GetComponent<LODGroup>().GetLODs().Select(l => l.screenRelativeTransitionHeight));
+        // The dropped top level draws no more.
+        Assert.Equal(new[] { false, true, true }, Model("Rock").objectGen.GetComponentsInChildren<MeshRenderer>().Select(r => r.enabled));
         Assert.True(Model("Rock").objectGen.GetComponentInChildren<MeshCollider>().enabled);
 
         // The default 1920x1080 screen: high.
         Game.Load();
         Assert.NotNull(Model("IslandHold").objectGen);
-        Assert.Equal(new[] { 0.4f, 0f }, Roads[0].transform.Find("Path/P0/TileThree").GetComponent<LODGroup>().GetLODs().Select(l => l.screenRelativeTransitionHeight));
+        Transform tile = Roads[0].transform.Find("Path/P0/TileThree");
+        Assert.Equal(new[] { 0.4f, 0f }, tile.GetComponent<LODGroup>().GetLODs().Select(l => l.screenRelativeTransitionHeight));
+        Assert.Equal(new[] { false, true, true }, tile.GetComponentsInChildren<MeshRenderer>().Select(r => r.enabled));
     }
 
     [Fact]
     public void MaterialsAreChosenByNameInListOrder()
     {
         Game.Load();
+        Game.RoadWhere(Game.WithRock);
         TextureManager textures = TextureManager.Instance;
 
         Assert.Same(textures.GetMaterialIslandHold(), Model("IslandHold").objectGen.GetComponentInChildren<MeshRenderer>().sharedMaterial);

@@ -114,6 +114,7 @@ namespace Tile
                                         new LOD(0.04f, allLOD[2].renderers)
                                     };
                                     lODGroup.SetLODs(lods);
+                                    HideRenderers(allLOD[0].renderers);
                                 }
                             }
                         } else {
@@ -130,6 +131,7 @@ namespace Tile
                                         new LOD(0f, allLOD[2].renderers)
                                     };
                                     lODGroup.SetLODs(lods);
+                                    HideRenderers(allLOD[0].renderers);
 
                                 }
                             }
@@ -193,6 +195,17 @@ namespace Tile
 
 
         /// <summary>
+        /// A renderer left out of every LOD level would always draw, so the dropped top level's
+        /// renderers are turned off.
+        /// </summary>
+        public static void HideRenderers(Renderer[] renderers)
+        {
+            foreach (Renderer rend in renderers) {
+                rend.enabled = false;
+            }
+        }
+
+        /// <summary>
         /// Editor variant: instantiates directly instead of using the pool and applies no LOD,
         /// event particles or prefix exclusions.
         /// </summary>
@@ -246,8 +259,8 @@ namespace Tile
         }
 
         /// <summary>
-        /// Editor reset fills 26 slots but only indices 0-20 have names; the rest share a
-        /// placeholder name, which makes InitDictionary throw on Add.
+        /// Editor reset fills 26 slots but only indices 0-20 have names; the rest get a placeholder
+        /// name with their index, so InitDictionary still sees each name once.
         /// </summary>
         void Reset()
         {
@@ -305,7 +318,7 @@ namespace Tile
                     return "TileBend_X2";
 
                 default:
-                    return "Need add more";
+                    return "Need add more " + index;
             }
         }
 
@@ -333,15 +346,14 @@ namespace Tile
         }
 
         /// <summary>
-        /// Snow is shown with chance of about _percentSnow percent; an existing emitter is reused,
+        /// Snow is shown with chance of _percentSnow percent; an existing emitter is reused,
         /// otherwise one is created 20 units above the tile.
         /// </summary>
         void SetEviromentXmas(GameObject clone, ReskinSpecialEventParams eventData) {
             var objectSnow = FBUtils.findChildRecursively(clone.transform, eventData._particleEnviroment.name);
-            // The int overload returns 0 to 99, so a _percentSnow of 0 still triggers for a roll
-            // of 0.
+            // The int overload returns 0 to 99, so a _percentSnow of 0 never triggers.
             float ran = UnityEngine.Random.Range(0, 100);
-            if (ran <= SegmentManager._this._percentSnow) {
+            if (ran < SegmentManager._this._percentSnow) {
                 if (objectSnow != null) {
                     var emitter = objectSnow.GetComponent<ParticleSystem>();
                     objectSnow.gameObject.SetActive(true);

@@ -46,6 +46,15 @@ public class LeanTween : MonoBehaviour
         return descr;
     }
 
+    /// Stops every tween on the object or on one of its components, without their OnComplete.
+    public static void cancel(GameObject gameObject)
+    {
+        if (_instance != null)
+        {
+            _instance._tweens.ForEach(t => t.Done |= t.Target == gameObject || t.Target is Component c && c.gameObject == gameObject);
+        }
+    }
+
     internal static void Add(StandInTween tween)
     {
         Hidden.Get(ref _instance, "~LeanTween")._tweens.Add(tween);

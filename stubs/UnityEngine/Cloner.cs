@@ -113,9 +113,16 @@ namespace UnityEngine
         {
             if (v == null) return null;
             object done;
-            if (v is Object || v.GetType().IsValueType || v is string) return map.TryGetValue(v, out done) ? done : v;
-            if (map.TryGetValue(v, out done)) return done;
             Type t = v.GetType();
+            // A struct that holds references (an LOD's renderers) gets its own copy of them.
+            if (t.IsValueType && Array.Exists(t.GetFields(Fields), f => !f.FieldType.IsValueType))
+            {
+                object s = RuntimeHelpers.GetUninitializedObject(t);
+                foreach (FieldInfo f in t.GetFields(Fields)) f.SetValue(s, Copy(f.GetValue(v), map));
+                return s;
+            }
+            if (v is Object || t.IsValueType || v is string) return map.TryGetValue(v, out done) ? done : v;
+            if (map.TryGetValue(v, out done)) return done;
             if (v is Array a && a.Rank == 1)
             {
                 Array n = Array.CreateInstance(t.GetElementType(), a.Length);

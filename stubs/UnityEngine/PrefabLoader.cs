@@ -200,7 +200,7 @@ namespace UnityEngine
                     return list;
                 }
             }
-            if (tok is JObject o && Cloner.IsPlain(type))
+            if (tok is JObject o && (Cloner.IsPlain(type) || type.IsValueType))
             {
                 object inst = Runtime.New(type);
                 SetMembers(inst, o, root);

@@ -8,6 +8,13 @@ namespace UnityEngine
         [SerializeField] private Material[] _materials = new Material[0];
         [SerializeField] private ShadowCastingMode _shadowCastingMode = ShadowCastingMode.On;
         [SerializeField] private bool _receiveShadows = true;
+        [SerializeField] private bool _enabled = true;
+
+        public bool enabled
+        {
+            get { return _enabled; }
+            set { _enabled = value; }
+        }
 
         public Material sharedMaterial
         {

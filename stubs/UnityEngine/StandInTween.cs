@@ -19,6 +19,7 @@ namespace UnityEngine
         internal Func<float, float> Ease;
         internal Action OnComplete;
         internal bool Done;
+        internal Object Target { get { return _target; } }
 
         internal StandInTween(string library, Object target, float duration, Func<float, float> ease, Action begin, Action<float> apply)
         {

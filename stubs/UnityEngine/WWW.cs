@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         public WWW(string url)
         {
@@ -24,5 +24,9 @@ namespace UnityEngine
         }
 
         public override bool keepWaiting { get { return false; } }
+
+        public void Dispose()
+        {
+        }
     }
 }
