@@ -369,15 +369,16 @@ public class GameManagerConrol : MonoBehaviour
 				_next = false;
 
 				
-				// START and LOGIN keep the machine waiting here until the timeout. COMPLETE, CANCEL
-				// or ERROR move it on.
+				// START and LOGIN keep the machine waiting here. COMPLETE, CANCEL, ERROR or the
+				// timeout started in state 40 move it on.
 				if (FBController.Instance._stateLogin == SocialController.StateLogin.COMPLETE) 
 				{
 					Debug.Log ("Social Login complete");
 					LoadingControl.Instance.AddStatePercent(50, true);
 					SetState (50);
 				}
-				else if (FBController.Instance._stateLogin == SocialController.StateLogin.CANCEL || FBController.Instance._stateLogin == SocialController.StateLogin.ERROR) 
+				else if (FBController.Instance._stateLogin == SocialController.StateLogin.CANCEL || FBController.Instance._stateLogin == SocialController.StateLogin.ERROR
+					|| SocialController.Instance.CheckTimeOut()) 
 				{ 
 					Debug.Log ("Social Login Error or Cancle");
 					LoadingControl.Instance.AddStatePercent(80, true);
@@ -385,12 +386,7 @@ public class GameManagerConrol : MonoBehaviour
 				}
                 else if(FBController.Instance._stateLogin == SocialController.StateLogin.LOGIN || FBController.Instance._stateLogin ==  SocialController.StateLogin.START)
                 {
-                    // Waiting Login, until the timeout started in state 40
-                    if (SocialController.Instance.CheckTimeOut())
-                    {
-                        LoadingControl.Instance.AddStatePercent(80, true);
-                        SetState(80);
-                    }
+                    // Waiting Login
                 }
 			}
 			break;

@@ -115,10 +115,11 @@ namespace UnityEngine
             object done;
             Type t = v.GetType();
             // A struct that holds references (an LOD's renderers) gets its own copy of them.
-            if (t.IsValueType && Array.Exists(t.GetFields(Fields), f => !f.FieldType.IsValueType))
+            FieldInfo[] fields = t.IsValueType && !t.IsPrimitive ? t.GetFields(Fields) : null;
+            if (fields != null && Array.Exists(fields, f => !f.FieldType.IsValueType))
             {
                 object s = RuntimeHelpers.GetUninitializedObject(t);
-                foreach (FieldInfo f in t.GetFields(Fields)) f.SetValue(s, Copy(f.GetValue(v), map));
+                foreach (FieldInfo f in fields) f.SetValue(s, Copy(f.GetValue(v), map));
                 return s;
             }
             if (v is Object || t.IsValueType || v is string) return map.TryGetValue(v, out done) ? done : v;
