@@ -276,7 +276,8 @@ public class GameManagerConrol : MonoBehaviour
 
 
 					// While the sign-in callback has not fired, the machine waits in state 35 for
-					// the timeout. The callback moves it to 40 whether sign-in succeeded or failed.
+					// the timeout. A callback before the timeout moves it to 40 whether sign-in
+					// succeeded or failed.
 					if (enable_auto_login)
 					{
 						SetState(35);
@@ -285,6 +286,11 @@ public class GameManagerConrol : MonoBehaviour
 								(success) =>
 								{
 									Debug.Log("Google Singin Manual Success: " +success);
+									// An answer after the timeout finds loading already gone on.
+									if (_stateLoading != 35)
+									{
+										return;
+									}
 									// handle success or failure
 									if (success)
 									{
