@@ -717,7 +717,7 @@ public class Dialog : MonoBehaviour
                 if (_numStar + 1 <= 3)
                 {
                     RattingAnalytics.instance.SendRattingAnalytics(d._Auth_ID, d._FB_ID, (_numStar + 1).ToString(),
-                        _inputReview.text.ToString().Trim());
+                        _inputReview.text.Trim());
                     SaveGame._this.dataSaveDetail.RatingState = 1;
                     ThankforRate();
                 }
@@ -1071,7 +1071,7 @@ public class Dialog : MonoBehaviour
     /// <summary>
     /// Only skin 0 uses shards. With a target of 10 and 7 owned, buying 2 charges for 2 and keeps
     /// the dialog open. Buying 3 reaches 10, charges for 3, and unlocks the character. Buying 4
-    /// would pass 10, so it unlocks without charging. Coins are spent when _typePurchase is 0,
+    /// would pass 10, so it unlocks without charging. Coins are spent when _typePurchase is Coin,
     /// stars otherwise. For other skins nothing is bought or unlocked, but ActionPlay still goes
     /// up.
     /// </summary>
@@ -1091,7 +1091,7 @@ public class Dialog : MonoBehaviour
             if (SaveGame._this.dataSaveDetail.listCharacterShop[indexChar].currentShard + numberOfShard <
                 characterShardData.shard)
             {
-                if ((int) _typePurchase == 0)
+                if (_typePurchase == DialogShardCharacter.TypePurchase.Coin)
                 {
                     SaveGame._this.dataSaveDetail.currentCoin -= characterShardData.coin_per_shard * numberOfShard;
                 }
@@ -1106,7 +1106,7 @@ public class Dialog : MonoBehaviour
             else if (SaveGame._this.dataSaveDetail.listCharacterShop[indexChar].currentShard + numberOfShard ==
                      characterShardData.shard)
             {
-                if ((int) _typePurchase == 0)
+                if (_typePurchase == DialogShardCharacter.TypePurchase.Coin)
                 {
                     SaveGame._this.dataSaveDetail.currentCoin -= characterShardData.coin_per_shard * numberOfShard;
                 }

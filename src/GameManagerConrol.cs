@@ -282,7 +282,6 @@ public class GameManagerConrol : MonoBehaviour
 					{
 						SetState(35);
 						GoogleService._this.SignInManual(
-							new System.Action<bool>(
 								(success) =>
 								{
 									Debug.Log("Google Singin Manual Success: " +success);
@@ -303,7 +302,7 @@ public class GameManagerConrol : MonoBehaviour
 										LoadingControl.Instance.AddStatePercent(40, true);
 										SetState(40);
 									}
-								}));
+								});
 					}
 					else
 					{

@@ -2406,7 +2406,7 @@ public class HudController : MonoBehaviour
             // done.
             if (SaveGame._this.dataSaveDetail.dailyQuest.CurrentIndex >= 3)
             {
-                if ((int)SaveGame._this.dataSaveDetail.listCharacterShop[14].state == 0)
+                if (SaveGame._this.dataSaveDetail.listCharacterShop[14].state == SaveGame.CharacterState.LOCATED)
                 {
                     if (SaveGame._this.dataSaveDetail._stateLikeFB == 0)
                     {
@@ -2487,7 +2487,7 @@ public class HudController : MonoBehaviour
 
             if (SaveGame._this.dataSaveDetail._stateLikeFB == 1)
             {
-                if ((int)SaveGame._this.dataSaveDetail.listCharacterShop[14].state == 0)
+                if (SaveGame._this.dataSaveDetail.listCharacterShop[14].state == SaveGame.CharacterState.LOCATED)
                 {
                     LoadLikeFB(false);
                 }
@@ -2646,7 +2646,7 @@ public class HudController : MonoBehaviour
 
         var _charOffer = SaveGame._this.dataSaveDetail._specialEventRemoteConfig._charId;
 
-        if (_showedOffer == false && (int)SaveGame._this.dataSaveDetail.listCharacterShop[_charOffer].state == 0)
+        if (_showedOffer == false && SaveGame._this.dataSaveDetail.listCharacterShop[_charOffer].state == SaveGame.CharacterState.LOCATED)
         {
             Instance.InitDialog(Dialog.TypeDialog.OfferCharacter, "Special Offer",string.Empty, null, _charOffer, true, true, "No", "Yes");
             _showedOffer = true;
@@ -2659,7 +2659,7 @@ public class HudController : MonoBehaviour
             || _showedOffer == true)
             return false;
         var _charOffer = SaveGame._this.dataSaveDetail._specialEventRemoteConfig._charId;
-        if ((int)SaveGame._this.dataSaveDetail.listCharacterShop[_charOffer].state == 0
+        if (SaveGame._this.dataSaveDetail.listCharacterShop[_charOffer].state == SaveGame.CharacterState.LOCATED
             && SaveGame._this.dataSaveDetail._specialEvent.IsEnable() && SaveGame._this.dataSaveDetail._specialEvent._eventFromRemote
             && SaveGame._this.dataSaveDetail._specialEventRemoteConfig != null)
             return true;

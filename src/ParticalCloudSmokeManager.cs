@@ -28,7 +28,7 @@ public class ParticalCloudSmokeManager : MonoBehaviour
 		_listPartical [0] = transform.GetChild (0).GetComponent<ParticalCloudSmoke> ();
 		Transform currentTransform = transform;
 		for (int i = 1; i < _listPartical.Length; i++) {
-			ParticalCloudSmoke newPar = (ParticalCloudSmoke)Instantiate (_model, Vector3.zero, Quaternion.identity);
+			ParticalCloudSmoke newPar = Instantiate (_model, Vector3.zero, Quaternion.identity);
 			newPar.transform.parent = currentTransform;
 			_listPartical [i] = newPar;
 		}

@@ -21,7 +21,7 @@ public class ParticalFollowChar14 : MonoBehaviour
 		_listPartical [0] = transform.GetChild (0).GetComponent<ParticalFollow> ();
 		Transform currentTransform = transform;
 		for (int i = 1; i < _listPartical.Length; i++) {
-			ParticalFollow newPar = (ParticalFollow)Instantiate (_model, Vector3.zero, Quaternion.identity);
+			ParticalFollow newPar = Instantiate (_model, Vector3.zero, Quaternion.identity);
 			newPar.transform.parent = currentTransform;
 			_listPartical [i] = newPar;
 		}

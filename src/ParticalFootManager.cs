@@ -21,7 +21,7 @@ public class ParticalFootManager : MonoBehaviour
 		_listPartical [0] = transform.GetChild (0).GetComponent<ParticalFoot> ();
 		Transform currentTransform = transform;
 		for (int i = 1; i < _listPartical.Length; i++) {
-			ParticalFoot newPar = (ParticalFoot)Instantiate (_model, Vector3.zero, Quaternion.identity);
+			ParticalFoot newPar = Instantiate (_model, Vector3.zero, Quaternion.identity);
 			newPar.transform.parent = currentTransform;
 			_listPartical [i] = newPar;
 		}

@@ -10,7 +10,7 @@ public class PathModel : MonoBehaviour
     {
         if (className != "NULL")
         {
-            TileInterface._this.InitPrefab(className, gameObject.transform, (Material)null);
+            TileInterface._this.InitPrefab(className, gameObject.transform, null);
         }
     }
     //for editor

@@ -135,7 +135,7 @@ public class TrophyManager : MonoBehaviour
                 // The star always spawns until the tutorial is Complete, whatever the roll.
                 if (random <= _percentStar || SaveGame._this.dataSaveDetail.StateTutorial != SaveGame.StateTutorial.Complete)
                 {
-                    newTrophy = Instantiate(_starItem, transform) as Trophy;
+                    newTrophy = Instantiate(_starItem, transform);
 
                     //Nếu đã hết giai đoạn dạy hướng dẫn thì bắt đầu đếm giờ hồi nếu có
                     if (SaveGame._this.dataSaveDetail.StateTutorial == SaveGame.StateTutorial.Complete)
@@ -157,7 +157,7 @@ public class TrophyManager : MonoBehaviour
             case ItemConfig.TypeItem._CoinMagnet:
                 if (random <= _percentCoin)
                 {
-                    newTrophy = Instantiate(_coinMagnetItem, transform) as Trophy;
+                    newTrophy = Instantiate(_coinMagnetItem, transform);
                 }
 
                 break;
@@ -174,7 +174,7 @@ public class TrophyManager : MonoBehaviour
                             // chest back, bypassing both the roll and _isActiveChest.
                             if (MainCharacter._this._roadChestDie.Equals(item._inRoad))
                             {
-                                newTrophy = Instantiate(_chestItem, transform) as Trophy;
+                                newTrophy = Instantiate(_chestItem, transform);
                                 HudController.Instance._isActiveChest = 2;
                                 HudController.Instance._isSpawnChest = false;
 
@@ -184,7 +184,7 @@ public class TrophyManager : MonoBehaviour
                             }
                             else if (random <= _percentChest && HudController.Instance._isActiveChest == 1)
                             {
-                                newTrophy = Instantiate(_chestItem, transform) as Trophy;
+                                newTrophy = Instantiate(_chestItem, transform);
                                 HudController.Instance._isActiveChest = 2;
                                 HudController.Instance._isSpawnChest = false;
 
@@ -199,7 +199,7 @@ public class TrophyManager : MonoBehaviour
                             // it starts the 20 second reset window through isSpawnedChest.
                             if (shouldSpawnChest)
                             {
-                                newTrophy = Instantiate(_chestItem, transform) as Trophy;
+                                newTrophy = Instantiate(_chestItem, transform);
                                 HudController.Instance._isActiveChest = 2;
                                 HudController.Instance._isSpawnChest = false;
 
@@ -231,7 +231,7 @@ public class TrophyManager : MonoBehaviour
                     {
                         if (SaveGame._this.dataSaveDetail._listShardSpawn.Count > 0)
                         {
-                            newTrophy = Instantiate(_shardItem, transform) as Trophy;
+                            newTrophy = Instantiate(_shardItem, transform);
                         }
                     }
                 }
