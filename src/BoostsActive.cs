@@ -14,10 +14,10 @@ public class BoostsActive : MonoBehaviour
         {
             gameObject.GetComponent<RectTransform>().anchoredPosition = new Vector2(440, 70);
         }
-        SetActive(PromotionConfig.Promotion.Coin_Tripler, (SaveGame._this.dataSaveDetail.isDoubleCoin || SaveGame._this.dataSaveDetail._isCollector == true) ? true : false);
-        SetActive(PromotionConfig.Promotion.Star_Doubler, (SaveGame._this.dataSaveDetail._isDoubleStar || SaveGame._this.dataSaveDetail._isCollector == true) ? true : false);
-        SetActive(PromotionConfig.Promotion.Head_Start, (SaveGame._this.dataSaveDetail._autoHeadStart == 1) ? true : false);
-        SetActive(PromotionConfig.Promotion.Score_Doubler, (SaveGame._this.dataSaveDetail._autoDoubleScore == 1) ? true : false);
+        SetActive(PromotionConfig.Promotion.Coin_Tripler, SaveGame._this.dataSaveDetail.isDoubleCoin || SaveGame._this.dataSaveDetail._isCollector == true);
+        SetActive(PromotionConfig.Promotion.Star_Doubler, SaveGame._this.dataSaveDetail._isDoubleStar || SaveGame._this.dataSaveDetail._isCollector == true);
+        SetActive(PromotionConfig.Promotion.Head_Start, SaveGame._this.dataSaveDetail._autoHeadStart == 1);
+        SetActive(PromotionConfig.Promotion.Score_Doubler, SaveGame._this.dataSaveDetail._autoDoubleScore == 1);
         _canvas.gameObject.SetActive(true);
         _canvas.DOFade(1, 1).OnComplete(() =>
         {

@@ -41,10 +41,10 @@ public class HudChallenges : BaseHUDScreen
     #endregion
     public void Init(bool isPause, bool disTap)
     {
-        bool _Tutorial = (SaveGame._this.dataSaveDetail.StateTutorial != SaveGame.StateTutorial.Complete) ? true : false;
+        bool _inTutorial = SaveGame._this.dataSaveDetail.StateTutorial != SaveGame.StateTutorial.Complete;
         if (isPause)
         {
-            if (_Tutorial || SegmentManager._this.CurrentHintHighJumpPass <= 1)
+            if (_inTutorial || SegmentManager._this.CurrentHintHighJumpPass <= 1)
             {
                 ChallengeHudButtonTapToContinue.gameObject.SetActive(true);
                 _rectTop.gameObject.SetActive(false);
