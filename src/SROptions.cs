@@ -93,8 +93,8 @@ public class SROptions {
     [DisplayName("Unlock special event")]
     [Sort(1)]
     public void UnLockSpecialEvent() {
-        // The play count is overwritten with 10, not added to.
-        SaveGame._this.dataSaveDetail._countPlay = 10;
+        // The play count is overwritten with the unlock count, not added to.
+        SaveGame._this.dataSaveDetail._countPlay = SaveGame.SpecialEvent.PLAY_TO_UNLOCK;
     }
 
     [DisplayName("Reset special event")]

@@ -145,8 +145,8 @@ public class TrophyManager : MonoBehaviour
                         GameManagerConrol.Instance.StartUpdateTimeStarRule();
                     }
                     //Tính radius của star
-                    int currentLvPower = SaveGame._this.dataSaveDetail._listPowerUp[1]._level;
-                    // The pickup radius comes from the level of power-up index 1, which is used as
+                    int currentLvPower = SaveGame._this.dataSaveDetail._listPowerUp[(int)SaveGame.PowerUp.enumPowerUp.Star_Magnet]._level;
+                    // The pickup radius comes from the Star_Magnet power-up's level, which is used as
                     // a row index into the Star_Magnet sheet. The level must stay within that
                     // sheet's row count. Chests use 1.8 times this value.
                     item._radius = 1f * GameDesign.Instance._FileSkyDance_Shop._SheetStar_Magnet._propertyDetail[currentLvPower].value;
@@ -179,7 +179,7 @@ public class TrophyManager : MonoBehaviour
                                 HudController.Instance._isSpawnChest = false;
 
                                 //Load Radius Chest
-                                int currentLvPower = SaveGame._this.dataSaveDetail._listPowerUp[1]._level;
+                                int currentLvPower = SaveGame._this.dataSaveDetail._listPowerUp[(int)SaveGame.PowerUp.enumPowerUp.Star_Magnet]._level;
                                 item._radius = 1.8f * GameDesign.Instance._FileSkyDance_Shop._SheetStar_Magnet._propertyDetail[currentLvPower].value;
                             }
                             else if (random <= _percentChest && HudController.Instance._isActiveChest == 1)
@@ -189,7 +189,7 @@ public class TrophyManager : MonoBehaviour
                                 HudController.Instance._isSpawnChest = false;
 
                                 //Load radius chest
-                                int currentLvPower = SaveGame._this.dataSaveDetail._listPowerUp[1]._level;
+                                int currentLvPower = SaveGame._this.dataSaveDetail._listPowerUp[(int)SaveGame.PowerUp.enumPowerUp.Star_Magnet]._level;
                                 item._radius = 1.8f * GameDesign.Instance._FileSkyDance_Shop._SheetStar_Magnet._propertyDetail[currentLvPower].value;
                             }
                             break;
@@ -204,7 +204,7 @@ public class TrophyManager : MonoBehaviour
                                 HudController.Instance._isSpawnChest = false;
 
                                 //Load Radius Chest
-                                int currentLvPower = SaveGame._this.dataSaveDetail._listPowerUp[1]._level;
+                                int currentLvPower = SaveGame._this.dataSaveDetail._listPowerUp[(int)SaveGame.PowerUp.enumPowerUp.Star_Magnet]._level;
                                 item._radius = 1.8f * GameDesign.Instance._FileSkyDance_Shop._SheetStar_Magnet._propertyDetail[currentLvPower].value;
 
                                 isSpawnedChest = true;
