@@ -19,7 +19,7 @@ static class Game
         {
             SaveGame.DataSaveDetail save = new SaveGame.DataSaveDetail();
             editSave(save);
-            File.WriteAllText(Path.Combine(Player.PersistentDataPath, "savegame.json"), Newtonsoft.Json.JsonConvert.SerializeObject(save));
+            File.WriteAllText(SavePath, Newtonsoft.Json.JsonConvert.SerializeObject(save));
         }
         MainScene.Load();
         WaitForLoad();
@@ -49,7 +49,7 @@ static class Game
     /// <summary>A road with a straight segment, the one with a rock.</summary>
     public static bool WithRock(List<GameObject> roads) => roads.Exists(r => r.name.Contains("Straight"));
 
-    public static string SavePath => Path.Combine(Player.PersistentDataPath, "savegame.json");
+    public static string SavePath => Path.Combine(Player.PersistentDataPath, SaveGame.FILE_NAME);
 
     public static SaveGame.DataSaveDetail Save => SaveGame._this.dataSaveDetail;
 }

@@ -124,8 +124,7 @@ public class PurchaseTests
         Paid(() => BuyRow(4));
         Assert.True(SaveGame._this.dataSaveDetail._weeklyEvent._bough);
 
-        HudMainMenu.Instance.OnButtonClick(HudMainMenu.TypeButton.BT_Shop);
-        Player.Run(1.2f);
+        OpenShop();
         Assert.False(HudController.Instance.formSaveOff);
     }
 

@@ -4,7 +4,7 @@ namespace UnityEngine
     public class BoxCollider : Collider
     {
         [SerializeField] private Vector3 _center;
-        [SerializeField] private Vector3 _size = new Vector3(1f, 1f, 1f);
+        [SerializeField] private Vector3 _size = Vector3.one;
 
         public Vector3 center
         {

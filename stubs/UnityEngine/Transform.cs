@@ -10,8 +10,8 @@ namespace UnityEngine
         internal Transform _parent;
         internal readonly List<Transform> _children = new List<Transform>();
         internal Vector3 _localPosition;
-        internal Quaternion _localRotation = new Quaternion(0f, 0f, 0f, 1f);
-        internal Vector3 _localScale = new Vector3(1f, 1f, 1f);
+        internal Quaternion _localRotation = Quaternion.identity;
+        internal Vector3 _localScale = Vector3.one;
 
         internal Transform() { }
 
