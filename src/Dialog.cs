@@ -1262,32 +1262,32 @@ public class Dialog : MonoBehaviour
         {
             SingleUseInterface _item = (SingleUseInterface) _obj;
             var itemData = GameDesign.Instance._FileSkyDance_Shop._SheetSingle_Use._propertyDetail[(int)_item._type];
-            int tempNum = _num - 1;
+            int paidNum = _num - 1;
 
             if (_item._type == SingleUseInterface.TypeSingleUse.Timeshifft)
             {
                 SaveGame._this.dataSaveDetail._numTimeShift += _num;
-                SaveGame._this.dataSaveDetail._star -= itemData.coin_price * tempNum;
+                SaveGame._this.dataSaveDetail._star -= itemData.coin_price * paidNum;
                 Firebase_Analytics.Analytics_spend_Star_buy_power_up(RewardDesign.PowerItems.Slo_Mo);
             }
             else if (_item._type == SingleUseInterface.TypeSingleUse.CoinMagnet)
             {
                 SaveGame._this.dataSaveDetail._numActiveCoin += _num;
-                SaveGame._this.dataSaveDetail._star -= itemData.coin_price * tempNum;
+                SaveGame._this.dataSaveDetail._star -= itemData.coin_price * paidNum;
                 Firebase_Analytics.Analytics_spend_Star_buy_power_up(RewardDesign.PowerItems.Coin_Magnet);
             }
             else if (_item._type == SingleUseInterface.TypeSingleUse.DoubleScore)
             {
                 SaveGame._this.dataSaveDetail._numDoubleScore += _num;
                 SaveGame._this.dataSaveDetail._star -=
-                    itemData.coin_price * tempNum;
+                    itemData.coin_price * paidNum;
                 Firebase_Analytics.Analytics_spend_Star_buy_power_up(RewardDesign.PowerItems.Double_Score);
             }
             else if (_item._type == SingleUseInterface.TypeSingleUse.HeadStart)
             {
                 SaveGame._this.dataSaveDetail._numHeadStart += _num;
                 SaveGame._this.dataSaveDetail._star -=
-                    itemData.coin_price * tempNum;
+                    itemData.coin_price * paidNum;
                 Firebase_Analytics.Analytics_spend_Star_buy_power_up(RewardDesign.PowerItems.Head_Start);
             }
 

@@ -350,8 +350,8 @@ public class FBController : MonoBehaviour
                 mdictValue = (Dictionary<string, object>)value;
                 int scoreNum = int.Parse(mdictValue["score"].ToString());
 
-                IDictionary<string, object> getInther = (Dictionary<string, object>)(mdictValue["user"]);
-                string name = getInther["id"].ToString();
+                IDictionary<string, object> user = (Dictionary<string, object>)(mdictValue["user"]);
+                string userId = user["id"].ToString();
             }
         }
 

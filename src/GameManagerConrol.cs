@@ -598,10 +598,10 @@ public class GameManagerConrol : MonoBehaviour
 	{
 		for(int i = 0; i < GameDesign.Instance._FileSkyDance_Shop._SheetIAP.totalData;i++)
 		{
-			GameDesign.FileSkyDance_Shop.SheetIAP.PropertyDetail _key = GameDesign.Instance._FileSkyDance_Shop._SheetIAP._propertyDetail[i];
+			GameDesign.FileSkyDance_Shop.SheetIAP.PropertyDetail _row = GameDesign.Instance._FileSkyDance_Shop._SheetIAP._propertyDetail[i];
 			UnityEngine.Purchasing.ProductType _type = UnityEngine.Purchasing.ProductType.NonConsumable;
 			// Product_Type 1 means consumable. 0 and any other value stay non-consumable.
-			switch(_key.Product_Type)
+			switch(_row.Product_Type)
 			{
 				case 1:
 				{
@@ -616,27 +616,27 @@ public class GameManagerConrol : MonoBehaviour
 			}
 			
 			
-			Pine.Unity.IAPPurchasing._this.AddProduct(_key.Store_ID, _type, new UnityEngine.Purchasing.IDs ()
+			Pine.Unity.IAPPurchasing._this.AddProduct(_row.Store_ID, _type, new UnityEngine.Purchasing.IDs ()
 			{
-				{_key.Apple_ID, UnityEngine.Purchasing.AppleAppStore.Name},
-				{_key.Google_ID, UnityEngine.Purchasing.GooglePlay.Name}
+				{_row.Apple_ID, UnityEngine.Purchasing.AppleAppStore.Name},
+				{_row.Google_ID, UnityEngine.Purchasing.GooglePlay.Name}
 			});
 		}
 
 		//Add more Properduct
 		for (int j = 0; j < PromotionConfig.Instance._promotionDetail.Length; j++)
 		{
-			PromotionConfig.PromotionDetail _key = PromotionConfig.Instance._promotionDetail[j];
+			PromotionConfig.PromotionDetail _promo = PromotionConfig.Instance._promotionDetail[j];
 			UnityEngine.Purchasing.ProductType _type = UnityEngine.Purchasing.ProductType.Consumable;
 			// Remove_Ads and Collector_Pack are one-time purchases. Every other promotion can be
 			// bought again.
-			if(_key._type == PromotionConfig.Promotion.Remove_Ads || _key._type == PromotionConfig.Promotion.Collector_Pack)
+			if(_promo._type == PromotionConfig.Promotion.Remove_Ads || _promo._type == PromotionConfig.Promotion.Collector_Pack)
 			{
 				_type = UnityEngine.Purchasing.ProductType.NonConsumable;
 			}
-			Pine.Unity.IAPPurchasing._this.AddProduct(_key._storeID, _type, new UnityEngine.Purchasing.IDs(){
-				{_key._appleID, UnityEngine.Purchasing.AppleAppStore.Name},
-				{_key._googleID, UnityEngine.Purchasing.GooglePlay.Name}
+			Pine.Unity.IAPPurchasing._this.AddProduct(_promo._storeID, _type, new UnityEngine.Purchasing.IDs(){
+				{_promo._appleID, UnityEngine.Purchasing.AppleAppStore.Name},
+				{_promo._googleID, UnityEngine.Purchasing.GooglePlay.Name}
 			});
 		}
 
@@ -1022,15 +1022,15 @@ public class GameManagerConrol : MonoBehaviour
         }
         if(SaveGame._this.dataSaveDetail._dailyFlow.IsEnable())
         {
-            TimePromotion _key = new TimePromotion();
-            _key.Start(SaveGame._this.dataSaveDetail._dailyFlow._typePromo, SaveGame._this.dataSaveDetail._dailyFlow._timeEnd);
-            _listTimePromo.Add(_key);
+            TimePromotion _timePromo = new TimePromotion();
+            _timePromo.Start(SaveGame._this.dataSaveDetail._dailyFlow._typePromo, SaveGame._this.dataSaveDetail._dailyFlow._timeEnd);
+            _listTimePromo.Add(_timePromo);
         }
         if(SaveGame._this.dataSaveDetail._retentionFlow._state != SaveGame.RetensionFlow.Status.CLOSE)
         {
-            TimePromotion _key = new TimePromotion();
-            _key.Start(SaveGame._this.dataSaveDetail._retentionFlow._typePromo, SaveGame._this.dataSaveDetail._retentionFlow._timeEnd);
-            _listTimePromo.Add(_key);
+            TimePromotion _timePromo = new TimePromotion();
+            _timePromo.Start(SaveGame._this.dataSaveDetail._retentionFlow._typePromo, SaveGame._this.dataSaveDetail._retentionFlow._timeEnd);
+            _listTimePromo.Add(_timePromo);
         }
     }
 
@@ -1042,9 +1042,9 @@ public class GameManagerConrol : MonoBehaviour
     {
         if(!HasPromo(type))
         {
-            TimePromotion _key = new TimePromotion();
-            _key.Start(type , timeEnd);
-            _listTimePromo.Add(_key);
+            TimePromotion _timePromo = new TimePromotion();
+            _timePromo.Start(type , timeEnd);
+            _listTimePromo.Add(_timePromo);
         }
         else
         {
@@ -1079,17 +1079,16 @@ public class GameManagerConrol : MonoBehaviour
     /// </summary>
     public TimeSpan GetTimeSpan(PromotionConfig.Promotion type)
     {
-        TimeSpan _key;
-        _key = new TimeSpan();
+        TimeSpan _timeSpan = new TimeSpan();
         for (int i = 0; i < _listTimePromo.Count; i++)
         {
             if (_listTimePromo[i]._type == type)
             {
-                _key = _listTimePromo[i]._timeSpanSpecialOffer;
+                _timeSpan = _listTimePromo[i]._timeSpanSpecialOffer;
                 break;
             }
         }
-        return _key;
+        return _timeSpan;
     }
     public TimeSpan _timeSpecialEvent;
     void UpdateTimeSpecialOffer(float _deltaTime)

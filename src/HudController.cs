@@ -2690,7 +2690,7 @@ public class HudController : MonoBehaviour
         }
 
         var info = GameDesign.Instance._FileSkyDance_Shop._SheetIAP._propertyDetail[index];
-        int productId_Value = info.value;
+        int productValue = info.value;
         // The fixed price text is used only when the store has no product data for this ID.
         string priceString = "$0.99";
         var product = IAPPurchasing._this.GetProductMetaData(info.Store_ID);
@@ -2700,7 +2700,7 @@ public class HudController : MonoBehaviour
         }
 
         string title = "Not enough coins!";
-        string desc = "You need " + remain.ToString("n0") + " more coins. Buy " + productId_Value.ToString("n0") + " for " + priceString + " ?";
+        string desc = "You need " + remain.ToString("n0") + " more coins. Buy " + productValue.ToString("n0") + " for " + priceString + " ?";
         InitDialog(Dialog.TypeDialog.Buy_More_Coin, title, desc, null, index, true, true, "No", "Yes");
     }
 
@@ -2725,7 +2725,7 @@ public class HudController : MonoBehaviour
         }
 
         var info = GameDesign.Instance._FileSkyDance_Shop._SheetIAP._propertyDetail[index];
-        int productId_Value = info.value;
+        int productValue = info.value;
         string priceString = "$0.99";
         var product = IAPPurchasing._this.GetProductMetaData(info.Store_ID);
         if (product != null)
@@ -2734,7 +2734,7 @@ public class HudController : MonoBehaviour
         }
 
         string title = "Not enough stars!";
-        string desc = "You need " + remain.ToString("n0") + " more stars. Buy " + productId_Value.ToString("n0") + " for " + priceString + " ?";
+        string desc = "You need " + remain.ToString("n0") + " more stars. Buy " + productValue.ToString("n0") + " for " + priceString + " ?";
         InitDialog(Dialog.TypeDialog.Buy_More_Star, title, desc, null, index, true, true, "No", "Yes");
     }
 
@@ -2962,30 +2962,30 @@ public class HudController : MonoBehaviour
     {
         for (int i = 0; i < GameDesign.Instance._FileSkyDance_Shop._SheetIAP.totalData; i++)
         {
-            var _tmp = GameDesign.Instance._FileSkyDance_Shop._SheetIAP._propertyDetail[i];
-            if (_tmp.Store_ID.Equals(id))
+            var currentSheetIAP = GameDesign.Instance._FileSkyDance_Shop._SheetIAP._propertyDetail[i];
+            if (currentSheetIAP.Store_ID.Equals(id))
             {
-                if (_tmp.type.Equals("coin"))
+                if (currentSheetIAP.type.Equals("coin"))
                 {
                     SaveGame._this.dataSaveDetail.currentCoin += GameDesign.Instance._FileSkyDance_Shop._SheetIAP._propertyDetail[i].value;
                 }
-                else if (_tmp.type.Equals("star"))
+                else if (currentSheetIAP.type.Equals("star"))
                 {
                     SaveGame._this.dataSaveDetail._star += GameDesign.Instance._FileSkyDance_Shop._SheetIAP._propertyDetail[i].value;
                 }
-                else if (_tmp.type.Equals("triple_coin"))
+                else if (currentSheetIAP.type.Equals("triple_coin"))
                 {
                     SaveGame._this.dataSaveDetail.isDoubleCoin = true;
                     SaveGame._this.dataSaveDetail._isDoubleStar = true;
                     SaveGame._this.dataSaveDetail._isCollector = true;
                 }
-                else if (_tmp.type.Equals("double_star"))
+                else if (currentSheetIAP.type.Equals("double_star"))
                 {
                     SaveGame._this.dataSaveDetail.isDoubleCoin = true;
                     SaveGame._this.dataSaveDetail._isDoubleStar = true;
                     SaveGame._this.dataSaveDetail._isCollector = true;
                 }
-                else if (_tmp.type.Equals("collector"))
+                else if (currentSheetIAP.type.Equals("collector"))
                 {
                     SaveGame._this.dataSaveDetail.isDoubleCoin = true;
                     SaveGame._this.dataSaveDetail._isDoubleStar = true;
@@ -2993,7 +2993,7 @@ public class HudController : MonoBehaviour
 
                     Firebase_Analytics.Analytics_Promotion_Revenue(PromotionConfig.Promotion.Collector_Nor);
                 }
-                else if (_tmp.type.Equals("remove"))
+                else if (currentSheetIAP.type.Equals("remove"))
                 {
                     SaveGame._this.dataSaveDetail.isPremium = true;
                     Firebase_Analytics.Analytics_Promotion_Revenue(PromotionConfig.Promotion.Remove_Ads_Nor);

@@ -124,10 +124,10 @@ public class ObstacleGenModel : MonoBehaviour
                         LOD[] l_lods = l_OBJlodGroup.GetLODs();
                         if (l_lods.Length >= 3)
                         {
-                            LOD[] l_NewloadList = new LOD[2];
-                            l_NewloadList[0] = new LOD(0.99f, l_lods[1].renderers);
-                            l_NewloadList[1] = new LOD(0.04f, l_lods[2].renderers);
-                            l_OBJlodGroup.SetLODs(l_NewloadList);
+                            LOD[] l_NewLodList = new LOD[2];
+                            l_NewLodList[0] = new LOD(0.99f, l_lods[1].renderers);
+                            l_NewLodList[1] = new LOD(0.04f, l_lods[2].renderers);
+                            l_OBJlodGroup.SetLODs(l_NewLodList);
                             Tile.TileInterface.HideRenderers(l_lods[0].renderers);
                         }
                     }
@@ -142,13 +142,13 @@ public class ObstacleGenModel : MonoBehaviour
                         LOD[] l_lods = l_OBJlodGroup.GetLODs();
                         if (l_lods.Length >= 3)
                         {
-                            LOD[] l_NewloadList = new LOD[2];
+                            LOD[] l_NewLodList = new LOD[2];
                             // Higher tiers show LOD1 down to 40% and LOD2 at any size, so the
                             // object is never culled by size.
-                            l_NewloadList[0] = new LOD(0.4f, l_lods[1].renderers);
+                            l_NewLodList[0] = new LOD(0.4f, l_lods[1].renderers);
                             //set full quailty
-                            l_NewloadList[1] = new LOD(0.0f, l_lods[2].renderers);
-                            l_OBJlodGroup.SetLODs(l_NewloadList);
+                            l_NewLodList[1] = new LOD(0.0f, l_lods[2].renderers);
+                            l_OBJlodGroup.SetLODs(l_NewLodList);
                             Tile.TileInterface.HideRenderers(l_lods[0].renderers);
                         }
                     }

@@ -90,9 +90,9 @@ namespace Tile
                 TileDetail data = _this._listTile[index];
                 GameObject _clone = null;
 
-                GameObject _temA = data._model;
-                if (_clone == null && _temA != null) {
-                    _clone = RoadPoolManager.instance.getPoolObject(_temA.name, _temA);
+                GameObject _model = data._model;
+                if (_clone == null && _model != null) {
+                    _clone = RoadPoolManager.instance.getPoolObject(_model.name, _model);
                     
                     if (_clone) {
                         SetEviromentParticles(_clone);
@@ -142,8 +142,8 @@ namespace Tile
                 }
                 // Portal tiles get their own material; every other model gets the platform
                 // material.
-                if (_material == null && _temA != null) {
-                    switch (_temA.name) {
+                if (_material == null && _model != null) {
+                    switch (_model.name) {
                         case "TilePortal":
                             _material = TextureManager.Instance.GetMaterialPortal();
                             break;
@@ -218,13 +218,13 @@ namespace Tile
             TileDetail data = _this._listTile[index];
             GameObject _clone = null;
 
-            GameObject _temA = data._model;
+            GameObject _model = data._model;
             if (_clone == null) {
-                _clone = Instantiate(_temA);
+                _clone = Instantiate(_model);
                 _clone.SetActive(true);
             }
             if (_material == null) {
-                switch (_temA.name) {
+                switch (_model.name) {
                     case "TilePortal":
                         _material = TextureManager.Instance.GetMaterialPortal();
                         break;
