@@ -1040,7 +1040,7 @@ public class HudController : MonoBehaviour
     {
         LoadingMini.Instance.SetInLoading(1f, null);
 
-        for (; LoadingMini.Instance._isLoading;)
+        while (LoadingMini.Instance._isLoading)
         {
             yield return null;
         }
@@ -2749,7 +2749,7 @@ public class HudController : MonoBehaviour
         EffectTeleport._this.StartEffect(_charTelePort);
         _charTelePort = -1;
 
-        for (; EffectTeleport._this.IsEffectDoing();)
+        while (EffectTeleport._this.IsEffectDoing())
         {
             yield return null;
         }
@@ -3162,7 +3162,7 @@ public class HudController : MonoBehaviour
     IEnumerator WaiteShowAds(TypeAds type)
     {
         LoadingMini.Instance.SetInLoading(0.9f, null);
-        for (; LoadingMini.Instance._isLoading;)
+        while (LoadingMini.Instance._isLoading)
         {
             yield return null;
         }
@@ -3198,7 +3198,7 @@ public class HudController : MonoBehaviour
 
         // The loop also exits when the ad reports closed. If state is still 0 then, the result is
         // treated as a cancel.
-        for (; state == 0;)
+        while (state == 0)
         {
             if (AdsManagerController.Instance.IsCloseAds())
             {
@@ -3208,7 +3208,7 @@ public class HudController : MonoBehaviour
         }
 
         LoadingMini.Instance.SetOutLoading();
-        for (; LoadingMini.Instance._isLoading;)
+        while (LoadingMini.Instance._isLoading)
         {
             yield return null;
         }
@@ -3305,7 +3305,7 @@ public class HudController : MonoBehaviour
     public IEnumerator ChangeWorld()
     {
         LoadingMini.Instance.SetInLoading(1f, null);
-        for (; LoadingMini.Instance._isLoading;)
+        while (LoadingMini.Instance._isLoading)
         {
             yield return null;
         }

@@ -69,7 +69,7 @@ namespace Tile
                 box.size = b.size;
             } else {
                 // With no mesh renderers the collider collapses to zero size at the local origin.
-                box.size = box.center = Vector3.zero;
+                box.center = Vector3.zero;
                 box.size = Vector3.zero;
             }
 
