@@ -49,7 +49,7 @@ static class Game
     /// <summary>A road with a straight segment, the one with a rock.</summary>
     public static bool WithRock(List<GameObject> roads) => roads.Exists(r => r.name.Contains("Straight"));
 
-    public static string SavePath => Path.Combine(Player.PersistentDataPath, SaveGame.FILE_NAME);
+    public static string SavePath => SaveGame.GetPath();
 
     public static SaveGame.DataSaveDetail Save => SaveGame._this.dataSaveDetail;
 }
